@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// None means no column has been chosen.
+/// </summary>
+public enum ColumnSection
+{
+    None,
+    First,
+    Second
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no members; attaching it adds no behaviour.
+/// </summary>
+public class TapjoyIntegration : MonoBehaviour 
+{
+}

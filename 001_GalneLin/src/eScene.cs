@@ -1,0 +1,19 @@
+/// <summary>
+/// MAX is 12, and the five ARENA members run from 7 to 11.
+/// </summary>
+public enum eScene
+{
+	OBB_SCENE,
+	DOWNLOAD_SCENE,
+	SPLASH_SCENE,
+	MENU_SCENE,
+	LOADING_SCENE,
+	FIGHT_SCENE,
+	INGAME_UI,
+	ARENA_SALVAGE,
+	ARENA_CONCERT,
+	ARENA_STREET_FIGHT,
+	ARENA_CASINO,
+	ARENA_STEAK_HOUSE,
+	MAX
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// NO_CARD is 9 and comes last, so the default is EQUIPPED_WEAPON_CARD.
+/// </summary>
+public enum eShowCard
+{
+	EQUIPPED_WEAPON_CARD,
+	NEW_WEAPON_CARD,
+	EQUIPPED_ARMOR_CARD,
+	NEW_ARMOR_CARD,
+	EQUIPPED_ZOMBIE_CARD,
+	OWNED_OTHER_ZOMBIE_CARD,
+	NEW_BRUTE_CARD,
+	NEW_MAULER_CARD,
+	NEW_STALKER_CARD,
+	NO_CARD
+}
