@@ -1,17 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// Hint kind shown by FtueTap; NONE means no hint is playing.
-/// </summary>
-public enum SWIP_ARROW_DIRCTION
-{
-	NONE,
-	TAP,
-	TAP_2FINGER,
-	DOWN_LEFT
-}
-
-/// <summary>
 /// Plays the one- or two-finger tap hint and reports through IsFinish when it has played through.
 /// </summary>
 public class FtueTap : MonoBehaviour 

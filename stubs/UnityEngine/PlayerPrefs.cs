@@ -1,0 +1,45 @@
+// Stand-in for the Unity engine (UnityEngine.PlayerPrefs): a key/value store kept in one JSON file
+// in Application.persistentDataPath, read on first use and written by Save.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, string> s_values;
+        private static string s_loadedFrom;
+
+        private static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+        private static Dictionary<string, string> Values
+        {
+            get
+            {
+                string path = FilePath;
+                if (s_values == null || s_loadedFrom != path)
+                {
+                    s_loadedFrom = path;
+                    s_values = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
+                }
+                return s_values;
+            }
+        }
+
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
+
+        public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : defaultValue; }
+        public static float GetFloat(string key, float defaultValue = 0f) { return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue; }
+        public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
+
+        public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
+        public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
+        public static void SetString(string key, string value) { Values[key] = value; }
+
+        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
+    }
+}
