@@ -92,7 +92,7 @@ public class AIOutputHandler : MonoBehaviour {
 
 		//class 3
 		//commonAttacks
-		if(m_brain.LvlController.P2Controller.MyZombieConfig.MyZombie.Type == GalneLin.eZombieType.ZOMBIE)
+		if(m_brain.LvlController.P2Controller.MyZombieConfig.MyZombie.Type == GalneLin.eZombieType.BRUTE)
 		{
 			m_comboClass3.Add (CreateCombo (AIOutputHandler.eMoves.TAP, AIOutputHandler.eMoves.RIGHTS));
 			m_comboClass3.Add (CreateCombo (AIOutputHandler.eMoves.TAP, AIOutputHandler.eMoves.LEFTS));

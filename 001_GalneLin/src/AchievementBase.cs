@@ -194,7 +194,7 @@ public class AchievementBase : ScriptableObject
 		IsAchievementUnlocked = true;
 		// Zero gold is logged as soft currency, otherwise as combo; the reward is passed as silver
 		// then gold, matching the constructor order.
-		AnalyticsEventHandler.Achievement ( m_name, m_rewards.GoldCoins == 0 ? GalneLin.eCurrencyType.SOFT : GalneLin.eCurrencyType.COMBO, new FakeCurrency ( m_rewards.SilverCoins, m_rewards.GoldCoins ) );
+		AnalyticsEventHandler.Achievement ( m_name, m_rewards.GoldCoins == 0 ? GalneLin.eCurrencyType.CURRENCY_SILVER_COINS : GalneLin.eCurrencyType.COMBO, new FakeCurrency ( m_rewards.SilverCoins, m_rewards.GoldCoins ) );
 	}
 
 	/*<delegate>

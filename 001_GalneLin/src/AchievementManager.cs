@@ -271,7 +271,7 @@ public class AchievementManager
 
 		// First-time tutorial fight and result stages, and tutorial fights, count toward nothing
 		// here.
-		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_FIGHT || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
+		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_INGAME || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
 			return;
 		
 		for (int i = 0; i < m_progressionAchievements.Length; i++) 
@@ -339,7 +339,7 @@ public class AchievementManager
 	 */
 	public void CheckAchievementsForHealth( float _healthVal )
 	{
-		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_FIGHT || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
+		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_INGAME || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
 			return;
 		for (int i = 0; i < m_healthAchievements.Length; i++) 
 		{
@@ -356,7 +356,7 @@ public class AchievementManager
 	 */
 	public void CheckAchievementsForZombiesDefeated( GalneLin.Zombie _opponent, GalneLin.Zombie _myZombie )
 	{
-		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_FIGHT || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
+		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_INGAME || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
 			return;
 	
 		for (int i = 0; i < m_zombieDefAchievements.Length; i++) 
@@ -374,7 +374,7 @@ public class AchievementManager
 	 */
 	public void CheckAchievementsForZombiesOwned( GalneLin.Zombie _zombie )
 	{
-		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_FIGHT || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
+		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_INGAME || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
 			return;
 		for (int i = 0; i < m_zombieOwnAchievements.Length; i++) 
 		{
@@ -391,7 +391,7 @@ public class AchievementManager
 	 */
 	public void CheckAchievementsForMoves( CharacterController _playerController,	CharacterStateMonitor.eCharacterStates _state, bool _isEndOfMatch = false )
 	{
-		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_FIGHT || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
+		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_INGAME || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT || GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT )
 			return;
         for (int i = 0; i < m_movesAchievements.Length; i++) 
 		{
@@ -445,7 +445,7 @@ public class AchievementManager
 	public void ChechAchievementForTime( float _timeElapsed, float _totalTime )
 	{
 		// Unlike the other gates, tutorial fights outside these stages still count for time.
-		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_FIGHT || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT )
+		if ( GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_INGAME || GalneLin.GameManager.Instance.MyFtueManager.CurrentStage == GalneLin.eFtuePhases.FTUE_RESULT )
 			return;
 		for (int i = 0; i < m_timeAchievements.Length; i++) 
 		{

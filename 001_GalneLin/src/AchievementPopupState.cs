@@ -59,9 +59,9 @@ public class AchievementPopupState : GalneLin.UIStateBase
         if (fightMode.FightType == eFightType.TUTORIAL_FIGHT && fightMode.FightWins > 1)
         {
             ((MainMenuUIController)m_uiController).MenuManager.SetEquippedZombieConfigBackOnTryOut();
-            ((MainMenuUIController)m_uiController).StateMachine.ChangeState((uint)GalneLin.eMenuStates.MODE_SELECTION);
+            ((MainMenuUIController)m_uiController).StateMachine.ChangeState((uint)GalneLin.eMenuStates.LEAGUE_SELECTION);
         }
         else
-            ((MainMenuUIController)m_uiController).StateMachine.ChangeState((uint)GalneLin.eMenuStates.RESULT_SCREEN_STATE);
+            ((MainMenuUIController)m_uiController).StateMachine.ChangeState((uint)GalneLin.eMenuStates.RESULT);
     }
 }

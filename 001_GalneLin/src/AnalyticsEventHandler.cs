@@ -121,7 +121,7 @@ public abstract class AnalyticsEventHandler
         PluginsManager.SendAnalyticsEvent("Fight_Result", strValue);
     }
 
-    public static void FightReward(LeagueMode a_league, FightModeBase a_fight, AbstractZombieConfig a_zombieConfig, string a_boost, int a_fightTime, string a_winStatus, string _currencyID, string _rewarVal, string _rewardBal)
+    public static void FightReward(GameModeBase a_league, FightModeBase a_fight, AbstractZombieConfig a_zombieConfig, string a_boost, int a_fightTime, string a_winStatus, string _currencyID, string _rewarVal, string _rewardBal)
     {
         string l_fightModeKey = a_league.Key + "_" + a_fight.Key;
 

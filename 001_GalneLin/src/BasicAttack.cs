@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Custom;
+using Custom.UFE;
 
 /// <summary>
 /// Tutorial step that prompts one attack gesture (set by _dirction), counts distinct moves
@@ -73,9 +73,9 @@ public class BasicAttack : FtuePhaseBase
 
     private int m_playCount = 0;
 
-    private UFE.eAnimationMovesState m_aminMove;
+    private eAnimationMovesState m_aminMove;
 
-    private Dictionary<UFE.eAnimationMovesState, FtueAttackList> m_AttlackList = null;
+    private Dictionary<eAnimationMovesState, FtueAttackList> m_AttlackList = null;
     #endregion
 
     #region ENUMS
@@ -95,7 +95,7 @@ public class BasicAttack : FtuePhaseBase
 
     protected override void Start()
     {
-        m_AttlackList = new Dictionary<UFE.eAnimationMovesState, FtueAttackList>();
+        m_AttlackList = new Dictionary<eAnimationMovesState, FtueAttackList>();
 
         for (int i = 0; i < m_messageWithLabel.Length; i++)
         {
@@ -174,7 +174,7 @@ public class BasicAttack : FtuePhaseBase
             // CompleteGestureInput ignore further arrow or tap completions.
             case GesturePhase.PLAY1_DONE:
                 m_isGestureNotDone = false;
-                m_aminMove = UFE.eAnimationMovesState.none;
+                m_aminMove = eAnimationMovesState.none;
                 // The two-finger tap has no second round: it plays its texture animation and goes
                 // straight to MESSAGE3.
                 if (_dirction == SWIP_ARROW_DIRCTION.TAP_2FINGER)
@@ -396,19 +396,19 @@ public class BasicAttack : FtuePhaseBase
                     if (_dirction == SWIP_ARROW_DIRCTION.LEFT)
                     {
                         m_inGameFtue.LvlController.P1Controller.MyInputController.EnableInput("P1Button2_SwipeLeft");
-                        m_aminMove = UFE.eAnimationMovesState.basicAttack_1;
+                        m_aminMove = eAnimationMovesState.basicAttack_1;
                     }
                     else if (_dirction == SWIP_ARROW_DIRCTION.DOWN_DOWN)
                     {
                         m_inGameFtue.LvlController.P1Controller.MyInputController.EnableInput("P1Button5_SwipeDown");
-                        m_aminMove = UFE.eAnimationMovesState.comboAttack_4;
+                        m_aminMove = eAnimationMovesState.comboAttack_4;
                     }
                     if (_dirction == SWIP_ARROW_DIRCTION.RIGTH_LEFT)
                     {
                         m_inGameFtue.LvlController.P1Controller.MyInputController.EnableInput("P1Button2_SwipeLeft");
                         
                         m_inGameFtue.LvlController.P1Controller.MyInputController.EnableInput("P1Button3_SwipeRight");
-                        m_aminMove = UFE.eAnimationMovesState.comboAttack_5_ShortCinematic;
+                        m_aminMove = eAnimationMovesState.comboAttack_5_ShortCinematic;
                     }
                     if (_dirction == SWIP_ARROW_DIRCTION.UP)
                     {
@@ -421,7 +421,7 @@ public class BasicAttack : FtuePhaseBase
                 m_swipArrow.SetState(SWIP_ARROW_DIRCTION.DOWN_LEFT);
                 m_inGameFtue.LvlController.P1Controller.MyInputController.EnableInput("P1Button5_SwipeDown");
                 m_inGameFtue.LvlController.P1Controller.MyInputController.EnableInput("P1Button3_SwipeRight");
-                m_aminMove = UFE.eAnimationMovesState.comboAttack_10;
+                m_aminMove = eAnimationMovesState.comboAttack_10;
                 break;
             case SWIP_ARROW_DIRCTION.TAP_2FINGER:
                 if (m_ftueTap != null)
@@ -431,7 +431,7 @@ public class BasicAttack : FtuePhaseBase
                     if (_dirction == SWIP_ARROW_DIRCTION.TAP_2FINGER)
                     {
                         m_inGameFtue.LvlController.P1Controller.MyInputController.EnableInput("P1Button8_TwoFingerHold");
-                        m_aminMove = UFE.eAnimationMovesState.blockingHighHit;
+                        m_aminMove = eAnimationMovesState.blockingHighHit;
                     }
 
                 }
@@ -445,7 +445,7 @@ public class BasicAttack : FtuePhaseBase
     /// Called with each recognised gesture; ignored while this object is inactive or when the
     /// direction differs from this step's.
     /// </summary>
-    public void CompleteGestureInput(SWIP_ARROW_DIRCTION _dir, UFE.eAnimationMovesState _move, int _index)
+    public void CompleteGestureInput(SWIP_ARROW_DIRCTION _dir, eAnimationMovesState _move, int _index)
     {
         if (!gameObject.activeSelf)
         {
@@ -493,7 +493,7 @@ public class BasicAttack : FtuePhaseBase
     /// m_playCount, refreshes the label and sends the analytics event. Unlisted or repeated moves
     /// return false.
     /// </summary>
-    bool OnCheckAttackList(UFE.eAnimationMovesState _move)
+    bool OnCheckAttackList(eAnimationMovesState _move)
     {
         bool result = false;
         if (m_AttlackList != null && m_AttlackList.ContainsKey(_move))
@@ -539,11 +539,11 @@ public class BasicAttack : FtuePhaseBase
         {
             case SWIP_ARROW_DIRCTION.LEFT:
 
-                m_AttlackList.Add(UFE.eAnimationMovesState.basicAttack_1, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
-                m_AttlackList.Add(UFE.eAnimationMovesState.basicAttack_2, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
-                m_AttlackList.Add(UFE.eAnimationMovesState.basicAttack_3, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
-                 m_AttlackList.Add(UFE.eAnimationMovesState.basicAttack_4, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
-                m_AttlackList.Add(UFE.eAnimationMovesState.basicAttack_6, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Tap));
+                m_AttlackList.Add(eAnimationMovesState.basicAttack_1, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
+                m_AttlackList.Add(eAnimationMovesState.basicAttack_2, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
+                m_AttlackList.Add(eAnimationMovesState.basicAttack_3, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
+                 m_AttlackList.Add(eAnimationMovesState.basicAttack_4, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Swipe));
+                m_AttlackList.Add(eAnimationMovesState.basicAttack_6, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Light, FtueAttackList.eRgaAttackNames.Tap));
                 // FTUE
                 m_inGameFtue.ISBasicAttackTutorial = true;
                 // A missing or unparsable remote value yields 0, which ends the step after the
@@ -551,18 +551,18 @@ public class BasicAttack : FtuePhaseBase
                 m_TotalPlay = Utility.ParseStrToInt(ZalreLia.PluginsManager.GetVariableValue("ftueLightAttCount"), 0);
                 break;
             case SWIP_ARROW_DIRCTION.DOWN_DOWN:
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_4, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_1, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_2, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_3, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_9, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.TapTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_4, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_1, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_2, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_3, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_9, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Medium, FtueAttackList.eRgaAttackNames.TapTwice));
                 m_TotalPlay = Utility.ParseStrToInt(ZalreLia.PluginsManager.GetVariableValue("ftueMedAttCount"), 0);
                 break;
             case SWIP_ARROW_DIRCTION.RIGTH_LEFT:
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_6_Projectile, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_5_ShortCinematic, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_7_CinematicBite, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
-                m_AttlackList.Add(UFE.eAnimationMovesState.comboAttack_8_KnockDown, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_6_Projectile, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_5_ShortCinematic, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_7_CinematicBite, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
+                m_AttlackList.Add(eAnimationMovesState.comboAttack_8_KnockDown, new FtueAttackList(false, FtueAttackList.eRgaAttackNames.Heavy, FtueAttackList.eRgaAttackNames.SwipTwice));
                 m_TotalPlay = Utility.ParseStrToInt(ZalreLia.PluginsManager.GetVariableValue("ftueHeavyAttCount"), 0);
                 break;
             case SWIP_ARROW_DIRCTION.DOWN_LEFT:

@@ -58,7 +58,7 @@ public class ChallengePopup : RG.POPUP.PopUp
         Dictionary<string, int> objCollections;
         objCollections = GameManager.Instance.CurrentFightMode.ObjCollection;
 
-        Dictionary<string, GalneLin.SecondaryObjective> secObjList = GameManager.Instance.SecObjMgr.CollectionCurrentFightSecObj;
+        Dictionary<string, SecondaryObjective> secObjList = GameManager.Instance.SecObjMgr.CollectionCurrentFightSecObj;
         foreach(KeyValuePair<string, SecondaryObjective> entry in secObjList)
         {
             int achievedChallenge;

@@ -3,6 +3,7 @@ using System;
 using UnityEngine;
 
 using Custom.UFE;
+using GalneLin;
 
 [Serializable]
 public class CharacterController : MonoBehaviour

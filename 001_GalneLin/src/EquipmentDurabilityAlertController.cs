@@ -1,4 +1,5 @@
 using UnityEngine;
+using GalneLin;
 
 public class EquipmentDurabilityAlertController : MonoBehaviour 
 {

@@ -530,6 +530,14 @@ public class HealthUpgrade : FtuePhaseBase
 	}
 
 	/// <summary>
+	/// The purchase event's form: the event passes no argument.
+	/// </summary>
+	private void OnHealthUpGrade()
+	{
+		OnHealthUpGrade(null);
+	}
+
+	/// <summary>
 	/// Called both by the health upgrade purchase event and by the delivery callback. m_upgState
 	/// decides which of the two transitions applies. Calls in any other state do nothing.
 	/// </summary>

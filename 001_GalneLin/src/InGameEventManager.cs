@@ -163,7 +163,7 @@ public class InGameEventManager
 			m_StartFight();
 		
 		// Tutorial fights raise the start event but send no analytics.
-		if(GalneLin.GameManager.Instance.CurrentFightMode.FightType != GalneLin.eFightType.TUTORIAL_FIGHT)
+		if(GalneLin.GameManager.Instance.CurrentFightMode.FightType != eFightType.TUTORIAL_FIGHT)
 		{
 			// The boost label is "<normal>_<sp>", with "NULL" for an empty slot. For example, a
 			// normal boost with ID "A" and no SP boost gives "A_NULL", and no boosts at all gives

@@ -60,7 +60,7 @@ public class InGameFtueManager: FtueManagerBase {
         onDisableInputControl();
         OnReset();
         // The stage only moves forward: a player already past FTUE_INGAME keeps their later stage.
-        if (GalneLin.GameManager.Instance.MyFtueManager.CurrentStage <= GalneLin.eFtuePhases.FTUE_HOME) {
+        if (GalneLin.GameManager.Instance.MyFtueManager.CurrentStage <= GalneLin.eFtuePhases.FTUE_NONE) {
             GalneLin.GameManager.Instance.MyFtueManager.CurrentStage = GalneLin.eFtuePhases.FTUE_INGAME;
         }
         m_Animation.OnReset();

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GalneLin;
 
 /// <summary>
 /// Shows the selected weapon or armor with its 3D preview, purchase and equip buttons, and the two

@@ -418,7 +418,7 @@ public class LabEquipmentselectionScreen : MonoBehaviour
 		int l_stalker = 0;
 		foreach (KeyValuePair<string, EquipmentBase> weapon in m_labMgrController.LabManager.WeaponList)
 		{
-			if (((Equipment)weapon.Value).ZombieType == GalneLin.eZombieType.BASIC)
+			if (((Equipment)weapon.Value).ZombieType == GalneLin.eZombieType.BRUTE)
 			{
 				l_default++;
 				continue;

@@ -421,7 +421,7 @@ public class LabManagerController : UIManagerControllerBase
                // conditions and moves the parent menu to the kennel.
                Reset();
                GameManager.Instance.MenuConfigObj.ResetStoreEntryConditions();
-               ParentStateMachine.ChangeState((int)eMenuStates.KENNEL);   
+               ParentStateMachine.ChangeState((int)eMenuStates.PRE_FIGHT);   
                if(OnFtueNextBtn != null && GameManager.Instance.ISZombieArmorFTUE)
                 {
                     OnFtueNextBtn();
@@ -629,17 +629,17 @@ public class LabManagerController : UIManagerControllerBase
         // is applied on every path.
         if (m_parentStateMachine.PreviousState == (uint)eMenuStates.RESULT)
         {
-            if (m_labManager.SelectedTab == eStoreTab.New && m_newStateController.NewTabState == NewStateController.eNewTabtates.Listing)
+            if (m_labManager.SelectedTab == eStoreTab.New && m_newStateController.NewTabState == NewStateController.eNewTabtates.SelectionScreen)
             {
                 m_topBarController.ResultLAb = true;
                 m_topBarController.SetScreenTopBar(eMenuStates.LAB);
             }
-            else if ((m_labManager.SelectedTab == eStoreTab.Weapons || m_labManager.SelectedTab == eStoreTab.Armors) && m_equipmentController.EquipState == LabEquipmentController.eEquipmentStates.Listing)
+            else if ((m_labManager.SelectedTab == eStoreTab.Weapons || m_labManager.SelectedTab == eStoreTab.Armors) && m_equipmentController.EquipState == LabEquipmentController.eEquipmentStates.SelectionScreen)
             {
                 m_topBarController.ResultLAb = true;
                 m_topBarController.SetScreenTopBar(eMenuStates.LAB);
             }
-            else if( m_labManager.SelectedTab == eStoreTab.Zombies && m_zombieScreenController.ZombieState == LabZombieScreenController.eZombieLabStates.Listing)
+            else if( m_labManager.SelectedTab == eStoreTab.Zombies && m_zombieScreenController.ZombieState == LabZombieScreenController.eZombieLabStates.SelectionScreen)
             {
                 m_topBarController.ResultLAb = true;
                 m_topBarController.SetScreenTopBar(eMenuStates.LAB);

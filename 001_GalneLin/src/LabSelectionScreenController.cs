@@ -315,7 +315,7 @@ public class LabSelectionScreenController : UIControllerBase
         int sprinter = 0;
         foreach (KeyValuePair<string, AbstractZombieConfig> kvp in m_labMgrController.LabManager.AllZombieConfigList)
         {
-            if (kvp.Value.MyZombie.Type == eZombieType.FILLER)
+            if (kvp.Value.MyZombie.Type == eZombieType.BRUTE)
             {
                 filler += 1;
                 if (!kvp.Value.MyZombie.IsLocked  && !kvp.Value.MyZombie.IsPurchased)

@@ -219,7 +219,7 @@ public class LabZombieBioController : MonoBehaviour
     }
     public void OnMoveListClicked()
     {
-        MoveControlsController popup = (MoveControlsController)m_labMgrController.PopUpManager.CreatePop(PopUp.MoveControls.ToString(), ePopupType.BYUSER,true);
+        MoveControlsController popup = (MoveControlsController)m_labMgrController.PopUpManager.CreatePop(RG.POPUP.PopUp.MoveControls.ToString(), ePopupType.BYUSER,true);
         popup.SetPopup(m_zombieConfig.MyZombie);
         popup.SetAttackListPopupForBIO();
     }

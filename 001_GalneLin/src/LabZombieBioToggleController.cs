@@ -1,4 +1,5 @@
 using UnityEngine;
+using GalneLin;
 
 /// <summary>
 /// Shows the button set that matches one zombie card state and wires the click handlers for it.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GalneLin;
 
     #region Class Zombie_Card_Creator
 

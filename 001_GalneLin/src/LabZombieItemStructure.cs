@@ -1,4 +1,5 @@
 using UnityEngine;
+using GalneLin;
 
 /// <summary>
 /// Lab list entry for one zombie; bar indices follow eUpgradeBar order (0 health, 1 damage, 2

@@ -378,7 +378,7 @@ public class LabZombieStatsController : MonoBehaviour
     {
         if(GameManager.Instance.MonitorSys.CurrentUnlockInfo.Count > 0)
         {
-            m_labMgrController.SetIsToSnapArray(GalneLin.eStoreTab.Zombies, true);
+            m_labMgrController.SetIsToSnapArray(eStoreTab.Zombies, true);
         }
     }
 }

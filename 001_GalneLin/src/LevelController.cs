@@ -758,7 +758,7 @@ public class LevelController : MonoBehaviour
     public void _ShowResultScreen()
     {
         FightModeBase fightMode = GameManager.Instance.CurrentFightMode;
-        if (fightMode.FightType == eFightType.BOSS_FIGHT || fightMode.FightType == eFightType.FTUE_FIGHT)
+        if (fightMode.FightType == eFightType.BOSS_FIGHT || fightMode.FightType == eFightType.TUTORIAL_FIGHT)
         {
             // In boss and tutorial fights, a single rip-off with sunshine collected this attempt
             // goes to the sunshine animation. If sunshine was not collected, StartStateForMenu

@@ -11,7 +11,7 @@ public class MenuBaseObjects : IComparable
     /// <summary>
     /// Used to reference the Menu state which is associated with the game object menu state base
     /// </summary>
-    public eMenuStates m_menuState = eMenuStates.MAIN;
+    public eMenuStates m_menuState = eMenuStates.LEAGUE_SELECTION;
     /// <summary>
     /// Used to References the game object which contains all the UI and controls for a sceen in the Menu
     /// </summary>

@@ -230,7 +230,7 @@ public class MenuTopBarController : MonoBehaviour
     {
         if (m_onChangeState != null)
         {
-            m_onChangeState((int)eMenuStates.ACHIEVEMENT_SCREEN);
+            m_onChangeState((int)eMenuStates.ACHIEVEMENTS);
             m_currentStateMachine = eStateMachineEnum.MenuStateMachine;
         }
     }
@@ -239,7 +239,7 @@ public class MenuTopBarController : MonoBehaviour
     {
         if (m_onChangeState != null)
         {
-            m_onChangeState((int)eMenuStates.INVENTORY_SCREEN);
+            m_onChangeState((int)eMenuStates.GACHA_INVENTORY);
             m_currentStateMachine = eStateMachineEnum.MenuStateMachine;
         }
     }
@@ -248,7 +248,7 @@ public class MenuTopBarController : MonoBehaviour
     {
         if (m_onChangeState != null)
         {
-            m_onChangeState((int)eMenuStates.BUY_SCREEN);
+            m_onChangeState((int)eMenuStates.IN_APP_PURCHASE_SERVER);
             m_currentStateMachine = eStateMachineEnum.MenuStateMachine;
         }
     }

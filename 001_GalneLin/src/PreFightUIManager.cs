@@ -245,7 +245,7 @@ public class PreFightUIManager :UIManagerbase
 
     public void StoreClicked()
     {
-        m_uiController.MenuManager.StateMachine.ChangeState(eMenuStates.IN_APP_PURCHASE_GAMEPLAY);
+        m_uiController.MenuManager.StateMachine.ChangeState(eMenuStates.IN_APP_PURCHASE_SERVER);
     }
 
     public void FightClicked()

@@ -36,7 +36,7 @@ public class PrefightState : UIStateBase
         GameManager.Instance.CurrentFightMode.LoadOpponentConfiguration();
 
 		// Hacky fix to over come huge issue caused due to incorrect calling of Enter and Leave functions.
-		if(((MainMenuUIController)m_uiController).MenuManager.StateMachine.PreviousState == (uint)eZombieGameStates.PLAYER_RESULT)
+		if(((MainMenuUIController)m_uiController).MenuManager.StateMachine.PreviousState == (uint)eMenuStates.RESULT)
         {
 			m_isComingFromResult = true;
 		}

@@ -103,7 +103,7 @@ public class SecObjCatFinishingMoves : SecondaryObjective
                 Debug.Log("Finishing Move = " + m_eFinishingMove.ToString());
                 // Two overlapping ranges are combined, so any state from comboAttack_6 through
                 // comboAttack_14_weapon in enum order qualifies.
-                if (( (m_eFinishingMove >= eAnimationMovesState.comboAttack_6)
+                if (( (m_eFinishingMove >= eAnimationMovesState.comboAttack_6_Projectile)
                         && (m_eFinishingMove <= eAnimationMovesState.comboAttack_10))
                     || ((m_eFinishingMove >= eAnimationMovesState.comboAttack_9)
                         && (m_eFinishingMove <= eAnimationMovesState.comboAttack_14_weapon)) )

@@ -139,7 +139,7 @@ public class Store
         {
             foreach (UFZStroeProduct p in m_StoreProductList)
             {
-                if (p.m_freeIapTYpe == FreeIAPType.EMPTY && p.m_Category == Category.NORMAL)
+                if (p.m_freeIapTYpe == FreeIAPType.EMPTY && p.m_Category == Category.IAP)
                 {
                     p.price = Random.Range(1000, 100000);
                 }
@@ -492,7 +492,7 @@ public class Store
         m_StoreProductList = GalneLin.GameManager.Instance.GetStoreProductList;
         foreach (UFZStroeProduct p in m_StoreProductList)
         {
-            if (p.m_freeIapTYpe == FreeIAPType.EMPTY && p.m_Category == Category.NORMAL)
+            if (p.m_freeIapTYpe == FreeIAPType.EMPTY && p.m_Category == Category.IAP)
             {
                 if (p.m_productType == ProductType.GOLD)
                 {

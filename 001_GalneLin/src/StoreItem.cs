@@ -293,7 +293,7 @@ public class StoreItem : MonoBehaviour
 
     void OnProductPress(GameObject _obj)
     {
-        if (ProductCategory == Category.NORMAL)
+        if (ProductCategory == Category.IAP)
         {
             if (ProductType == ProductType.GOLD)
             {

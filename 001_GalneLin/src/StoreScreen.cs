@@ -16,13 +16,13 @@ public class StoreScreen : MonoBehaviour
 
     public eIAPTabs m_ScreenType;
     private List<GameObject> m_gameObjList = new List<GameObject>();
-    private List<ZALBENIXStroeProduct> m_productList = null;
+    private List<UFZStroeProduct> m_productList = null;
     private bool m_isPlacementActive = false;
 
     public System.Action<eIAPTabs> CallPlacementAction = null;
 
 
-    public List<ZALBENIXStroeProduct> SetProductList
+    public List<UFZStroeProduct> SetProductList
     {
         set { m_productList = value; }
     }
@@ -116,9 +116,9 @@ public class StoreScreen : MonoBehaviour
         }
     }
 
-    private void SetProductItem( ZALBENIXStroeProduct _Product, StoreItem _Item )
+    private void SetProductItem( UFZStroeProduct _Product, StoreItem _Item )
     {
-        if ( _Product.m_Category == Category.SILVER_GOLD_FISH )
+        if ( _Product.m_Category == Category.IAP )
         {
             _Item.SetSilverGoldItem( _Product );
         }

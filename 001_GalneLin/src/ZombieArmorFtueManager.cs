@@ -144,7 +144,7 @@ public class ZombieArmorFtueManager : FtueManagerBase
 		// back does nothing here.
 		if(m_currentPhase < m_phaseList.Count - 1)
 		{
-			if(_tab == LabEquipmentController.eEquipmentStates.Armor)
+			if(_tab == LabEquipmentController.eEquipmentStates.SelectionScreen)
 			{
 				// Phase list index 0 must hold an ArmorFtuePhase1 or this cast throws.
 				ArmorFtuePhase1 _ArmorFtuePhase1 = (ArmorFtuePhase1) m_phaseList[0];

@@ -165,7 +165,7 @@ public class ZombieStoreFtue : MonoBehaviour
 	/// </summary>
 	void onChangeState(LabEquipmentController.eEquipmentStates _tab)
 	{
-		if(_tab == LabEquipmentController.eEquipmentStates.ZombieState)
+		if(_tab == LabEquipmentController.eEquipmentStates.SelectionScreen)
 		{
 			if(!m_IsLock)
 			{

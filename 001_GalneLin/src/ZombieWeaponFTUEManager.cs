@@ -136,7 +136,7 @@ public class ZombieWeaponFtueManager : FtueManagerBase
 
     private void OnClickBack(LabEquipmentController.eEquipmentStates _tab)
     {
-        if (_tab == LabEquipmentController.eEquipmentStates.Weapon)
+        if (_tab == LabEquipmentController.eEquipmentStates.SelectionScreen)
         {
             Debug.Log("------------------------------ " + GalneLin.GameManager.Instance.ISZombieWeaponFTUE);
             // Backing out of the weapon screen restarts the tutorial at phase 0 and saves that.

@@ -10,5 +10,6 @@ public enum eFightType
 	GRIND_FIGHT,
 	WRANGLER_FIGHT,
 	BOSS_FIGHT,
-	MAX
+	MAX,
+	IN_GAME_OBJECT_BASED
 }

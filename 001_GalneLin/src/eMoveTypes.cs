@@ -10,5 +10,6 @@ public enum eMoveTypes
 	SECRET_ATTACK,
 	SPECIAL_ATTACK,
 	REST_IN_PIECES,
-	MAX
+	MAX,
+	GRAPPLE
 }

@@ -24,6 +24,8 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isPlaying { get { return true; } }
+        /// <summary>No network is reached from here.</summary>
+        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 
         public static void LoadLevel(string name) { EngineLoop.LoadLevel(name, false); }
         public static AsyncOperation LoadLevelAsync(string name) { EngineLoop.LoadLevel(name, false); return new AsyncOperation(); }
@@ -33,6 +35,8 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
         public static void Quit() { EngineLoop.QuitRequested = true; }
     }
+
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
@@ -78,10 +82,12 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        public static int width { get; private set; } = 1280;
+        public static int height { get; private set; } = 720;
         public static float dpi { get { return 320f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+
+        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
 
     public sealed class SleepTimeout

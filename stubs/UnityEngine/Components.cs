@@ -66,8 +66,7 @@ namespace UnityEngine
         private readonly System.Collections.Generic.Dictionary<string, object> m_fields = new System.Collections.Generic.Dictionary<string, object>();
 
         public void AddField(string fieldName, string value) { m_fields[fieldName] = value; }
-        public void AddBinaryData(string fieldName, byte[] contents) { m_fields[fieldName] = contents; }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { m_fields[fieldName] = contents; }
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) { m_fields[fieldName] = contents; }
     }
 
     public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }

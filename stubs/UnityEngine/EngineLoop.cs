@@ -60,7 +60,8 @@ namespace UnityEngine
         }
 
         /// <summary>What the engine does when the app exits: OnApplicationQuit on every script, then
-        /// every object is destroyed. The time, input, level and loaded assets start afresh after it.</summary>
+        /// every object is destroyed. The time, input, level, loaded assets and the prefs held in memory
+        /// start afresh after it, as in a new process.</summary>
         public static void Shutdown()
         {
             foreach (MonoBehaviour mb in Behaviours()) CallLifecycle(mb, "OnApplicationQuit");
@@ -71,6 +72,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Resources.UnloadUnusedAssets();
+            PlayerPrefs.Forget();
             Application.loadedLevelName = "";
         }
 
@@ -186,6 +188,7 @@ namespace UnityEngine
 
         internal static void LoadLevel(string name, bool additive)
         {
+            Debug.Log("Application: level '" + name + "' loaded" + (additive ? " additively" : ""));
             Application.loadedLevelName = name;
             if (additive) return;
             foreach (GameObject go in s_objects.ToArray())

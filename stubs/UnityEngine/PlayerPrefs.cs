@@ -40,6 +40,9 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
         public static void SetString(string key, string value) { Values[key] = value; }
 
+        /// <summary>Drops the values held in memory, as the end of the process does.</summary>
+        internal static void Forget() { s_values = null; }
+
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.Resources, TextAsset): assets are read from the
 // Resources folder copied beside the program. .xml/.txt/.csv/.bytes give a TextAsset, .json fills
-// a ScriptableObject of the asked type, an empty .prefab gives a blank placeholder GameObject. A
+// a ScriptableObject (of the class its "m_Script" entry names, else of the asked type), an empty
+// .prefab gives a blank placeholder GameObject. A
 // missing asset gives null, and LoadAll an empty array. A loaded asset is kept, as in the engine.
 using System;
 using System.Collections.Generic;
@@ -54,6 +55,15 @@ namespace UnityEngine
 
         public static AsyncOperation UnloadUnusedAssets() { s_loaded.Clear(); return new AsyncOperation(); }
 
+        /// <summary>The asset's script: the class named by its "m_Script" entry, as an engine asset
+        /// records it, else the asked type when that is a concrete ScriptableObject.</summary>
+        private static Type ScriptType(JsonElement root, Type asked)
+        {
+            if (root.ValueKind == JsonValueKind.Object && root.TryGetProperty("m_Script", out JsonElement name))
+                return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name.GetString())).FirstOrDefault(t => t != null && typeof(ScriptableObject).IsAssignableFrom(t));
+            return typeof(ScriptableObject).IsAssignableFrom(asked) && !asked.IsAbstract ? asked : null;
+        }
+
         private static Object LoadFile(string file, Type type)
         {
             string ext = Path.GetExtension(file).ToLowerInvariant();
@@ -65,11 +75,13 @@ namespace UnityEngine
                 asset = new TextAsset(File.ReadAllBytes(file)) { name = name };
             else if (ext == ".prefab" && type.IsAssignableFrom(typeof(GameObject)))
                 asset = new GameObject(name, true);
-            else if (ext == ".json" && typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+            else if (ext == ".json")
             {
                 using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
                 {
-                    ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+                    Type script = ScriptType(doc.RootElement, type);
+                    if (script == null || !type.IsAssignableFrom(script)) return null;
+                    ScriptableObject so = (ScriptableObject)Activator.CreateInstance(script, true);
                     Serialization.Fill(so, doc.RootElement);
                     so.name = name;
                     EngineLoop.CallLifecycle(so, "OnEnable");

@@ -45,6 +45,15 @@ namespace UnityEngine
             return t.IsSerializable;
         }
 
+        /// <summary>A new instance as the engine makes one: with the parameterless constructor
+        /// where there is one, else without running any constructor.</summary>
+        internal static object New(Type t)
+        {
+            if (t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(t, true);
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
         #region Instantiate
         internal static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
         {
@@ -69,7 +78,7 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
-            object clone = Activator.CreateInstance(t, true);
+            object clone = New(t);
             CopyFields(v, clone, map);
             return clone;
         }
@@ -120,7 +129,7 @@ namespace UnityEngine
                 foreach (JsonElement item in e.EnumerateArray()) list.Add(Read(item, t.GetGenericArguments()[0]));
                 return list;
             }
-            object obj = Activator.CreateInstance(t, true);
+            object obj = New(t);
             Fill(obj, e);
             return obj;
         }

@@ -271,7 +271,8 @@ namespace GalneLin
 		NONE	=	0,
 		CURRENCY_SILVER_COINS	=	1,
 		MAX		=	2,
-		CURRENCY_GOLD_COINS		=	3
+		CURRENCY_GOLD_COINS		=	3,
+		COMBO	=	4
 	}
 
 	

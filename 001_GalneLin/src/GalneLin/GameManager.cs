@@ -442,6 +442,7 @@ namespace GalneLin
         private void ExecuteDataSaveProcedures() {
             // This writes all data, then timers and achievements, and commits prefs last, so
             // everything queued before it is included.
+            m_playerProfile.SavePlayerCurrency();
             DataSaveUtility.WriteAllData();
             m_timerManager.SaveData(m_timerManager);
             m_achievementMgr.SaveAllAchievementData();

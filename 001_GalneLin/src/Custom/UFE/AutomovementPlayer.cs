@@ -27,7 +27,7 @@ namespace Custom.UFE
             m_p2Control = GameObject.Find("Player2").GetComponent<ControlsScript>();
             // Target distance is half the configured start gap; start positions 2 and -2 give 4
             // and a target of 2.
-            m_fSeparationAtRoundStart = UFE.config.roundOptions.p2XPosition - UFE.config.roundOptions.p1XPosition;
+            m_fSeparationAtRoundStart = global::UFE.config.roundOptions.p2XPosition - global::UFE.config.roundOptions.p1XPosition;
 			m_fTargetSeparation = m_fSeparationAtRoundStart / 2;
 		}
 

@@ -24,7 +24,7 @@ namespace Custom.UFE
             m_levelController = GameObject.Find("(Level Controller)").GetComponent<LevelController>();
 			m_levelController.ArenaManager = this;
 
-			ChangeNewLevelSpecificAttributes (GalneLin.eScene.ARENA_SALVAGE);
+			ChangeNewLevelSpecificAttributes (eScene.ARENA_SALVAGE);
 
             ABUtility.ApplyShadersToMaterials();
 
@@ -40,13 +40,13 @@ namespace Custom.UFE
         {
         }
 
-        void ChangeNewLevelSpecificAttributes(GalneLin.eScene a_eSceneID)
+        void ChangeNewLevelSpecificAttributes(eScene a_eSceneID)
 		{
 			// Stage 0 of the loaded config is overwritten with a new entry; only its boundaries,
 			// music and screenshot are kept.
 			m_levelController.MyGlobalInfo = (GlobalInfo)AssetBundles.LoadResource("global_config/UFE_Config",typeof(ScriptableObject));
 			StageOptions newSelectedStage = new StageOptions();
-			newSelectedStage.stageName = GalneLin.SceneIdentifier.GetSceneString(a_eSceneID);
+			newSelectedStage.stageName = SceneIdentifier.GetSceneString(a_eSceneID);
 			newSelectedStage.leftBoundary = m_levelController.MyGlobalInfo.stages[0].leftBoundary;
 			newSelectedStage.rightBoundary = m_levelController.MyGlobalInfo.stages[0].rightBoundary;
 			newSelectedStage.music = m_levelController.MyGlobalInfo.stages[0].music;
