@@ -141,9 +141,8 @@ public abstract class FightModeBase
     /// <summary>
     /// A won attempt: the fight is finished and counts one more win. When sunshine was collected
     /// this attempt (during the rip-off), the rip-off is counted and, the first time, the fight's
-    /// sunshine bonus goes to the player. The next story fight of the league is opened, and so are
-    /// the grind fights this fight unlocks; their progress is saved at once. The caller saves this
-    /// fight's own progress.
+    /// sunshine bonus goes to the player. The caller marks the next fight as unlockable and saves
+    /// this fight's progress; the league screen opens what has become unlockable.
     /// </summary>
     public virtual void ManageFightWinStats()
     {
@@ -161,8 +160,6 @@ public abstract class FightModeBase
                 GameManager.Instance.PlayerProfile.SunShine.Collected += m_sunshineBonus;
             }
         }
-
-        OpenFightsUnlockedByThisWin();
     }
 
     #endregion
@@ -498,42 +495,6 @@ public abstract class FightModeBase
             }
             return m_oppZombieConfig;
         }
-    }
-
-    #endregion
-
-    #region Private_Functions
-
-    /// <summary>
-    /// Opens the story fight after this one in the parent's list, and the grind fights whose
-    /// unlock key is this fight. Fights already open are left as they are.
-    /// </summary>
-    private void OpenFightsUnlockedByThisWin()
-    {
-        List<FightModeBase> l_fights = m_parentMode.AllFights;
-        int l_position = l_fights.IndexOf(this);
-        if (l_position >= 0 && l_position + 1 < l_fights.Count)
-        {
-            OpenFight(l_fights[l_position + 1]);
-        }
-
-        for (int i = 0; i < m_parentMode.GrindFights.Count; i++)
-        {
-            if (m_parentMode.GrindFights[i].FightUnlockKey == m_key)
-            {
-                OpenFight(m_parentMode.GrindFights[i]);
-            }
-        }
-    }
-
-    private static void OpenFight(FightModeBase a_fight)
-    {
-        if (!a_fight.IsLocked)
-        {
-            return;
-        }
-        a_fight.IsLocked = false;
-        a_fight.SaveFightStats();
     }
 
     #endregion

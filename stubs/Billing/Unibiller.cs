@@ -60,9 +60,9 @@ public static class Unibiller
 
 public class PurchasableItem
 {
-    public PurchasableItem(string id, PurchaseType type, string title, string description, decimal price, string currency)
+    public PurchasableItem(string id, PurchaseType type, string title, string text, decimal price, string currency)
     {
-        Id = id; PurchaseType = type; localizedTitle = title; description = description;
+        Id = id; PurchaseType = type; localizedTitle = title; description = text;
         priceInLocalCurrency = price; isoCurrencySymbol = currency;
         localizedPriceString = price.ToString("0.00", CultureInfo.InvariantCulture) + " " + currency;
     }

@@ -24,7 +24,7 @@ namespace UnityEngine
                 if (t.Assembly == typeof(Object).Assembly && t.Namespace == "UnityEngine") break;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) continue;
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
                     if (!IsSerializable(f.FieldType)) continue;
                     list.Add(f);
@@ -41,8 +41,9 @@ namespace UnityEngine
             if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializable(t.GetGenericArguments()[0]);
             if (t.IsGenericType) return false;
-            if (t.IsValueType) return t.Namespace == "UnityEngine" || t.IsSerializable;
-            return t.IsSerializable;
+            bool marked = (t.Attributes & TypeAttributes.Serializable) != 0;
+            if (t.IsValueType) return t.Namespace == "UnityEngine" || marked;
+            return marked;
         }
 
         /// <summary>A new instance as the engine makes one: with the parameterless constructor

@@ -1,0 +1,98 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using GalneLin;
+using UnityEngine;
+
+/// <summary>
+/// One launch of the game, as the host does it: a persistent data folder of its own,
+/// GameManager.Instance, then frames. The game's log is captured. Quit is the engine's exit; a
+/// launch after it on the same folder is a new process's: the game's singletons are cleared.
+/// </summary>
+internal sealed class GameSession : IDisposable
+{
+    private readonly StringWriter m_log = new StringWriter();
+    private readonly TextWriter m_console;
+    private bool m_quit;
+
+    public GameSession(string a_dataFolder)
+    {
+        DataFolder = a_dataFolder;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", a_dataFolder);
+        m_console = Console.Out;
+        Console.SetOut(m_log);
+        GameManager manager = GameManager.Instance;
+        Frames(2);
+    }
+
+    public string DataFolder { get; private set; }
+    public GameManager Game { get { return GameManager.Instance; } }
+    public string Log { get { return m_log.ToString(); } }
+
+    public static GameSession FirstLaunch()
+    {
+        return new GameSession(NewDataFolder());
+    }
+
+    public static string NewDataFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    public void Frames(int a_count, float a_seconds = 1f / 30f)
+    {
+        for (int i = 0; i < a_count; i++)
+            EngineLoop.Frame(a_seconds);
+    }
+
+    public int Count(string a_text)
+    {
+        string log = Log;
+        int count = 0;
+        for (int at = log.IndexOf(a_text, StringComparison.Ordinal); at >= 0; at = log.IndexOf(a_text, at + 1, StringComparison.Ordinal))
+            count++;
+        return count;
+    }
+
+    public void Quit()
+    {
+        if (m_quit)
+            return;
+        m_quit = true;
+        try
+        {
+            EngineLoop.Shutdown();
+        }
+        finally
+        {
+            ClearSingletons();
+            Console.SetOut(m_console);
+        }
+    }
+
+    public void Dispose()
+    {
+        Quit();
+    }
+
+    /// <summary>What a new process starts without.</summary>
+    private static void ClearSingletons()
+    {
+        SetStatic(typeof(GameManager), "m_instance", null);
+        SetStatic(typeof(DataSaveUtility), "m_instance", null);
+        SetStatic(typeof(ZalreLia.PluginsManager), "m_instance", null);
+        ZalreLia.PushNotification.RGPushNotification.onRewardNotificationOpened = null;
+        foreach (FieldInfo field in typeof(Unibiller).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+                field.SetValue(null, null);
+    }
+
+    private static void SetStatic(Type a_type, string a_field, object a_value)
+    {
+        a_type.GetField(a_field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, a_value);
+    }
+}
