@@ -27,12 +27,15 @@ public class FrameworkTests
             Assert.Equal((uint)eInGameStates.INIT, machine.PreviousState);
 
             // A change to the current state does nothing; one to a state never registered moves
-            // the machine there, and CurrentState then has no state to give.
+            // the machine there, CurrentState then has no state to give, and the next change
+            // leaves it without a state to leave.
             machine.ChangeState(eInGameStates.PLAYER1_COMBO4_QTE);
             Assert.Equal((uint)eInGameStates.INIT, machine.PreviousState);
             machine.ChangeState(eInGameStates.FIGHT);
             Assert.Equal(eInGameStates.FIGHT, machine.CurrentStateId);
             Assert.Throws<KeyNotFoundException>(() => machine.CurrentState);
+            machine.ChangeState(eInGameStates.INIT);
+            Assert.IsType<InGameStateInit>(machine.CurrentState);
         }
     }
 

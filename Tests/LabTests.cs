@@ -86,4 +86,42 @@ public class LabTests
             Assert.True(zombie.Health > health);
         }
     }
+
+    [Fact]
+    public void AGoldUpgradeIsDeliveredAtOnceAndAPendingDeliveryGoesOnAfterARelaunch()
+    {
+        string folder = GameSession.NewDataFolder();
+        float deliveryTimer;
+        using (GameSession first = new GameSession(folder))
+        {
+            LabScene lab = LabScene.Build();
+            first.Frames(2);
+            PlayerZombieConfig stalker = first.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1");
+            lab.Lab.SelectedZombieConfigOnScreen = stalker;
+            Assert.True(lab.Lab.BuyZombie(eCurrencyType.CURRENCY_SILVER_COINS));
+
+            UpgradeBase damage = stalker.MyZombie.NextDamageUpgrade;
+            int gold = first.Game.PlayerProfile.Currency.GoldCoins;
+            Assert.True(lab.Lab.UpdateZombieDamage(eCurrencyType.CURRENCY_GOLD_COINS));
+            Assert.True(damage.IsDelivered);
+            Assert.Equal(gold - damage.Cost.GoldCoins, (int)first.Game.PlayerProfile.Currency.GoldCoins);
+
+            UpgradeBase health = stalker.MyZombie.NextHealthUpgrade;
+            deliveryTimer = health.DeliveryTimer;
+            Assert.True(lab.Lab.UpdateZombieHealth(eCurrencyType.CURRENCY_SILVER_COINS));
+            first.Frames(5, 1f);
+        }
+        using (GameSession second = new GameSession(folder))
+        {
+            Zombie zombie = second.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1").MyZombie;
+            UpgradeBase health = zombie.NextHealthUpgrade;
+            Assert.True(health.IsPurchased);
+            Assert.False(health.IsDelivered);
+            float before = zombie.Health;
+
+            second.Frames((int)deliveryTimer, 1f);
+            Assert.True(health.IsDelivered);
+            Assert.True(zombie.Health > before);
+        }
+    }
 }

@@ -43,4 +43,23 @@ public class StartTests
             Assert.Equal("mauler_2", second.Game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
         }
     }
+
+    [Fact]
+    public void ASavedStoreTutorialStageOpensTheMenuAtTheLabAndTheSecondMenuRequestIsIgnored()
+    {
+        string folder = GameSession.NewDataFolder();
+        using (GameSession first = new GameSession(folder))
+        {
+            first.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_ZOMBIE_STORE;
+        }
+        using (GameSession second = new GameSession(folder))
+        {
+            second.Frames(5);
+
+            Assert.Equal(eMenuStates.LAB, second.Game.MenuConfigObj.StartStateForMenu);
+            Assert.Equal(1, second.Count("level 'MENU_SCENE' loaded"));
+            Assert.Equal(1, second.Count("level 'MENU_SCENE' loaded additively"));
+            Assert.Equal(1, second.Count("a scene load is under way, MENU_SCENE is not loaded"));
+        }
+    }
 }
