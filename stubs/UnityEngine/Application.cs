@@ -18,12 +18,8 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string loadedLevelName { get; internal set; } = "";
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isPlaying { get { return true; } }
         /// <summary>No network is reached from here.</summary>
         public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 
@@ -38,8 +34,6 @@ namespace UnityEngine
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
     public static class Time
     {
         public static float timeScale { get; set; } = 1f;
@@ -49,7 +43,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float seconds)
@@ -71,20 +64,15 @@ namespace UnityEngine
     {
         public static bool isDebugBuild { get { return true; } }
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
     }
 
     public static class Screen
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static float dpi { get { return 320f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }

@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        private class InvokeEntry { public MonoBehaviour Owner; public string Method; public float Time; public float Repeat; }
+        private class InvokeEntry { public MonoBehaviour Owner; public string Method; public float Time; }
 
         private static readonly List<GameObject> s_objects = new List<GameObject>();
         private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
@@ -40,7 +40,7 @@ namespace UnityEngine
             foreach (InvokeEntry inv in s_invokes.ToArray())
             {
                 if (!s_invokes.Contains(inv) || Time.time < inv.Time) continue;
-                if (inv.Repeat > 0f) inv.Time += inv.Repeat; else s_invokes.Remove(inv);
+                s_invokes.Remove(inv);
                 if (inv.Owner.m_destroyed) { s_invokes.Remove(inv); continue; }
                 CallByName(inv.Owner, inv.Method, null, out bool found);
             }
@@ -246,19 +246,14 @@ namespace UnityEngine
             co.Done = true;
         }
 
-        internal static void ScheduleInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void ScheduleInvoke(MonoBehaviour owner, string method, float time)
         {
-            s_invokes.Add(new InvokeEntry { Owner = owner, Method = method, Time = Time.time + time, Repeat = repeat });
+            s_invokes.Add(new InvokeEntry { Owner = owner, Method = method, Time = Time.time + time });
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             s_invokes.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_invokes.Any(i => i.Owner == owner && (method == null || i.Method == method));
         }
         #endregion
 

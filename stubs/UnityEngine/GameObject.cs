@@ -42,10 +42,8 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -73,19 +71,7 @@ namespace UnityEngine
                 if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components)
-                if (!c.m_destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>() { return Collect<T>(false, true, false); }
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> found = new List<Component>();
-            foreach (Component c in m_components) if (!c.m_destroyed && type.IsInstanceOfType(c)) found.Add(c);
-            return found.ToArray();
-        }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
         {
@@ -93,17 +79,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
         public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, false); }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_transform; t != null; t = t.parent)
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
 
         internal T[] Collect<T>(bool children, bool includeInactive, bool firstOnly)
         {
@@ -127,8 +102,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -146,7 +119,6 @@ namespace UnityEngine
                 if (child.gameObject.activeInHierarchy) child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public static GameObject Find(string name)
         {
@@ -163,20 +135,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in EngineLoop.SceneObjects())
-                if (go.activeInHierarchy && go.tag == tag) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in EngineLoop.SceneObjects())
-                if (go.activeInHierarchy && go.tag == tag) found.Add(go);
-            return found.ToArray();
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }

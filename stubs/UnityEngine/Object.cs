@@ -33,7 +33,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) EngineLoop.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineLoop.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -51,25 +50,7 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)EngineLoop.Clone(original, null); }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject go in EngineLoop.SceneObjects())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.m_components)
-                        if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (GameObject go in EngineLoop.SceneObjects())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.m_components)
-                        if (c is T t) found.Add(t);
-            return found.ToArray();
-        }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, DontSave = 52 }
 }

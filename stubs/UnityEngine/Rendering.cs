@@ -13,15 +13,13 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Material material { get { return m_materials.Length > 0 ? m_materials[0] : null; } set { m_materials = new[] { value }; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return m_materials; } set { m_materials = value ?? new Material[0]; } }
-        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
     }
 
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, Nothing = 4 }
 
     public class Camera : Behaviour
     {
@@ -37,10 +35,6 @@ namespace UnityEngine
 
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public float fieldOfView { get; set; } = 60f;
-        public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; }
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; }
         public RenderTexture targetTexture { get; set; }
 
         /// <summary>A plain pinhole mapping: the camera's position is the screen's centre, one unit a pixel.</summary>
@@ -61,12 +55,8 @@ namespace UnityEngine
         private static readonly Dictionary<string, float> s_globalFloats = new Dictionary<string, float>();
         private static readonly HashSet<string> s_keywords = new HashSet<string>();
 
-        public static Shader Find(string name) { return new Shader { name = name }; }
         public static void SetGlobalFloat(string name, float value) { s_globalFloats[name] = value; }
-        public static float GetGlobalFloat(string name) { return s_globalFloats.TryGetValue(name, out float v) ? v : 0f; }
-        public static void EnableKeyword(string keyword) { s_keywords.Add(keyword); }
         public static void DisableKeyword(string keyword) { s_keywords.Remove(keyword); }
-        public static bool IsKeywordEnabled(string keyword) { return s_keywords.Contains(keyword); }
     }
 
     public class Material : Object
@@ -83,19 +73,16 @@ namespace UnityEngine
 
         private T Get<T>(string name, T def) { return m_values.TryGetValue(name, out object v) && v is T t ? t : def; }
         public void SetFloat(string name, float value) { m_values[name] = value; }
-        public float GetFloat(string name) { return Get(name, 0f); }
         public void SetColor(string name, Color value) { m_values[name] = value; }
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetVector(string name, Vector4 value) { m_values[name] = value; }
-        public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
         public void SetTexture(string name, Texture value) { m_values[name] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
         public void SetTextureOffset(string name, Vector2 value) { m_values[name + "_ST_offset"] = value; }
         public Vector2 GetTextureOffset(string name) { return Get(name + "_ST_offset", Vector2.zero); }
-        public bool HasProperty(string name) { return m_values.ContainsKey(name); }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Texture : Object
     {
@@ -120,7 +107,6 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
         public Color GetPixel(int x, int y) { return m_pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color c) { m_pixels[y * width + x] = c; }
 
         /// <summary>A PNG of the held pixels: header, one IDAT of stored (uncompressed) blocks, end.</summary>
         public byte[] EncodeToPNG()
@@ -167,16 +153,12 @@ namespace UnityEngine
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 
-        public static RenderTexture active { get; set; }
         public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
         public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         internal static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path)) return null;
@@ -46,7 +45,6 @@ namespace UnityEngine
                 if (LoadFile(file, typeof(T)) is T asset) found.Add(asset);
             return found.ToArray();
         }
-        public static Object[] LoadAll(string path) { return LoadAll<Object>(path); }
 
         public static void UnloadAsset(Object assetToUnload)
         {
