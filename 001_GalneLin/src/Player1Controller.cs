@@ -210,6 +210,14 @@ public class Player1Controller : CharacterController
 		PlayWinAfterRipOff();
 	}
 
+	/// <summary>
+	/// The rip-off move has brought out the sunshine: it is collected in this attempt.
+	/// </summary>
+	public override void MySunShineAnimationStart()
+	{
+		LvlController.GameMgr.CurrentFightMode.CollectSunShineThisAttempt = true;
+	}
+
 	public override void PlayWinAfterRipOff()
 	{
 		FightMode.Player1SpecialWin();

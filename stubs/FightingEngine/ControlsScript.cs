@@ -414,6 +414,11 @@ namespace Custom.UFE
 					if (!m_hitDone && move.hitFrame >= 0 && move.currentFrame >= move.hitFrame)
 					{
 						m_hitDone = true;
+						if (move.animState == eAnimationMovesState.ripoff_noweapon || move.animState == eAnimationMovesState.ripoff_weapon)
+						{
+							// The rip-off move's event: the sunshine comes out as the move lands.
+							m_owner.MySunShineAnimationStart();
+						}
 						HitOpponent(move);
 						if (move != currentMove)
 						{

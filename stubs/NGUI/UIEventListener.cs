@@ -21,9 +21,11 @@ public class UIEventListener : MonoBehaviour
         if (onPress != null) onPress(gameObject, isPressed);
     }
 
-    /// <summary>The listener of the object, added if it has none.</summary>
+    /// <summary>The listener of the object, added if it has none. A destroyed object gets a
+    /// listener of its own that no input reaches (the engine would not throw into a finalizer).</summary>
     public static UIEventListener Get(GameObject go)
     {
+        if (go == null) return new UIEventListener();
         UIEventListener listener = go.GetComponent<UIEventListener>();
         if (listener == null) listener = go.AddComponent<UIEventListener>();
         return listener;

@@ -1,0 +1,169 @@
+using System.Linq;
+using GalneLin;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Fights, from the menu's choice to the result, through the fight scenes' objects.</summary>
+public class FightTests
+{
+    /// <summary>
+    /// A player past the tutorials with a zombie bought in the lab chooses a_fight on the menu and
+    /// enters it; the frames run until the player has control. The fight's chance is seeded, so a
+    /// fight runs the same way each time.
+    /// </summary>
+    private static FightScene StartFight(GameSession a_session, string a_fight)
+    {
+        FtueDataHandler ftue = a_session.Game.MyFtueManager.FtuePrefData;
+        a_session.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
+        ftue.SetGetIngameFtue = ftue.SetGetRipOffFtue = ftue.SetGetResultFtue = ftue.SetGetSunshineFtue = false;
+        ftue.Initialize();
+        if (!a_session.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1").MyZombie.IsPurchased)
+        {
+            LabScene lab = LabScene.Build();
+            a_session.Frames(2);
+            lab.Lab.SelectedZombieConfigOnScreen = a_session.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1");
+            Assert.True(lab.Lab.BuyZombie(eCurrencyType.CURRENCY_SILVER_COINS));
+        }
+
+        Random.seed = 7;
+        MainMenuUIManager menu = MenuScene.Build().Menu.MenuManager;
+        LeagueMode league = menu.GetLeagueForKey("league_1");
+        menu.SetLeagueAndFight(league, menu.GetFight(league, a_fight));
+        menu.MoveToIngameFight();
+        FightScene fight = FightScene.Enter(a_session);
+        Assert.Equal(eInGameStates.FIGHT, fight.State);
+        return fight;
+    }
+
+    /// <summary>Plays to the knock-out and answers the rip-off QTE's three prompts, rightly or not.</summary>
+    private static void KnockOutAndRipOff(FightScene a_fight, bool a_rightSwipes)
+    {
+        Assert.True(a_fight.PlayUntil(() => a_fight.State == eInGameStates.PLAYER1_RIP_OFF_QTE));
+        Assert.True(a_fight.RunUntil(() => a_fight.RipQte.gameObject.activeSelf));
+        for (int i = 0; i < 3; i++)
+        {
+            a_fight.AnswerRipPrompt(a_rightSwipes);
+            a_fight.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void ALeagueFightWonByKnockOutAndRipOffIsFinishedOpensTheNextFightAndPaysItsResult()
+    {
+        using (GameSession session = GameSession.FirstLaunch())
+        {
+            FightScene fight = StartFight(session, "fight_1");
+            FightModeBase fight1 = session.Game.CurrentFightMode;
+            PlayerProfile profile = session.Game.PlayerProfile;
+            int silver = profile.Currency.SilverCoins, gold = profile.Currency.GoldCoins, xp = 0;
+            profile.XpInfo.OnXPIncremented += a_xp => xp += a_xp;
+
+            KnockOutAndRipOff(fight, true);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
+            fight.Frames(5);
+
+            Assert.Contains(eInGameStates.PLAYER1_WIN_FIGHT, fight.States);
+            Assert.DoesNotContain(eInGameStates.PLAYER1_RIP_OFF_QTE_FAIL, fight.States);
+            ScoringManager score = session.Game.ScoreMgr;
+            Assert.True(score.IsWin);
+            Assert.True(fight1.IsFinished);
+            Assert.True(session.Game.CurrentGameMode.GetNextFight().CanBeUnLocked);
+            Reward paid = score.TotalRewardAllChallengesIncluded;
+            Assert.True(paid.CurrencyReward.SilverCoins > 0);
+            Assert.Equal(silver + paid.CurrencyReward.SilverCoins, (int)profile.Currency.SilverCoins);
+            Assert.Equal(gold + paid.CurrencyReward.GoldCoins, (int)profile.Currency.GoldCoins);
+            Assert.Equal(paid.XpReward, xp);
+            Assert.Equal(1, session.Count("level 'MENU_SCENE' loaded additively"));
+        }
+    }
+
+    [Fact]
+    public void AFightWithNoInputIsLostWhenTheTimerRunsOutAndPaysTheLoss()
+    {
+        using (GameSession session = GameSession.FirstLaunch())
+        {
+            FightScene fight = StartFight(session, "fight_1");
+            FightModeBase fight1 = session.Game.CurrentFightMode;
+            int silver = session.Game.PlayerProfile.Currency.SilverCoins;
+
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN, 4000));
+
+            Assert.Contains(eInGameStates.PLAYER1_LOSE_FIGHT, fight.States);
+            Assert.True(fight.Mode.FightTimer <= 0f);
+            ScoringManager score = session.Game.ScoreMgr;
+            Assert.False(score.IsWin);
+            Assert.Equal(0, (int)score.WinReward.CurrencyReward.SilverCoins);
+            Assert.True(score.LostBonus.CurrencyReward.SilverCoins > 0);
+            Assert.Equal(silver + score.TotalRewardAllChallengesIncluded.CurrencyReward.SilverCoins, (int)session.Game.PlayerProfile.Currency.SilverCoins);
+            Assert.False(fight1.IsFinished);
+            Assert.False(session.Game.CurrentGameMode.GetNextFight().CanBeUnLocked);
+        }
+    }
+
+    [Fact]
+    public void ABossFightsRipOffPaysItsSunshineOnceCountsTheRipOffAndOpensTheLeagueCrown()
+    {
+        using (GameSession session = GameSession.FirstLaunch())
+        {
+            FightScene fight = StartFight(session, "fight_2");
+            FightModeBase boss = session.Game.CurrentFightMode;
+            Assert.Equal(eFightType.BOSS_FIGHT, boss.FightType);
+            PlayerProfile.SunShineHolder sunshine = session.Game.PlayerProfile.SunShine;
+            int collected = sunshine.Collected;
+
+            KnockOutAndRipOff(fight, true);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
+            fight.Frames(5);
+
+            Assert.Equal(collected + boss.SunshineBonus, sunshine.Collected);
+            Assert.Equal(1, boss.RipOffCount);
+            Assert.True(boss.IsSunShineCollected);
+            Assert.Equal(eMenuStates.SUNSHINE_ANIM, session.Game.MenuConfigObj.StartStateForMenu);
+            CrownInfoManager crowns = ((LeagueManager)session.Game.CurrentGameModeManager).CrownInfoManager;
+            Assert.Contains(crowns.GetLeagueCrownData("league_1"), c => c.m_zombieKey == "stalker_1" && !c.m_isLocked);
+        }
+    }
+
+    [Fact]
+    public void InAFightTheSpecialWaitsForItsGaugeABoostIsUsedOncePauseStopsTheTimerAndAMissedRipOffEndsInTheKnockDownWin()
+    {
+        using (GameSession session = GameSession.FirstLaunch())
+        {
+            BoostManager boosts = session.Game.PlayerProfile.Inventory.BoostMgr;
+            BoostBase refill = boosts.GetBoostByStringID("HEALTH_REFILL");
+            refill.PurchaseThisBoost();
+            refill.EquipPlayerBoost();
+            FightScene fight = StartFight(session, "fight_1");
+
+            // The gauge is empty: the special buttons' colliders are off.
+            Assert.False(fight.PressSpecial(0));
+            Assert.Equal(eInGameStates.FIGHT, fight.State);
+
+            // The equipped boost fires once; its button is then shut.
+            BoostBase equipped = boosts.CurrentNormalBoost;
+            Assert.True(fight.PressBoost(0));
+            Assert.True(equipped.BoostConsumed);
+            Assert.Equal(0, refill.BoostCount);
+            Assert.False(fight.PressBoost(0));
+
+            // Pause holds the timer; resume from the pause screen starts it again.
+            Assert.True(fight.Press(fight.PauseButton));
+            float timer = fight.Mode.FightTimer;
+            fight.Frames(30);
+            Assert.Equal(eInGameStates.PAUSED, fight.State);
+            Assert.Equal(timer, fight.Mode.FightTimer);
+            fight.Hud.PauseScreen.Resume();
+            fight.Frames(30);
+            Assert.Equal(eInGameStates.FIGHT, fight.State);
+            Assert.True(fight.Mode.FightTimer < timer);
+
+            KnockOutAndRipOff(fight, false);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN), string.Join(",", fight.States));
+            Assert.Contains(eInGameStates.PLAYER1_RIP_OFF_QTE_FAIL, fight.States);
+            Assert.Contains(eInGameStates.PLAYER1_WIN_FIGHT, fight.States);
+            Assert.True(session.Game.ScoreMgr.IsWin);
+            Assert.Equal(0, session.Game.CurrentFightMode.RipOffCount);
+            Assert.Null(boosts.CurrentNormalBoost);
+        }
+    }
+}

@@ -1,0 +1,353 @@
+using System.Collections.Generic;
+using Custom.UFE;
+using RG.POPUP;
+using UnityEngine;
+
+/// <summary>
+/// The fight's three scenes as they hold their objects: FIGHT_SCENE (the level controller with its
+/// audio, auto-movement and voice-over, the two fighters' objects, the on-screen controls),
+/// INGAME_UI (the HUD with its specials, boosts, timer and pause screen, the fight texts with the
+/// FIGHT tween ending in StartFightNow, the QTEs in eQTEType order, the gesture display, the walk
+/// buttons, the challenge notification, the tutorial managers) and the arena (its manager and
+/// camera). Each is built when the game asks for its level, between frames.
+/// </summary>
+internal sealed class FightScene
+{
+    private readonly GameSession m_session;
+    private string m_lastLevel;
+
+    public LevelController Level;
+    /// <summary>The fight's mode, kept after its scene is gone.</summary>
+    public GalneLin.InGameFightModeBase Mode;
+    /// <summary>Every state the fight was seen in after a frame, in order.</summary>
+    public readonly List<eInGameStates> States = new List<eInGameStates>();
+    public InGameFightUIManager UI;
+    public IngameHUDController Hud;
+    public InGameTextHandler Texts;
+    public QTEManager Qte;
+    public QTESwipe RipQte;
+    public GameObject PauseButton;
+
+    private FightScene(GameSession a_session)
+    {
+        m_session = a_session;
+        m_lastLevel = Application.loadedLevelName;
+    }
+
+    public eInGameStates State { get { return Mode.CurrentStateId; } }
+    public RalletecInputControllerPlayer1 Input { get { return (RalletecInputControllerPlayer1)Level.P1Controller.MyInputController; } }
+
+    /// <summary>Runs frames from a fight's request until it is in a_state (or a_frames have run).</summary>
+    public static FightScene Enter(GameSession a_session, eInGameStates a_state = eInGameStates.FIGHT, int a_frames = 600)
+    {
+        FightScene scene = new FightScene(a_session);
+        scene.RunUntil(() => scene.Mode != null && scene.State == a_state, a_frames);
+        return scene;
+    }
+
+    /// <summary>Runs frames, building each level the game asks for, until a_done holds; false if it never did.</summary>
+    public bool RunUntil(System.Func<bool> a_done, int a_frames = 600)
+    {
+        for (int i = 0; i < a_frames; i++)
+        {
+            if (a_done())
+                return true;
+            m_session.Frames(1);
+            BuildAskedLevel();
+            if (Mode == null && Level != null)
+                Mode = Level.CurrentInGameFightMode;
+            if (Mode != null && (States.Count == 0 || States[States.Count - 1] != State))
+                States.Add(State);
+        }
+        return a_done();
+    }
+
+    public void Frames(int a_count)
+    {
+        RunUntil(() => false, a_count);
+    }
+
+    private void BuildAskedLevel()
+    {
+        string level = Application.loadedLevelName;
+        if (level == m_lastLevel)
+            return;
+        m_lastLevel = level;
+        if (level == "FIGHT_SCENE")
+            BuildFightLevel();
+        else if (level == "INGAME_UI")
+            BuildUILevel();
+        else if (level.StartsWith("ARENA_"))
+            BuildArena();
+    }
+
+    private void BuildFightLevel()
+    {
+        GameObject controller = new GameObject("(Level Controller)");
+        controller.SetActive(false);
+        Level = controller.AddComponent<LevelController>();
+        controller.AddComponent<AutoMovementPlayerNew>();
+        controller.AddComponent<AudioControllerInGame>();
+        Level.m_goControls = new GameObject("Controls");
+        Scene.Set(Level, "m_voiceOverHandler", Scene.Add<VoiceOverHandler>("VoiceOver"));
+        foreach (string player in new[] { "Player1", "Player2" })
+            new GameObject(player, typeof(HealthManager), typeof(GaugeManager), typeof(VFXHandler), typeof(AudioSFXControllerInGame));
+        controller.SetActive(true);
+    }
+
+    private void BuildUILevel()
+    {
+        GameObject root = new GameObject("(InGame UI)");
+        root.SetActive(false);
+
+        Texts = Scene.Add<InGameTextHandler>("Texts", root);
+        foreach (System.Reflection.FieldInfo field in typeof(InGameTextHandler).GetFields())
+            if (field.FieldType == typeof(AnimatedText))
+                field.SetValue(Texts, Text(field.Name, Texts.gameObject));
+        Texts.m_damageLabel = new GameObject("DamageLabel");
+        Texts.m_damageLabel.AddComponent<UILabel>();
+        EventDelegate.Add(Texts.m_fightLabel.m_playTween.onFinished, Texts.StartFightNow);
+
+        Hud = Scene.Add<IngameHUDController>("HUD", root);
+        Hud.enabled = false;
+        PauseButton = new GameObject("PauseButton");
+        PauseButton.transform.parent = Hud.transform;
+        PauseButton.AddComponent<BoxCollider>();
+        Scene.Set(Hud, "m_inGameTextHandler", Texts);
+        Scene.Set(Hud, "m_pauseButton", PauseButton);
+        PopUpManager popups = Popups(root);
+        Scene.Set(Hud, "m_popupManager", popups);
+        Scene.Set(Hud, "m_playerSP", Specials("PlayerSP", root));
+        Scene.Set(Hud, "m_opponentSP", Specials("OpponentSP", root));
+        Scene.Set(Hud, "m_playerBoost", Boosts("PlayerBoost", root));
+        Scene.Set(Hud, "m_opponentBoost", Boosts("OpponentBoost", root));
+        Scene.Fill(Hud, 1);
+
+        Qte = Scene.Add<QTEManager>("QTE", root);
+        Qte.m_qteList = new List<QTEbase>();
+        Qte.m_qteList.Add(QteOf<QTETap>(eQTEType.SP1QTE));
+        Qte.m_qteList.Add(QteOf<QTEToken>(eQTEType.SP2QTE));
+        QTEClosestTap slider = QteOf<QTEClosestTap>(eQTEType.SP3QTE);
+        TweenPosition thumb = slider.m_thumb.AddComponent<TweenPosition>();
+        thumb.from = new Vector3(0f, -100f, 0f);
+        thumb.to = new Vector3(0f, 100f, 0f);
+        thumb.style = UITweener.Style.PingPong;
+        Qte.m_qteList.Add(slider);
+        Qte.m_qteList.Add(RipQte = QteOf<QTESwipe>(eQTEType.RIP));
+        Qte.m_qteList.Add(QteOf<QTESingleSwipe>(eQTEType.PROJECTILE));
+        Qte.m_qteList.Add(QteOf<QTEDoubleTap>(eQTEType.QTEDOUBLETAP));
+        RipQte.m_swipeArray = new UITweener[4];
+        string[] directions = { "Left", "Right", "Up", "Down" };
+        for (int i = 0; i < directions.Length; i++)
+        {
+            GameObject swipe = new GameObject(directions[i]);
+            swipe.transform.parent = RipQte.transform;
+            swipe.AddComponent<TweenFill>();
+            RipQte.m_swipeArray[i] = swipe.AddComponent<TweenScale>();
+            EventDelegate.Add(RipQte.m_swipeArray[i].onFinished, RipQte.OnSwipeTimerOver);
+            swipe.SetActive(false);
+        }
+
+        Scene.Fill(Scene.Add<SecondaryObjectiveNotification>("ChallengeCompletionNotification", root));
+
+        GestureDisplayHandler gestures = Scene.Fill(Scene.Add<GestureDisplayHandler>("Gestures", root), 1);
+        gestures.m_gestureObjects = new List<GestureObject>();
+        foreach (ButtonPress button in new[] { ButtonPress.Button1_Tap, ButtonPress.Button2_LeftSwipe, ButtonPress.Button3_RightSwipe, ButtonPress.Button4_UpSwipe, ButtonPress.Button5_DownSwipe, ButtonPress.Button8_TwoFingerHold })
+            gestures.m_gestureObjects.Add(Gesture(button, gestures.gameObject));
+
+        UI = Scene.Add<InGameFightUIManager>("(InGame UI Manager)", root);
+        Scene.Set(UI, "m_gestureDisplayHandler", gestures);
+        Scene.Set(popups, "m_MyUIMgr", UI);
+        Scene.Set(UI, "m_hudController", Hud);
+        Scene.Set(UI, "m_inGameTextHandler", Texts);
+        Scene.Fill(UI, 2);
+        Scene.Get<InGameFtueManager>(UI, "m_inGameFtue").gameObject.SetActive(false);
+        Scene.Get<RipPopFtueManager>(UI, "m_ripOfFtue").gameObject.SetActive(false);
+        root.SetActive(true);
+    }
+
+    private void BuildArena()
+    {
+        FightArenaManager arena = Scene.Add<FightArenaManager>("(Arena)");
+        arena.m_myCamera = new GameObject("Camera");
+        arena.m_myCamera.AddComponent<Camera>();
+    }
+
+    /// <summary>The pause screen's prefab, registered with the HUD's popup manager.</summary>
+    private static PopUpManager Popups(GameObject a_root)
+    {
+        PopUpManager popups = Scene.Fill(Scene.Add<PopUpManager>("PopUps", a_root), 1);
+        GameObject prefab = new GameObject("PausePopup");
+        prefab.SetActive(false);
+        Scene.Fill(prefab.AddComponent<PausePopup>(), 2);
+        PopUpManager.PopUpType pause = new PopUpManager.PopUpType();
+        Scene.Set(pause, "m_PopUpGO", prefab);
+        Scene.Set(pause, "m_popupID", typeof(PausePopup).Name);
+        Scene.Get<List<PopUpManager.PopUpType>>(popups, "m_popUpType").Add(pause);
+        return popups;
+    }
+
+    private static AnimatedText Text(string a_name, GameObject a_parent)
+    {
+        AnimatedText text = new AnimatedText();
+        text.m_label = Scene.Add<UILabel>(a_name, a_parent);
+        text.m_gameObject = text.m_label.gameObject;
+        text.m_label.gameObject.AddComponent<TweenAlpha>().duration = 0.5f;
+        text.m_playTween = text.m_label.gameObject.AddComponent<UIPlayTween>();
+        return text;
+    }
+
+    private static GestureObject Gesture(ButtonPress a_button, GameObject a_parent)
+    {
+        GestureObject gesture = new GestureObject { m_gestureType = a_button, m_nameOfObject = a_button.ToString() };
+        gesture.m_tweenObjects = new GameObject[2];
+        for (int i = 0; i < gesture.m_tweenObjects.Length; i++)
+        {
+            gesture.m_tweenObjects[i] = Scene.Add<UISprite>(a_button.ToString() + i, a_parent).gameObject;
+            gesture.m_tweenObjects[i].AddComponent<TweenPosition>();
+            gesture.m_tweenObjects[i].SetActive(false);
+        }
+        return gesture;
+    }
+
+    private static SP_Button Specials(string a_name, GameObject a_root)
+    {
+        SP_Button specials = new SP_Button();
+        GameObject parent = new GameObject(a_name);
+        parent.transform.parent = a_root.transform;
+        FillFields(specials, parent);
+        specials.m_Animation = new[] { Animation("Animation1", parent), Animation("Animation2", parent), Animation("Animation3", parent) };
+        specials.m_SparkAnimation = new[] { Animation("Spark1", parent), Animation("Spark2", parent), Animation("Spark3", parent) };
+        foreach (GameObject button in new[] { specials.sp_1, specials.sp_2, specials.sp_3 })
+            button.AddComponent<BoxCollider>();
+        return specials;
+    }
+
+    /// <summary>An animation set of one tween on its own object.</summary>
+    private static PlayAnimationSet Animation(string a_name, GameObject a_parent)
+    {
+        PlayAnimationSet set = Scene.Add<PlayAnimationSet>(a_name, a_parent);
+        PlayAnimationSet.AnimationSlot slot = new PlayAnimationSet.AnimationSlot();
+        slot.m_Animation.m_tweener.Add(Scene.Add<TweenScale>(a_name + "Tween", set.gameObject));
+        Scene.Set(set, "m_animations", new[] { slot });
+        return set;
+    }
+
+    private static Boost_Button Boosts(string a_name, GameObject a_root)
+    {
+        Boost_Button boosts = new Boost_Button { Boost_1 = new Boost_Button.BoostItem(), Boost_2 = new Boost_Button.BoostItem() };
+        GameObject parent = new GameObject(a_name);
+        parent.transform.parent = a_root.transform;
+        for (int i = 0; i < 2; i++)
+        {
+            Boost_Button.BoostItem item = i == 0 ? boosts.Boost_1 : boosts.Boost_2;
+            item.Boost_GameObj = new GameObject("Boost" + (i + 1));
+            item.Boost_GameObj.transform.parent = parent.transform;
+            item.Boost_GameObj.AddComponent<BoxCollider>();
+            item.sprite = new[] { item.Boost_GameObj.AddComponent<UISprite>() };
+        }
+        return boosts;
+    }
+
+    /// <summary>Gives each GameObject and widget field of a plain serialized class an object of its own.</summary>
+    private static void FillFields(object a_target, GameObject a_parent)
+    {
+        foreach (System.Reflection.FieldInfo field in a_target.GetType().GetFields())
+        {
+            if (field.FieldType == typeof(GameObject))
+            {
+                GameObject go = new GameObject(field.Name);
+                go.transform.parent = a_parent.transform;
+                field.SetValue(a_target, go);
+            }
+            else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
+            {
+                GameObject go = new GameObject(field.Name);
+                go.transform.parent = a_parent.transform;
+                field.SetValue(a_target, go.AddComponent(field.FieldType));
+            }
+        }
+    }
+
+    private T QteOf<T>(eQTEType a_type) where T : QTEbase
+    {
+        T qte = Scene.Fill(Scene.Add<T>(a_type.ToString(), Qte.gameObject), 2);
+        qte.m_myType = a_type;
+        return qte;
+    }
+
+    #region the player's touches
+    public void Swipe(FingerGestures.SwipeDirection a_direction)
+    {
+        Input.OnDrag(new DragGesture { Direction = a_direction });
+    }
+
+    /// <summary>
+    /// Touches a_button as NGUI's input would (press, release, click): only while it is shown and
+    /// its collider is on. False when it could not be touched.
+    /// </summary>
+    public bool Press(GameObject a_button)
+    {
+        Collider collider = a_button.GetComponent<Collider>();
+        if (!a_button.activeInHierarchy || null == collider || !collider.enabled)
+            return false;
+        a_button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        a_button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        a_button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    /// <summary>The HUD's special button a_index (0..2).</summary>
+    public bool PressSpecial(int a_index)
+    {
+        SP_Button specials = Scene.Get<SP_Button>(Hud, "m_playerSP");
+        return Press(new[] { specials.sp_1, specials.sp_2, specials.sp_3 }[a_index]);
+    }
+
+    /// <summary>The HUD's boost button a_index (0 normal, 1 special).</summary>
+    public bool PressBoost(int a_index)
+    {
+        Boost_Button boosts = Scene.Get<Boost_Button>(Hud, "m_playerBoost");
+        return Press((a_index == 0 ? boosts.Boost_1 : boosts.Boost_2).Boost_GameObj);
+    }
+
+    /// <summary>
+    /// Plays as a player would until a_done: the knock-down combo (down, then up inside its link)
+    /// about once a second, slow enough not to count as spam; the first special whenever its gauge
+    /// is full, its slider QTE stopped near the middle.
+    /// </summary>
+    public bool PlayUntil(System.Func<bool> a_done, int a_frames = 3000)
+    {
+        int frame = 0;
+        return RunUntil(() =>
+        {
+            if (a_done())
+                return true;
+            if (State == eInGameStates.FIGHT)
+            {
+                if (frame % 36 == 0 && !PressSpecial(0))
+                    Swipe(FingerGestures.SwipeDirection.Down);
+                else if (frame % 36 == 6)
+                    Swipe(FingerGestures.SwipeDirection.Up);
+            }
+            else if (Qte.ActiveQTE is QTEClosestTap slider && slider.m_buttonCollider.enabled && Mathf.Abs(slider.m_thumb.transform.localPosition.y) < 15f)
+                Press(slider.m_buttonCollider.gameObject);
+            frame++;
+            return false;
+        }, a_frames);
+    }
+
+    /// <summary>Answers the rip-off QTE's prompt on screen with a_right or the wrong direction.</summary>
+    public void AnswerRipPrompt(bool a_right)
+    {
+        foreach (UITweener prompt in RipQte.m_swipeArray)
+        {
+            if (!prompt.gameObject.activeSelf)
+                continue;
+            FingerGestures.SwipeDirection direction = (FingerGestures.SwipeDirection)System.Enum.Parse(typeof(FingerGestures.SwipeDirection), prompt.name);
+            Swipe(a_right ? direction : (direction == FingerGestures.SwipeDirection.Up ? FingerGestures.SwipeDirection.Down : FingerGestures.SwipeDirection.Up));
+            return;
+        }
+    }
+    #endregion
+}
