@@ -11,6 +11,7 @@ public class BoostTests
         using (GameSession session = GameSession.FirstLaunch())
         {
             MenuScene menu = MenuScene.Build();
+            session.Frames(2);
             BoostManager boosts = session.Game.PlayerProfile.Inventory.BoostMgr;
             BoostTabController popup = menu.OpenBoostPopup(boosts.BoostCollection.Count);
             BoostTabbutton tab = popup.GetComponentsInChildren<BoostTabbutton>().First(t => t.Boost.BoostStringID == "HEALTH_REFILL");

@@ -26,10 +26,8 @@ public class LeagueTests
             fights[0].SaveFightStats();
             Assert.True(fights[1].IsLocked);
 
-            // Entering the league screen opens what the win made unlockable, and only that.
-            MenuScene menu = MenuScene.Build();
-            LeagueSelectionScreen screen = LeagueScene.Build(menu);
-            screen.StartFightsUnlocking();
+            // The menu opening on the league screen opens what the win made unlockable, and only that.
+            MenuScene.Build();
             session.Frames(30);
             Assert.False(fights[1].IsLocked);
             Assert.True(fights[2].IsLocked);

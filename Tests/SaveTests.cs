@@ -5,22 +5,20 @@ using Xunit;
 public class SaveTests
 {
     [Fact]
-    public void CoinsAnOwnedZombieAndAFinishedFightComeBackOnTheNextLaunch()
+    public void CoinsAnOwnedZombieAPendingUpgradeAndAFinishedFightComeBackOnTheNextLaunch()
     {
         string folder = GameSession.NewDataFolder();
         int silver, gold;
+        float deliveryTimer;
         using (GameSession first = new GameSession(folder))
         {
-            LabScene lab = LabScene.Build();
+            first.FinishTutorial();
+            MenuScene menu = MenuScene.Build();
             first.Frames(2);
-            lab.Lab.SelectedZombieConfigOnScreen = first.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1");
-            Assert.True(lab.Lab.BuyZombie(eCurrencyType.CURRENCY_SILVER_COINS));
-
-            // A won fight, recorded as the in-game mode records it at the end of the fight.
-            FightModeBase fight = first.Game.CurrentGameModeManager.ModeList[0].AllFights[0];
-            fight.MamageFightEndStats();
-            fight.ManageFightWinStats();
-            fight.SaveFightStats();
+            LabScene.BuyZombie(first, menu, eZombieType.STALKER, "stalker_1");
+            deliveryTimer = first.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1").MyZombie.NextHealthUpgrade.DeliveryTimer;
+            Scene.Click(Scene.Get<UIBuyBtnHandler>(Scene.Get<LabZombieHealthUpgradeController>(menu.Menu.LabManagerController.ZombiePage(), "m_healthController"), "m_buyBtnSoftHealthPowerUpgrade"));
+            first.Frames(5, 1f);
 
             silver = first.Game.PlayerProfile.Currency.SilverCoins;
             gold = first.Game.PlayerProfile.Currency.GoldCoins;
@@ -33,10 +31,19 @@ public class SaveTests
             Assert.False(second.Game.CurrentGameConfig.IsGameFirstLaunch);
             Assert.Equal(silver, (int)profile.Currency.SilverCoins);
             Assert.Equal(gold, (int)profile.Currency.GoldCoins);
-            Assert.True(profile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1").MyZombie.IsPurchased);
+            Zombie stalker = profile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1").MyZombie;
+            Assert.True(stalker.IsPurchased);
             Assert.Equal("stalker_1", profile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
-            Assert.True(second.Game.CurrentGameModeManager.ModeList[0].AllFights[0].IsFinished);
-            Assert.False(second.Game.CurrentGameModeManager.ModeList[0].AllFights[1].IsFinished);
+            Assert.True(second.Game.CurrentGameModeManager.ModeList[0].AllFights[1].IsFinished);
+            Assert.False(second.Game.CurrentGameModeManager.ModeList[0].AllFights[2].IsFinished);
+
+            UpgradeBase health = stalker.NextHealthUpgrade;
+            Assert.True(health.IsPurchased);
+            Assert.False(health.IsDelivered);
+            float before = stalker.Health;
+            second.Frames((int)deliveryTimer, 1f);
+            Assert.True(health.IsDelivered);
+            Assert.True(stalker.Health > before);
         }
     }
 }

@@ -3,7 +3,8 @@ using GalneLin;
 
 /// <summary>
 /// The brain-power (battle use) part of the lab zombie screen: the zombie's slot meter, which an
-/// owned zombie's player can click to open the brain-power upgrade panel.
+/// owned zombie's player can click to open the brain-power upgrade panel, whose buy and recharge
+/// buttons the scene points at OnBuyClick and OnRechargeClick.
 /// </summary>
 public class LABZombieBrainPowerUpgradeController : MonoBehaviour
 {
@@ -14,6 +15,7 @@ public class LABZombieBrainPowerUpgradeController : MonoBehaviour
     private ZombieBattleUSeUpgradeController m_upgradePanel;
 
     private Zombie m_zombie;
+    private LabManager m_labManager;
     private MyDelegates.DelegateVoid m_onUpgradeSelected;
     #endregion
 
@@ -25,7 +27,8 @@ public class LABZombieBrainPowerUpgradeController : MonoBehaviour
     public void SetPanel(eStoreItemState a_state, LabZombieStatsController a_statsController, MyDelegates.DelegateVoid a_onUpgradeSelected)
     {
         m_onUpgradeSelected = a_onUpgradeSelected;
-        m_zombie = a_statsController.LabController.LabManager.SelectedZombieConfigOnScreen.MyZombie;
+        m_labManager = a_statsController.LabController.LabManager;
+        m_zombie = m_labManager.SelectedZombieConfigOnScreen.MyZombie;
 
         bool isOwned = a_state == eStoreItemState.OwnedCompatible
             || a_state == eStoreItemState.OwnedNonCompatible
@@ -42,6 +45,24 @@ public class LABZombieBrainPowerUpgradeController : MonoBehaviour
     {
         m_upgradePanel.RemoveCallback();
         m_upgradePanel.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Buys the next brain-power level of the zombie on screen, then redraws the panel.
+    /// </summary>
+    public void OnBuyClick()
+    {
+        m_labManager.BuyZombieBrainPower();
+        m_upgradePanel.SetProgressBar();
+    }
+
+    /// <summary>
+    /// Refills the zombie's empty brain-power slots for coins, then redraws the panel.
+    /// </summary>
+    public void OnRechargeClick()
+    {
+        m_labManager.RechargeBrainPower();
+        m_upgradePanel.SetProgressBar();
     }
     #endregion
 

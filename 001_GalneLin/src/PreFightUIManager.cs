@@ -245,7 +245,7 @@ public class PreFightUIManager :UIManagerbase
 
     public void StoreClicked()
     {
-        m_uiController.MenuManager.StateMachine.ChangeState(eMenuStates.IN_APP_PURCHASE_SERVER);
+        m_uiController.MenuManager.StateMachine.ChangeState(eMenuStates.LAB);
     }
 
     public void FightClicked()
@@ -319,8 +319,21 @@ public class PreFightUIManager :UIManagerbase
 		//Analytics
     }
 
+    /// <summary>
+    /// The fight costs its battle uses from the zombie's brain power and the equipped weapon's and
+    /// armour's slots; each refill timer starts as the slots go down.
+    /// </summary>
     void MoveToIngameFight()
     {
+        PlayerZombie.BrainPowerFilledSlots -= CurrentFight.ZombieBattleUse;
+        if (PlayerWeapon != null)
+        {
+            PlayerWeapon.BattleSlots -= CurrentFight.WeaponBattleUse;
+        }
+        if (PlayerArmor != null)
+        {
+            PlayerArmor.BattleSlots -= CurrentFight.ArmorBattleUse;
+        }
         m_uiController.MenuManager.MoveToIngameFight();
     }
 

@@ -58,6 +58,26 @@ internal sealed class GameSession : IDisposable
         return count;
     }
 
+    /// <summary>
+    /// Where a player stands once the tutorial is over: its two fights won, recorded as a fight's
+    /// end records a win (the next fight made unlockable), and the tutorial's phases ended as each
+    /// phase ends itself.
+    /// </summary>
+    public void FinishTutorial()
+    {
+        System.Collections.Generic.List<FightModeBase> fights = Game.CurrentGameModeManager.ModeList[0].AllFights;
+        for (int i = 0; i < 2; i++)
+        {
+            fights[i].MamageFightEndStats();
+            fights[i].ManageFightWinStats();
+            fights[i + 1].CanBeUnLocked = true;
+            fights[i].SaveFightStats();
+        }
+        FtueDataHandler tutorial = Game.MyFtueManager.FtuePrefData;
+        tutorial.SetGetZombieUpGradeState = tutorial.SetGetZombieWeaponState = tutorial.SetGetZombieArmorState = false;
+        Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
+    }
+
     public void Quit()
     {
         if (m_quit)

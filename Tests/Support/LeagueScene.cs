@@ -3,17 +3,20 @@ using UnityEngine;
 
 /// <summary>
 /// The league selection screen's map as the menu scene holds it: one handler a league, one fight
-/// container a story fight, spawning its icon from a fight icon prefab.
+/// container a story fight, spawning its icon from a fight icon prefab. The screen's state builds
+/// the map (LeagueSelectionHandler.InitialiseScreen).
 /// </summary>
 internal static class LeagueScene
 {
-    public static LeagueSelectionScreen Build(MenuScene a_menu)
+    public static void Build(LeagueSelectionHandler a_handler)
     {
-        FightInfo iconPrefab = Scene.Fill(Scene.Add<FightInfo>("FightIcon"));
+        FightInfo iconPrefab = Scene.Prefab<FightInfo>("FightIcon");
         Scene.Set(iconPrefab, "m_fightIconType", eIconType.ANYGOES);
+        iconPrefab.gameObject.AddComponent<BoxCollider>();
 
-        LeagueSelectionScreen screen = Scene.Add<LeagueSelectionScreen>("LeagueScreen");
-        List<GalneLin.GameModeBase> leagues = a_menu.Menu.MenuManager.Leagues;
+        LeagueSelectionScreen screen = a_handler.gameObject.AddComponent<LeagueSelectionScreen>();
+        Scene.Set(a_handler, "m_leagueScreen", screen);
+        List<GalneLin.GameModeBase> leagues = GalneLin.GameManager.Instance.CurrentGameModeManager.ModeList;
         UILeagueHandler[] handlers = new UILeagueHandler[leagues.Count];
         for (int i = 0; i < leagues.Count; i++)
         {
@@ -32,7 +35,6 @@ internal static class LeagueScene
         }
         Scene.Set(screen, "m_leagues", handlers);
         Scene.Set(screen, "m_panCamera", new GameObject("MapCamera").transform);
-        screen.InitialiseScreen(a_menu.Menu.MenuManager);
-        return screen;
+        Scene.Fill(screen);
     }
 }
