@@ -518,6 +518,7 @@ public class Store
     public void UpdatePricingToolData()
     {
         var items = GalneLin.GameManager.Instance.PricingItemCollection;
+        m_StoreProductList = GalneLin.GameManager.Instance.GetStoreProductList;
 
         foreach (UFZStroeProduct p in m_StoreProductList)
         {

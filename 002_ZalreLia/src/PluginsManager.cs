@@ -3,8 +3,8 @@
 // first use, with this game's entry of ProjectManager (ProjectNames.UZF); the flags it sets decide
 // which plug-ins run, and a disabled one does nothing. Nothing goes over the network and no address
 // set by ProjectManager is ever contacted: analytics events go to the log, and the game-balancing
-// files and variables and the pricing-tool items are read from the Resources folder copied beside
-// the program.
+// files and variables, the pricing-tool items and the store web's product list (handed to the game
+// as the plug-ins start) are read from the Resources folder copied beside the program.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,6 +23,7 @@ namespace ZalreLia
         #region class_members
         private const string GAME_VARIABLES_FILE = "PluginData/GameVariables.csv";
         private const string PRICING_TOOL_FILE = "PluginData/PricingTool.csv";
+        private const string STORE_PRODUCTS_FILE = "PluginData/StoreProducts.csv";
         private const string DEFAULT_VARIABLE_VALUE = "0";
         private const char COMMENT_MARK = '#';
 
@@ -63,6 +64,7 @@ namespace ZalreLia
                 {
                     m_instance = new PluginsManager();
                     ProjectManager.InitilizePlugins(m_instance, ProjectNames.UZF);
+                    GalneLin.GameManager.Instance.GetStoreProductList = LoadStoreProducts();
                 }
                 return m_instance;
             }
@@ -200,6 +202,32 @@ namespace ZalreLia
                     f[4], bool.Parse(f[5]), bool.Parse(f[6]), bool.Parse(f[7]), f[8], f[9]);
             }
             return new ItemCollection(items);
+        }
+
+        /// <summary>
+        /// The store web's products: rows of "id,Category,ProductType,eCurrencyType,FreeIAPType,
+        /// sprite". Titles and prices come from billing, quantities and offers from the pricing
+        /// tool.
+        /// </summary>
+        private static List<UFZStroeProduct> LoadStoreProducts()
+        {
+            List<UFZStroeProduct> products = new List<UFZStroeProduct>();
+            foreach (string[] f in ReadRows(STORE_PRODUCTS_FILE))
+            {
+                if (f.Length < 6)
+                {
+                    continue;
+                }
+                UFZStroeProduct product = new UFZStroeProduct();
+                product.productID = f[0];
+                product.m_Category = (Category)Enum.Parse(typeof(Category), f[1]);
+                product.m_productType = (ProductType)Enum.Parse(typeof(ProductType), f[2]);
+                product.m_eCurrencyType = (GalneLin.eCurrencyType)Enum.Parse(typeof(GalneLin.eCurrencyType), f[3]);
+                product.m_freeIapTYpe = (FreeIAPType)Enum.Parse(typeof(FreeIAPType), f[4]);
+                product.m_spriteName = f[5];
+                products.Add(product);
+            }
+            return products;
         }
 
         /// <summary>

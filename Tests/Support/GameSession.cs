@@ -109,6 +109,7 @@ internal sealed class GameSession : IDisposable
         foreach (FieldInfo field in typeof(Unibiller).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
             if (typeof(Delegate).IsAssignableFrom(field.FieldType))
                 field.SetValue(null, null);
+        typeof(Unibiller).GetProperty("Initialised").SetValue(null, false);
     }
 
     private static void SetStatic(Type a_type, string a_field, object a_value)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.Application): the data folder, level loading (there
 // are no scene files: a load records the level, and a non-additive load destroys every object not
-// kept with DontDestroyOnLoad) and Quit, which ends the host's loop.
+// kept with DontDestroyOnLoad), Quit, which ends the host's loop, and the network reachability
+// (NotReachable; stand-in only, a test may set it with SetInternetReachability).
 using System;
 using System.IO;
 
@@ -20,8 +21,13 @@ namespace UnityEngine
         }
         public static string loadedLevelName { get; internal set; } = "";
         public static int targetFrameRate { get; set; } = -1;
-        /// <summary>No network is reached from here.</summary>
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+        /// <summary>No network is reached from here: NotReachable, unless a test's own call to
+        /// SetInternetReachability says otherwise.</summary>
+        public static NetworkReachability internetReachability { get; private set; }
+
+        /// <summary>Stand-in only, for a test: what internetReachability reports from now on (the
+        /// test sets NotReachable back). Nothing is ever reached either way.</summary>
+        public static void SetInternetReachability(NetworkReachability reachability) { internetReachability = reachability; }
 
         public static void LoadLevel(string name) { EngineLoop.LoadLevel(name, false); }
         public static AsyncOperation LoadLevelAsync(string name) { EngineLoop.LoadLevel(name, false); return new AsyncOperation(); }
