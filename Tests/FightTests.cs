@@ -11,7 +11,21 @@ public class FightTests
     /// enters it; the frames run until the player has control. The fight's chance is seeded, so a
     /// fight runs the same way each time.
     /// </summary>
-    private static FightScene StartFight(GameSession a_session, string a_fight)
+    internal static FightScene StartFight(GameSession a_session, string a_fight)
+    {
+        ReturningPlayer(a_session);
+        Random.seed = 7;
+        MainMenuUIManager menu = MenuScene.Build().Menu.MenuManager;
+        LeagueMode league = menu.GetLeagueForKey("league_1");
+        menu.SetLeagueAndFight(league, menu.GetFight(league, a_fight));
+        menu.MoveToIngameFight();
+        FightScene fight = FightScene.Enter(a_session);
+        Assert.Equal(eInGameStates.FIGHT, fight.State);
+        return fight;
+    }
+
+    /// <summary>A player past the tutorials with a zombie bought in the lab.</summary>
+    internal static void ReturningPlayer(GameSession a_session)
     {
         FtueDataHandler ftue = a_session.Game.MyFtueManager.FtuePrefData;
         a_session.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
@@ -24,19 +38,10 @@ public class FightTests
             lab.Lab.SelectedZombieConfigOnScreen = a_session.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1");
             Assert.True(lab.Lab.BuyZombie(eCurrencyType.CURRENCY_SILVER_COINS));
         }
-
-        Random.seed = 7;
-        MainMenuUIManager menu = MenuScene.Build().Menu.MenuManager;
-        LeagueMode league = menu.GetLeagueForKey("league_1");
-        menu.SetLeagueAndFight(league, menu.GetFight(league, a_fight));
-        menu.MoveToIngameFight();
-        FightScene fight = FightScene.Enter(a_session);
-        Assert.Equal(eInGameStates.FIGHT, fight.State);
-        return fight;
     }
 
     /// <summary>Plays to the knock-out and answers the rip-off QTE's three prompts, rightly or not.</summary>
-    private static void KnockOutAndRipOff(FightScene a_fight, bool a_rightSwipes)
+    internal static void KnockOutAndRipOff(FightScene a_fight, bool a_rightSwipes)
     {
         Assert.True(a_fight.PlayUntil(() => a_fight.State == eInGameStates.PLAYER1_RIP_OFF_QTE));
         Assert.True(a_fight.RunUntil(() => a_fight.RipQte.gameObject.activeSelf));

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GalneLin;
+using UnityEngine;
 using Xunit;
 
 /// <summary>League and fight locks.</summary>
@@ -34,6 +35,90 @@ public class LeagueTests
             Assert.False(fights[1].IsLocked);
             Assert.True(fights[2].IsLocked);
             Assert.True(leagues[1].IsLocked);
+        }
+    }
+
+    [Fact]
+    public void WinningTheFightAGrindFightNamesOpensItOnTheLeagueScreenAndItsWinIsSavedInItsOwnData()
+    {
+        string folder = GameSession.NewDataFolder();
+        using (GameSession first = new GameSession(folder))
+        {
+            FightScene fight = FightTests.StartFight(first, "fight_1");
+            Assert.True(first.Game.CurrentGameMode.GrindFights[0].IsLocked);
+            FightTests.KnockOutAndRipOff(fight, true);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
+            fight.Frames(5);
+            Assert.True(first.Game.ScoreMgr.IsWin);
+            EngineLoop.ApplicationPause(true);
+        }
+        // The opening is saved: the next launch's league screen opens the grind fight.
+        using (GameSession second = new GameSession(folder))
+        {
+            GrindFightMode grind = (GrindFightMode)second.Game.CurrentGameModeManager.ModeList[0].GrindFights[0];
+            Assert.True(grind.IsLocked);
+            LeagueSelectionScreen screen = LeagueScene.Build(MenuScene.Build());
+            screen.StartFightsUnlocking();
+            second.Frames(60);
+            Assert.False(grind.IsLocked);
+            Assert.False(Scene.Get<GameObject>(screen.CurrentLeague.GrindFightsInLeague[0], "m_lockIcon").activeSelf);
+
+            // Played and won, it counts in its own data and not in the league fight's.
+            FightScene fight = FightTests.StartFight(second, "grind_1");
+            Assert.IsType<InGameGrindFightMode>(fight.Mode);
+            FightTests.KnockOutAndRipOff(fight, true);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
+            Assert.True(second.Game.ScoreMgr.IsWin);
+            GrindFightModeDataManager saved = new GrindFightModeDataManager(grind);
+            Assert.True(saved.GetFinishedStatus());
+            Assert.Equal(1, saved.GetWinStatus());
+            Assert.Equal(1, second.Game.CurrentGameMode.AllFights[1].FightWins);
+        }
+    }
+
+    [Fact]
+    public void AWranglerFightOpensItsInvitationWhoseFightStartsOnlyAtItsWranglerLevel()
+    {
+        using (GameSession session = GameSession.FirstLaunch())
+        {
+            FightTests.ReturningPlayer(session);
+            MenuScene menu = MenuScene.Build();
+            LeagueSelectionScreen screen = LeagueScene.Build(menu);
+            screen.StartFightsUnlocking();
+            session.Frames(30);
+            FightModeBase wrangler = session.Game.CurrentGameMode.WranglerFights[0];
+            Assert.False(wrangler.IsLocked);
+            GameObject icon = screen.CurrentLeague.WranglerFightsInLeague[0].gameObject;
+
+            // Below its level the invitation shows the lock message and has no Fight button.
+            Assert.True(wrangler.ReqWranglerLevel > session.Game.PlayerProfile.WranglerInfo.WranglerLevel);
+            Assert.True(Scene.Press(icon));
+            WranglerInvitePopupController invite = Assert.IsType<WranglerInvitePopupController>(menu.Menu.PopupManager.CurrentPopup);
+            UILabel lockMessage = Scene.Get<UILabel>(invite, "m_labLockMsg");
+            Assert.True(lockMessage.gameObject.activeSelf);
+            Assert.Equal(string.Format(I2.Loc.ScriptLocalization.Get("KEY_WRANGLER_FIGHT_LOCK_MSG"), wrangler.ReqWranglerLevel), lockMessage.text);
+            Assert.False(Scene.Press(Scene.Get<UIButton>(invite, "m_btnPlay").gameObject));
+            invite.Close();
+            Assert.NotEqual(eMenuStates.PRE_FIGHT, menu.Menu.MenuManager.StateMachine.CurrentState);
+
+            // At its level the Fight button goes on to the pre-fight screen.
+            PlayerProfile.XpHolder xp = session.Game.PlayerProfile.XpInfo;
+            xp.IncrementXP(xp.XPStep);
+            Assert.Equal(wrangler.ReqWranglerLevel, (int)session.Game.PlayerProfile.WranglerInfo.WranglerLevel);
+            Assert.True(Scene.Press(icon));
+            invite = Assert.IsType<WranglerInvitePopupController>(menu.Menu.PopupManager.CurrentPopup);
+            Assert.False(Scene.Get<UILabel>(invite, "m_labLockMsg").gameObject.activeSelf);
+            Assert.True(Scene.Press(Scene.Get<UIButton>(invite, "m_btnPlay").gameObject));
+            Assert.Equal(eMenuStates.PRE_FIGHT, menu.Menu.MenuManager.StateMachine.CurrentState);
+            Assert.Same(wrangler, session.Game.CurrentFightMode);
+
+            Random.seed = 7;
+            menu.Menu.MenuManager.MoveToIngameFight();
+            FightScene fight = FightScene.Enter(session);
+            Assert.IsType<InGameWranglerMode>(fight.Mode);
+            FightTests.KnockOutAndRipOff(fight, true);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
+            Assert.True(wrangler.IsFinished);
         }
     }
 }

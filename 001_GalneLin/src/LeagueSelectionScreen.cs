@@ -6,8 +6,8 @@ using GalneLin;
 /// <summary>
 /// The league map of the league selection screen. It builds each league's fight icons from the
 /// league's fight containers, keeps the league being looked at, plays the fight and league unlocks
-/// when the screen is entered, pans the map camera, and opens the fight popup when a fight is
-/// tapped; Play on that popup goes on to the pre-fight screen.
+/// when the screen is entered, pans the map camera, and opens the fight popup (a wrangler fight's
+/// invitation) when a fight is tapped; Play on that popup goes on to the pre-fight screen.
 /// </summary>
 public class LeagueSelectionScreen : MonoBehaviour
 {
@@ -269,7 +269,7 @@ public class LeagueSelectionScreen : MonoBehaviour
     /// <summary>
     /// A locked fight whose unlock has been earned is saved as unlocked at once and then shown,
     /// one every m_timeToUnlockEachFight seconds. A boss fight is first checked against its star
-    /// and sunshine requirement.
+    /// and sunshine requirement; a wrangler fight can be unlocked once its league is open.
     /// </summary>
     private IEnumerator UnlockFights(UILeagueHandler a_leagueHandler)
     {
@@ -311,6 +311,11 @@ public class LeagueSelectionScreen : MonoBehaviour
             {
                 ((FightMode)fight).CheckCanBeUnlockedStatusForBoss();
             }
+            // A wrangler fight opens with its league; its invitation checks the wrangler level.
+            else if (fight.FightType == eFightType.WRANGLER_FIGHT && !fight.ParentMode.IsLocked)
+            {
+                fight.CanBeUnLocked = true;
+            }
 
             if (fight.IsLocked && fight.CanBeUnLocked)
             {
@@ -320,7 +325,8 @@ public class LeagueSelectionScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Makes the tapped fight the current one and opens its popup. A locked fight does nothing.
+    /// Makes the tapped fight the current one and opens its popup: a wrangler fight's invitation,
+    /// else the fight popup. A locked fight does nothing.
     /// </summary>
     private void OnFightClicked(FightInfo a_fightInfo)
     {
@@ -336,9 +342,17 @@ public class LeagueSelectionScreen : MonoBehaviour
         // Loads the opponent, which the popup shows for boss fights.
         fight.OnFightSelected();
 
-        FightSelectionPopup popup = (FightSelectionPopup)m_uiManager.MenuUIController.PopupManager.CreatePop(typeof(FightSelectionPopup).Name, ePopupType.BYUSER, true);
-        popup.PopulateScreen(m_uiManager.MenuUIController);
-        popup.RegisterPlayCallBack(OnPlayClicked);
+        if (fight.FightType == eFightType.WRANGLER_FIGHT)
+        {
+            WranglerInvitePopupController invite = (WranglerInvitePopupController)m_uiManager.MenuUIController.PopupManager.CreatePop(typeof(WranglerInvitePopupController).Name, ePopupType.BYUSER, true);
+            invite.SetPopUp(OnPlayClicked);
+        }
+        else
+        {
+            FightSelectionPopup popup = (FightSelectionPopup)m_uiManager.MenuUIController.PopupManager.CreatePop(typeof(FightSelectionPopup).Name, ePopupType.BYUSER, true);
+            popup.PopulateScreen(m_uiManager.MenuUIController);
+            popup.RegisterPlayCallBack(OnPlayClicked);
+        }
 
         if (CallBackOnFightSelected != null)
         {

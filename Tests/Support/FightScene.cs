@@ -282,19 +282,10 @@ internal sealed class FightScene
         Input.OnDrag(new DragGesture { Direction = a_direction });
     }
 
-    /// <summary>
-    /// Touches a_button as NGUI's input would (press, release, click): only while it is shown and
-    /// its collider is on. False when it could not be touched.
-    /// </summary>
+    /// <summary>Touches a_button as NGUI's input would (Scene.Press).</summary>
     public bool Press(GameObject a_button)
     {
-        Collider collider = a_button.GetComponent<Collider>();
-        if (!a_button.activeInHierarchy || null == collider || !collider.enabled)
-            return false;
-        a_button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        a_button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        a_button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        return true;
+        return Scene.Press(a_button);
     }
 
     /// <summary>The HUD's special button a_index (0..2).</summary>

@@ -112,6 +112,7 @@ namespace GalneLin
             l_dataManager.SaveWinCountStatus();
             l_dataManager.SaveObjectiveStatus();
             l_dataManager.SaveLockStatus();
+            l_dataManager.SaveCanBeUnlockedStatus();
         }
 
         /// <summary>

@@ -218,6 +218,16 @@ namespace GalneLin
             nextFight.CanBeUnLocked = true;
             
             nextFight.SaveFightStats();
+
+            // A grind fight opens when the fight its FightUnlockKey names is won.
+            foreach (FightModeBase grindFight in GameMgr.CurrentGameMode.GrindFights)
+            {
+                if (grindFight.FightUnlockKey == GameMgr.CurrentFightMode.Key)
+                {
+                    grindFight.CanBeUnLocked = true;
+                    grindFight.SaveFightStats();
+                }
+            }
         }
 
         private void ManageLeagueUnlock()
