@@ -11,22 +11,16 @@ public class FightTests
     /// enters it; the frames run until the player has control. The fight's chance is seeded, so a
     /// fight runs the same way each time.
     /// </summary>
-    private static FightScene StartFight(GameSession a_session, string a_fight)
+    internal static FightScene StartFight(GameSession a_session, string a_fight)
     {
-        FtueDataHandler ftue = a_session.Game.MyFtueManager.FtuePrefData;
-        a_session.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
-        ftue.SetGetIngameFtue = ftue.SetGetRipOffFtue = ftue.SetGetResultFtue = ftue.SetGetSunshineFtue = false;
-        ftue.Initialize();
-        if (!a_session.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1").MyZombie.IsPurchased)
-        {
-            LabScene lab = LabScene.Build();
-            a_session.Frames(2);
-            lab.Lab.SelectedZombieConfigOnScreen = a_session.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1");
-            Assert.True(lab.Lab.BuyZombie(eCurrencyType.CURRENCY_SILVER_COINS));
-        }
+        return EnterFight(a_session, ReturningPlayer(a_session), a_fight);
+    }
 
+    /// <summary>a_fight chosen on a_menu and entered, run until the player has control.</summary>
+    internal static FightScene EnterFight(GameSession a_session, MenuScene a_menu, string a_fight)
+    {
+        MainMenuUIManager menu = a_menu.Menu.MenuManager;
         Random.seed = 7;
-        MainMenuUIManager menu = MenuScene.Build().Menu.MenuManager;
         LeagueMode league = menu.GetLeagueForKey("league_1");
         menu.SetLeagueAndFight(league, menu.GetFight(league, a_fight));
         menu.MoveToIngameFight();
@@ -35,8 +29,27 @@ public class FightTests
         return fight;
     }
 
+    /// <summary>A player past the tutorials, on the menu, with a zombie bought in the lab.</summary>
+    internal static MenuScene ReturningPlayer(GameSession a_session)
+    {
+        FtueDataHandler ftue = a_session.Game.MyFtueManager.FtuePrefData;
+        a_session.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
+        ftue.SetGetRipOffFtue = ftue.SetGetSunshineFtue = false;
+        ftue.Initialize();
+        MenuScene menu = MenuScene.Build();
+        a_session.Frames(2);
+        PlayerZombieConfig stalker = a_session.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1");
+        if (!stalker.MyZombie.IsPurchased)
+        {
+            LabManager lab = menu.Menu.LabManagerController.LabManager;
+            lab.SelectedZombieConfigOnScreen = stalker;
+            Assert.True(lab.BuyZombie(eCurrencyType.CURRENCY_SILVER_COINS));
+        }
+        return menu;
+    }
+
     /// <summary>Plays to the knock-out and answers the rip-off QTE's three prompts, rightly or not.</summary>
-    private static void KnockOutAndRipOff(FightScene a_fight, bool a_rightSwipes)
+    internal static void KnockOutAndRipOff(FightScene a_fight, bool a_rightSwipes)
     {
         Assert.True(a_fight.PlayUntil(() => a_fight.State == eInGameStates.PLAYER1_RIP_OFF_QTE));
         Assert.True(a_fight.RunUntil(() => a_fight.RipQte.gameObject.activeSelf));
@@ -129,11 +142,12 @@ public class FightTests
     {
         using (GameSession session = GameSession.FirstLaunch())
         {
+            MenuScene menu = ReturningPlayer(session);
             BoostManager boosts = session.Game.PlayerProfile.Inventory.BoostMgr;
             BoostBase refill = boosts.GetBoostByStringID("HEALTH_REFILL");
             refill.PurchaseThisBoost();
             refill.EquipPlayerBoost();
-            FightScene fight = StartFight(session, "fight_1");
+            FightScene fight = EnterFight(session, menu, "fight_1");
 
             // The gauge is empty: the special buttons' colliders are off.
             Assert.False(fight.PressSpecial(0));

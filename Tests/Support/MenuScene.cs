@@ -31,6 +31,7 @@ internal sealed class MenuScene
         scene.Menu.m_menuStateBaseGO = new List<MenuBaseObjects>();
         scene.Popups = Scene.Add<RG.POPUP.PopUpManager>("PopUpManager", root);
         scene.TopBar = Scene.Add<MenuTopBarController>("TopBar", root);
+        scene.TopBar.m_xpimgtween = Scene.Add<TweenScale>("XPGain", scene.TopBar.gameObject);
         scene.BottomBar = Scene.Add<BottomButtonController>("BottomBar", root);
         LabManagerController labStore = Scene.Add<LabManagerController>("LabStore", root);
         NotificationPanel notices = Scene.Add<NotificationPanel>("NotificationPanel", root);
@@ -66,6 +67,12 @@ internal sealed class MenuScene
             Scene.OnClick(Scene.Get<UIBuyBtnHandler>(panel, "m_buyBtnEnergyUnLocked"), p, nameof(p.OnBuyClick));
             Scene.OnClick(Scene.Get<UIBuyBtnHandler>(panel, "m_rechargeBtn"), p, nameof(p.OnRechargeClick));
             Scene.OnClick(Scene.Get<UIBuyBtnHandler>(panel, "m_freeRefillBtnEnergy"), p, nameof(p.OnFreeRefillClick));
+        });
+        scene.Popup<WranglerInvitePopupController>("WranglerInvitePopupController", p =>
+        {
+            UIButton play = Scene.Get<UIButton>(p, "m_btnPlay");
+            play.gameObject.AddComponent<BoxCollider>();
+            play.onClick.Add(new EventDelegate(p, "OnPlayCLicked"));
         });
         scene.Popup<InsufficientCurrencyPopup>("InsufficientCurrencyPopup");
         scene.Popup<FreeRechargePopup>("FreeRechargePopup");
