@@ -64,11 +64,12 @@ public class PrefightTests
             Assert.Equal("stalker_1_armor_1", fighter.MyArmor.Key);
             int brainPower = fighter.MyZombie.BrainPowerFilledSlots, weapon = fighter.MyWeapon.BattleSlots, armour = fighter.MyArmor.BattleSlots;
             FightModeBase fight = session.Game.CurrentFightMode;
+            int fightLoads = session.Count("level 'FIGHT_SCENE' loaded");
 
             Scene.Click(Scene.Get<UIButton>(screen, "m_btnFight"));
             session.Frames(60);
 
-            Assert.Equal(1, session.Count("level 'FIGHT_SCENE' loaded"));
+            Assert.Equal(fightLoads + 1, session.Count("level 'FIGHT_SCENE' loaded"));
             Assert.Equal("FIGHT_SCENE", Application.loadedLevelName);
             Assert.Equal(brainPower - fight.ZombieBattleUse, fighter.MyZombie.BrainPowerFilledSlots);
             Assert.Equal(weapon - fight.WeaponBattleUse, fighter.MyWeapon.BattleSlots);
@@ -87,12 +88,13 @@ public class PrefightTests
             // Its brain power spent, as three fights spend it.
             stalker.BrainPowerFilledSlots = 0;
             PrefightScreenController screen = PlayFight(session, menu, "fight_2");
+            int fightLoads = session.Count("FIGHT_SCENE");
 
             Scene.Click(Scene.Get<UIButton>(screen, "m_btnFight"));
             session.Frames(60);
 
             Assert.IsType<InsufficientEnergyPopup>(menu.Popups.CurrentPopup);
-            Assert.Equal(0, session.Count("FIGHT_SCENE"));
+            Assert.Equal(fightLoads, session.Count("FIGHT_SCENE"));
             Assert.Equal(eMenuStates.PRE_FIGHT, menu.Menu.CurrentMenuState);
             Assert.Equal(0, stalker.BrainPowerFilledSlots);
         }

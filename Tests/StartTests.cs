@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void FirstLaunchStartsInLeagueZeroAndLoadsTheMenuOnce()
+    public void FirstLaunchStartsInLeagueZeroWithTheTutorialFight()
     {
         using (GameSession session = GameSession.FirstLaunch())
         {
@@ -15,47 +15,49 @@ public class StartTests
             Assert.True(session.Game.CurrentGameConfig.IsGameFirstLaunch);
             Assert.Contains("Game Manager : All Initialization Done", session.Log);
             Assert.Contains("firstLaunch", session.Log);
+            Assert.Equal(eFtuePhases.FTUE_INGAME, session.Game.MyFtueManager.CurrentStage);
             GameModeManagerBase leagues = session.Game.CurrentGameModeManager;
             Assert.Same(leagues.ModeList[0], session.Game.CurrentGameMode);
-            Assert.Same(leagues.ModeList[0].AllFights[1], session.Game.CurrentFightMode);
-            Assert.Equal(1, session.Count("level 'MENU_SCENE' loaded"));
-            Assert.Equal(0, session.Count("FIGHT_SCENE"));
-            Assert.Equal("MENU_SCENE", Application.loadedLevelName);
+            Assert.Same(leagues.ModeList[0].AllFights[0], session.Game.CurrentFightMode);
+            Assert.Equal("mauler_2", session.Game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
+            Assert.Equal(1, session.Count("level 'FIGHT_SCENE' loaded"));
+            Assert.Equal(0, session.Count("MENU_SCENE"));
         }
     }
 
     [Fact]
-    public void ASavedInGameTutorialStageLoadsTheTutorialFightInsteadOfTheMenu()
+    public void ALaterLaunchPastTheTutorialsOpensTheMenuOnceAtTheFightAfterTheTutorial()
     {
         string folder = GameSession.NewDataFolder();
         using (GameSession first = new GameSession(folder))
         {
-            first.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_INGAME;
+            first.FinishTutorial();
         }
         using (GameSession second = new GameSession(folder))
         {
             second.Frames(5);
 
             Assert.False(second.Game.CurrentGameConfig.IsGameFirstLaunch);
-            Assert.Equal(1, second.Count("level 'FIGHT_SCENE' loaded"));
-            Assert.Equal(0, second.Count("MENU_SCENE"));
-            Assert.Same(second.Game.CurrentGameModeManager.ModeList[0].AllFights[0], second.Game.CurrentFightMode);
-            Assert.Equal("mauler_2", second.Game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
+            Assert.Equal(1, second.Count("level 'MENU_SCENE' loaded"));
+            Assert.Equal(0, second.Count("FIGHT_SCENE"));
+            Assert.Same(second.Game.CurrentGameModeManager.ModeList[0].AllFights[1], second.Game.CurrentFightMode);
         }
     }
 
     [Fact]
-    public void ASavedStoreTutorialStageOpensTheMenuAtTheLabAndTheSecondMenuRequestIsIgnored()
+    public void ARelaunchOnTheTutorialsResultGoesOnToTheStoreTutorialInTheLabAndTheSecondMenuRequestIsIgnored()
     {
         string folder = GameSession.NewDataFolder();
         using (GameSession first = new GameSession(folder))
         {
-            first.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_ZOMBIE_STORE;
+            first.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_RESULT;
         }
         using (GameSession second = new GameSession(folder))
         {
             second.Frames(5);
 
+            Assert.Equal(eFtuePhases.FTUE_ZOMBIE_STORE, second.Game.MyFtueManager.CurrentStage);
+            Assert.Equal(ZombieStoreFtueState.ZOMBIE_STORE, second.Game.MyFtueManager.FtuePrefData.SetGetZombieStoreFtueState);
             Assert.Equal(eMenuStates.LAB, second.Game.MenuConfigObj.StartStateForMenu);
             Assert.Equal(1, second.Count("level 'MENU_SCENE' loaded"));
             Assert.Equal(1, second.Count("level 'MENU_SCENE' loaded additively"));

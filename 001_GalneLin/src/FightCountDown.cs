@@ -115,6 +115,8 @@ public class FightCountDown : FtuePhaseBase
         if (m_inGameSkipFtue != null)
         {
             ((InGameStateCountDown321)m_inGameSkipFtue.LvlController.CurrentInGameFightMode.CurrentState).m_FTUEEndPhase = null;
+            // The skipped tutorial fights on from here as a plain fight.
+            m_inGameSkipFtue.OnFtueSkip();
         }
     }
 }

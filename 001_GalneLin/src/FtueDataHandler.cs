@@ -4,7 +4,7 @@ using GalneLin;
 /// Saved progress of the first-time tutorials: the stage, a flag per tutorial (true while it is
 /// still to be done), the store tutorial's step, the zombie upgrade step, the phase of the upgrade,
 /// weapon and armour tutorials, whether their coins were granted, and the equipment chosen in them.
-/// A fresh profile is at FTUE_NONE, still in the menu: the tutorial fight moves it to FTUE_INGAME.
+/// A fresh profile is at FTUE_INGAME: its first launch goes to the tutorial fight.
 /// Every value is saved as soon as it is set; Initialize copies the flags into GameManager.
 /// </summary>
 public class FtueDataHandler : DataHandlerBase
@@ -42,7 +42,7 @@ public class FtueDataHandler : DataHandlerBase
     #region STAGE
     public eFtuePhases CurrentStage
     {
-        get { return (eFtuePhases)DataUtility.GetInt(KEY_STAGE, (int)eFtuePhases.FTUE_NONE); }
+        get { return (eFtuePhases)DataUtility.GetInt(KEY_STAGE, (int)eFtuePhases.FTUE_INGAME); }
         set { DataUtility.SetInt(KEY_STAGE, (int)value); }
     }
     #endregion

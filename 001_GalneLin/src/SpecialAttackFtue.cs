@@ -74,6 +74,8 @@ public class SpecialAttackFtue : FtuePhaseBase
 	public void OnSp3Start()
 	{
 		m_isSpStarted = true;
+		// The special may knock the opponent out: its health counts from here on.
+		m_inGameFtue.LvlController.P2Controller.HealthMgr.ShouldCalculate = true;
 		m_displayMessage.OnClose();
 		CallToActionIsEnabled(false);
 	}

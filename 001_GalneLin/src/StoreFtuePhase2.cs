@@ -211,7 +211,7 @@ public class StoreFtuePhase2 : FtuePhaseBase
 
 		}
 		GalneLin.GameManager.Instance.ISZombieStoreFTUE = false;
-		if(_labstate == LabZombieScreenController.eZombieLabStates.StatsScreen)
+		if(_labstate == LabZombieScreenController.eZombieLabStates.SelectionScreen)
 		{
 			m_storeMamager.OnBackCalltoAction(false);
 			m_phase3.ShowMessage();

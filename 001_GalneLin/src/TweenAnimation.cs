@@ -127,6 +127,8 @@ public class TweenAnimation
 
     private void PlayTween(UITweener a_tween)
     {
+        // As NGUI's play does, the tweened object is shown first.
+        a_tween.gameObject.SetActive(true);
         EventDelegate.Add(a_tween.onFinished, OnTweenFinished, true);
         a_tween.Play(m_isForward);
     }

@@ -22,6 +22,19 @@ internal sealed class FightScene
     /// <summary>Every state the fight was seen in after a frame, in order.</summary>
     public readonly List<eInGameStates> States = new List<eInGameStates>();
     public InGameFightUIManager UI;
+    public InGameFtueManager Tutorial;
+
+    /// <summary>The tutorial's lesson on now, null when none is.</summary>
+    public FtuePhaseBase Lesson
+    {
+        get
+        {
+            FtueManagerBase manager = Level.CurrentFTUEMgr;
+            if (null == manager || !manager.gameObject.activeSelf)
+                return null;
+            return Scene.Get<List<FtuePhaseBase>>(manager, "m_phaseList").Find(a_phase => a_phase.gameObject.activeSelf);
+        }
+    }
     public IngameHUDController Hud;
     public InGameTextHandler Texts;
     public QTEManager Qte;
@@ -31,7 +44,6 @@ internal sealed class FightScene
     private FightScene(GameSession a_session)
     {
         m_session = a_session;
-        m_lastLevel = Application.loadedLevelName;
     }
 
     public eInGameStates State { get { return Mode.CurrentStateId; } }
@@ -125,7 +137,16 @@ internal sealed class FightScene
 
         Qte = Scene.Add<QTEManager>("QTE", root);
         Qte.m_qteList = new List<QTEbase>();
-        Qte.m_qteList.Add(QteOf<QTETap>(eQTEType.SP1QTE));
+        QTETap taps = QteOf<QTETap>(eQTEType.SP1QTE);
+        taps.m_minScale = new Vector2(100f, 100f);
+        taps.m_maxScale = new Vector2(200f, 200f);
+        taps.m_qteValues = new[] { new QTETapData { m_damageVal = 50, m_tapVal = 3 }, new QTETapData { m_damageVal = 100, m_tapVal = 3 } };
+        taps.m_tapImage.gameObject.AddComponent<BoxCollider>();
+        UIButtonMessage tapButton = taps.m_tapImage.gameObject.AddComponent<UIButtonMessage>();
+        tapButton.target = taps.gameObject;
+        tapButton.functionName = "OnTap";
+        tapButton.trigger = UIButtonMessage.Trigger.OnPress;
+        Qte.m_qteList.Add(taps);
         Qte.m_qteList.Add(QteOf<QTEToken>(eQTEType.SP2QTE));
         QTEClosestTap slider = QteOf<QTEClosestTap>(eQTEType.SP3QTE);
         TweenPosition thumb = slider.m_thumb.AddComponent<TweenPosition>();
@@ -160,10 +181,154 @@ internal sealed class FightScene
         Scene.Set(popups, "m_MyUIMgr", UI);
         Scene.Set(UI, "m_hudController", Hud);
         Scene.Set(UI, "m_inGameTextHandler", Texts);
+        Scene.Set(UI, "m_inGameFtue", Tutorial = BuildTutorial(root));
         Scene.Fill(UI, 2);
-        Scene.Get<InGameFtueManager>(UI, "m_inGameFtue").gameObject.SetActive(false);
         Scene.Get<RipPopFtueManager>(UI, "m_ripOfFtue").gameObject.SetActive(false);
         root.SetActive(true);
+    }
+
+    /// <summary>
+    /// The tutorial fight's manager, off until the fight asks for it, with its lessons in order:
+    /// the first dialog (taught or skipped), the countdown, the light, medium, heavy and block
+    /// lessons, the "excellent" dialog over the pause screen, and the special. The skip's manager
+    /// holds only the countdown.
+    /// </summary>
+    private InGameFtueManager BuildTutorial(GameObject a_root)
+    {
+        InGameFtueManager tutorial = Scene.Add<InGameFtueManager>("InGameFtueManager", a_root);
+        tutorial.gameObject.SetActive(false);
+        foreach (string field in new[] { "m_PlayerBoost", "m_EnemyBoost", "m_sunshineObj" })
+            Scene.Set(tutorial, field, Child(tutorial.gameObject, field));
+        Scene.Set(tutorial, "m_Animation", Animation("Animation", tutorial.gameObject, 3, 1));
+
+        InGameFtueSkip skip = Scene.Add<InGameFtueSkip>("InGameFtueSkip", a_root);
+        skip.gameObject.SetActive(false);
+        foreach (string field in new[] { "m_PlayerBoost", "m_EnemyBoost", "m_sunshineObj" })
+            Scene.Set(skip, field, Child(skip.gameObject, field));
+        FightCountDown skipCountDown = Phase<FightCountDown>("CountDown", skip.gameObject);
+        Scene.Set(skipCountDown, "m_inGameSkipFtue", skip);
+        Scene.Get<List<FtuePhaseBase>>(skip, "m_phaseList").Add(skipCountDown);
+        Scene.Set(tutorial, "m_SkipFtue", skip);
+
+        List<FtuePhaseBase> lessons = Scene.Get<List<FtuePhaseBase>>(tutorial, "m_phaseList");
+        LucreziPhase first = Phase<LucreziPhase>("Lucrezia", tutorial.gameObject);
+        Scene.Set(first, "m_inGameFtue", tutorial);
+        Dialog(first, true);
+        Scene.Set(first, "m_okLabel", Scene.Add<UILabel>("OkLabel", first.gameObject));
+        Scene.Set(first, "m_cancelLable", Scene.Add<UILabel>("CancelLabel", first.gameObject));
+        Scene.Set(first, "m_colliderBox", Child(first.gameObject, "ColliderBox"));
+        lessons.Add(first);
+
+        FightCountDown countDown = Phase<FightCountDown>("CountDown", tutorial.gameObject);
+        Scene.Set(countDown, "m_inGameFtue", tutorial);
+        lessons.Add(countDown);
+
+        foreach (SWIP_ARROW_DIRCTION lesson in new[] { SWIP_ARROW_DIRCTION.LEFT, SWIP_ARROW_DIRCTION.DOWN_DOWN, SWIP_ARROW_DIRCTION.RIGTH_LEFT, SWIP_ARROW_DIRCTION.TAP_2FINGER })
+            lessons.Add(BuildLesson(tutorial, lesson));
+
+        ExcellentFtueMessage excellent = Phase<ExcellentFtueMessage>("Excellent", tutorial.gameObject);
+        Scene.Set(excellent, "m_inGameFtue", tutorial);
+        Scene.Set(excellent, "m_hudController", Hud);
+        Scene.Set(excellent, "m_ftueMessage", "KEY_FTUE_EXCELLENT");
+        Scene.Set(excellent, "m_okLabel", Scene.Add<UILabel>("OkLabel", excellent.gameObject));
+        Dialog(excellent, false);
+        lessons.Add(excellent);
+
+        SpecialAttackFtue special = Phase<SpecialAttackFtue>("Special", tutorial.gameObject);
+        Scene.Set(special, "m_inGameFtue", tutorial);
+        Scene.Set(special, "m_ftueMessage", "KEY_FTUE_SPECIAL");
+        Scene.Set(special, "m_displayMessage", DialogBox(special.gameObject, null, null));
+        CallToAction pointer = Scene.Add<CallToAction>("CallToAction", special.gameObject);
+        pointer.m_tweener.m_tweener.Add(Scene.Add<TweenScale>("PointerTween", pointer.gameObject));
+        Scene.Set(special, "m_callToAction", pointer);
+        lessons.Add(special);
+        return tutorial;
+    }
+
+    /// <summary>A lesson of one gesture: its two messages, its moves' board, its arrows and its tap hint.</summary>
+    private static BasicAttack BuildLesson(InGameFtueManager a_tutorial, SWIP_ARROW_DIRCTION a_gesture)
+    {
+        BasicAttack lesson = Phase<BasicAttack>(a_gesture.ToString(), a_tutorial.gameObject);
+        Scene.Set(lesson, "m_inGameFtue", a_tutorial);
+        Scene.Set(lesson, "_dirction", a_gesture);
+        Scene.Set(lesson, "m_attacklistDisableIndex", 7);
+        Scene.Set(lesson, "m_messageEnableIndex", 8);
+        Scene.Set(lesson, "m_buttonClick", Child(lesson.gameObject, "Next"));
+        MessageWith2Label[] messages = new MessageWith2Label[2];
+        for (int i = 0; i < messages.Length; i++)
+        {
+            messages[i] = Scene.Add<MessageWith2Label>("Message" + i, lesson.gameObject);
+            foreach (string label in new[] { "m_label1", "m_label2", "m_GestureCountLabel" })
+                Scene.Set(messages[i], label, Scene.Add<UILabel>(label, messages[i].gameObject));
+            Scene.Set(messages[i], "m_Animation", Animation("Animation", messages[i].gameObject, 5, 2));
+        }
+        Scene.Set(lesson, "m_messageWithLabel", messages);
+        MessageTexture board = Scene.Add<MessageTexture>("Moves", lesson.gameObject);
+        Scene.Set(board, "m_label1", Scene.Add<UILabel>("Label1", board.gameObject));
+        Scene.Set(board, "m_label2", Scene.Add<UILabel>("Label2", board.gameObject));
+        Scene.Set(board, "m_Animation", Animation("Animation", board.gameObject, 9, 2));
+        Scene.Set(lesson, "m_messageWithTexture", board);
+        if (a_gesture == SWIP_ARROW_DIRCTION.TAP_2FINGER)
+        {
+            FtueTap hint = Scene.Add<FtueTap>("Tap", lesson.gameObject);
+            Scene.Set(hint, "m_singleTapObj", Child(hint.gameObject, "SingleTap"));
+            Scene.Set(hint, "m_doubleTapObj", Child(hint.gameObject, "DoubleTap"));
+            Scene.Set(hint, "m_Animation", Animation("Animation", hint.gameObject, 3, 0));
+            Scene.Set(lesson, "m_ftueTap", hint);
+        }
+        else
+        {
+            SwipArrow arrows = Scene.Add<SwipArrow>("Arrows", lesson.gameObject);
+            PlayAnimationSet[] sets = new PlayAnimationSet[(int)SWIP_ARROW_DIRCTION.MAX];
+            for (int i = 0; i < sets.Length; i++)
+                sets[i] = Animation(((SWIP_ARROW_DIRCTION)i).ToString(), arrows.gameObject, 1, 1);
+            Scene.Set(arrows, "m_arrows", sets);
+            Scene.Set(lesson, "m_swipArrow", arrows);
+        }
+        return lesson;
+    }
+
+    /// <summary>A phase's dialog box with its OK button (and its cancel button), shown by the dialog's slots 3 and 4.</summary>
+    private static void Dialog(FtuePhaseBase a_phase, bool a_withCancel)
+    {
+        GameObject ok = Child(a_phase.gameObject, "OkButton");
+        ok.AddComponent<BoxCollider>();
+        ok.SetActive(false);
+        Scene.Set(a_phase, "m_OkButton", ok);
+        GameObject cancel = null;
+        if (a_withCancel)
+        {
+            cancel = Child(a_phase.gameObject, "CancelButton");
+            cancel.AddComponent<BoxCollider>();
+            cancel.SetActive(false);
+            Scene.Set(a_phase, "m_cancelButton", cancel);
+        }
+        Scene.Set(a_phase, "m_displayMessage", DialogBox(a_phase.gameObject, ok, cancel));
+    }
+
+    /// <summary>The dialog: slots 0 and 1 bring it in with its text, 2 takes it away, 3 and 4 bring in the buttons.</summary>
+    private static FTUEMessage DialogBox(GameObject a_parent, GameObject a_ok, GameObject a_cancel)
+    {
+        FTUEMessage box = Scene.Add<FTUEMessage>("Dialog", a_parent);
+        Scene.Set(box, "m_message", Scene.Add<UILabel>("Message", box.gameObject));
+        Scene.Set(box, "m_TapLable", Scene.Add<UILabel>("Tap", box.gameObject));
+        Scene.Set(box, "m_npcTexture", Scene.Add<UITexture>("Npc", box.gameObject));
+        Scene.Set(box, "m_Animation", Animation("Animation", box.gameObject, 5, 2, null, null, null, a_ok, a_cancel));
+        return box;
+    }
+
+    private static T Phase<T>(string a_name, GameObject a_manager) where T : FtuePhaseBase
+    {
+        GameObject phase = Child(a_manager, a_name);
+        phase.SetActive(false);
+        return phase.AddComponent<T>();
+    }
+
+    private static GameObject Child(GameObject a_parent, string a_name)
+    {
+        GameObject child = new GameObject(a_name);
+        child.transform.parent = a_parent.transform;
+        return child;
     }
 
     private void BuildArena()
@@ -192,7 +357,9 @@ internal sealed class FightScene
         AnimatedText text = new AnimatedText();
         text.m_label = Scene.Add<UILabel>(a_name, a_parent);
         text.m_gameObject = text.m_label.gameObject;
-        text.m_label.gameObject.AddComponent<TweenAlpha>().duration = 0.5f;
+        TweenAlpha tween = text.m_label.gameObject.AddComponent<TweenAlpha>();
+        tween.duration = 0.5f;
+        tween.enabled = false;
         text.m_playTween = text.m_label.gameObject.AddComponent<UIPlayTween>();
         return text;
     }
@@ -223,13 +390,22 @@ internal sealed class FightScene
         return specials;
     }
 
-    /// <summary>An animation set of one tween on its own object.</summary>
-    private static PlayAnimationSet Animation(string a_name, GameObject a_parent)
+    /// <summary>
+    /// An animation set of a_slots slots, each one tween on a_targets[i] (on an object of its own
+    /// where there is none); the first a_withSet slots play when the set starts.
+    /// </summary>
+    private static PlayAnimationSet Animation(string a_name, GameObject a_parent, int a_slots = 1, int a_withSet = 1, params GameObject[] a_targets)
     {
         PlayAnimationSet set = Scene.Add<PlayAnimationSet>(a_name, a_parent);
-        PlayAnimationSet.AnimationSlot slot = new PlayAnimationSet.AnimationSlot();
-        slot.m_Animation.m_tweener.Add(Scene.Add<TweenScale>(a_name + "Tween", set.gameObject));
-        Scene.Set(set, "m_animations", new[] { slot });
+        PlayAnimationSet.AnimationSlot[] slots = new PlayAnimationSet.AnimationSlot[a_slots];
+        for (int i = 0; i < a_slots; i++)
+        {
+            GameObject target = i < a_targets.Length && null != a_targets[i] ? a_targets[i] : Child(set.gameObject, "Tween" + i);
+            slots[i] = new PlayAnimationSet.AnimationSlot();
+            slots[i].m_IsPlayWithSet = i < a_withSet;
+            slots[i].m_Animation.m_tweener.Add(target.AddComponent<TweenScale>());
+        }
+        Scene.Set(set, "m_animations", slots);
         return set;
     }
 
@@ -304,10 +480,10 @@ internal sealed class FightScene
 
     /// <summary>
     /// Plays as a player would until a_done: the knock-down combo (down, then up inside its link)
-    /// about once a second, slow enough not to count as spam; the first special whenever its gauge
-    /// is full, its slider QTE stopped near the middle.
+    /// about once a second, slow enough not to count as spam; the special a_special whenever its
+    /// gauge is full, its slider QTE stopped near the middle, its tap QTE tapped as fast as it goes.
     /// </summary>
-    public bool PlayUntil(System.Func<bool> a_done, int a_frames = 3000)
+    public bool PlayUntil(System.Func<bool> a_done, int a_frames = 3000, int a_special = 0)
     {
         int frame = 0;
         return RunUntil(() =>
@@ -316,13 +492,15 @@ internal sealed class FightScene
                 return true;
             if (State == eInGameStates.FIGHT)
             {
-                if (frame % 36 == 0 && !PressSpecial(0))
+                if (frame % 36 == 0 && !PressSpecial(a_special))
                     Swipe(FingerGestures.SwipeDirection.Down);
                 else if (frame % 36 == 6)
                     Swipe(FingerGestures.SwipeDirection.Up);
             }
             else if (Qte.ActiveQTE is QTEClosestTap slider && slider.m_buttonCollider.enabled && Mathf.Abs(slider.m_thumb.transform.localPosition.y) < 15f)
                 Press(slider.m_buttonCollider.gameObject);
+            else if (Qte.ActiveQTE is QTETap taps && taps.gameObject.activeSelf)
+                Press(taps.m_tapImage.gameObject);
             frame++;
             return false;
         }, a_frames);

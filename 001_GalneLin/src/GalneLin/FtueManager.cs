@@ -57,7 +57,12 @@ namespace GalneLin
                     isArenaSet = true;
                     break;
                 case eFtuePhases.FTUE_RESULT:
-                    // The result stage falls through to the store, so both open the lab menu.
+                    // A relaunch on the result screen goes on as its Next button does: to the
+                    // store tutorial in the lab.
+                    CurrentStage = eFtuePhases.FTUE_ZOMBIE_STORE;
+                    m_dataHandler.SetGetZombieStoreFtueState = ZombieStoreFtueState.ZOMBIE_STORE;
+                    ShowStore();
+                    break;
                     case eFtuePhases.FTUE_ZOMBIE_STORE:
                     ShowStore();
                     break;
