@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GalneLin;
 using UnityEngine;
 using Xunit;
@@ -111,6 +112,168 @@ public class TutorialTests
             Assert.DoesNotContain(eInGameStates.PLAYER1_LOSE_FIGHT, fight.States);
             Assert.True(session.Game.ScoreMgr.IsWin);
             Assert.True(session.Game.CurrentFightMode.IsFinished);
+        }
+    }
+
+    /// <summary>Runs frames until a_done holds; false if it never did.</summary>
+    private static bool RunUntil(GameSession a_session, System.Func<bool> a_done, int a_frames = 300)
+    {
+        for (int i = 0; i < a_frames; i++)
+        {
+            if (a_done())
+                return true;
+            a_session.Frames(1);
+        }
+        return false;
+    }
+
+    /// <summary>The menu scene, built once the game has loaded it, and its first frames.</summary>
+    private static MenuScene OpenMenu(GameSession a_session)
+    {
+        Assert.True(RunUntil(a_session, () => Application.loadedLevelName == "MENU_SCENE"));
+        MenuScene menu = MenuScene.Build();
+        a_session.Frames(2);
+        return menu;
+    }
+
+    /// <summary>The shown phase of a menu tutorial's manager, null when none is.</summary>
+    private static FtuePhaseBase Shown(FtueManagerBase a_manager)
+    {
+        if (!a_manager.gameObject.activeInHierarchy)
+            return null;
+        return Scene.Get<List<FtuePhaseBase>>(a_manager, "m_phaseList").Find(a_phase => a_phase.gameObject.activeSelf);
+    }
+
+    /// <summary>Presses a_phase's OK button once its message a_message shows a_term.</summary>
+    private static void Ok(GameSession a_session, FtuePhaseBase a_phase, string a_message, string a_term)
+    {
+        UILabel text = Scene.Get<UILabel>(Scene.Get<FTUEMessage>(a_phase, a_message), "m_message");
+        Assert.True(RunUntil(a_session, () => text.text == a_term && Scene.Press(Scene.Get<GameObject>(a_phase, "m_OkButton"))), a_term);
+    }
+
+    /// <summary>The stage and the store tutorial's step, as saved.</summary>
+    private static void AssertSaved(GameSession a_session, eFtuePhases a_stage, ZombieStoreFtueState a_step)
+    {
+        FtueDataHandler saved = a_session.Game.MyFtueManager.FtuePrefData;
+        Assert.Equal(a_stage, a_session.Game.MyFtueManager.CurrentStage);
+        Assert.Equal(a_stage, saved.CurrentStage);
+        Assert.Equal(a_step, saved.SetGetZombieStoreFtueState);
+    }
+
+    [Fact]
+    public void TheResultsNextOpensTheStoreTutorialARelaunchResumesItsZombieIsBoughtAndALostFightsHintLeadsThroughTheUpgradeTutorial()
+    {
+        string folder = GameSession.NewDataFolder();
+        using (GameSession first = new GameSession(folder))
+        {
+            FightScene fight = EnterTutorialFight(first);
+            Assert.True(fight.RunUntil(() => fight.Lesson is LucreziPhase));
+            FtuePhaseBase question = fight.Lesson;
+            Answer(fight, question, "m_OkButton");
+            Answer(fight, question, "m_cancelButton");
+            Assert.True(fight.PlayUntil(() => fight.State == eInGameStates.RESULT_SCREEN, 4000, 2));
+            MenuScene menu = OpenMenu(first);
+            Assert.Equal(eMenuStates.RESULT, menu.Menu.CurrentMenuState);
+            AssertSaved(first, eFtuePhases.FTUE_RESULT, ZombieStoreFtueState.NONE);
+
+            Assert.True(RunUntil(first, () => Scene.Press(menu.Screen<NewResultScreenController>().m_nextBtn.gameObject)));
+            first.Frames(2);
+            Assert.Equal(eMenuStates.LAB, menu.Menu.CurrentMenuState);
+            AssertSaved(first, eFtuePhases.FTUE_ZOMBIE_STORE, ZombieStoreFtueState.ZOMBIE_STORE);
+            Assert.IsType<StoreFtuePhaseA>(Shown(Scene.Get<ZombieStoreFtueManager>(Scene.Get<ZombieStoreFtue>(menu.Tutorials, "m_zombieStoreFtue"), "m_zombieStoreFtue")));
+        }
+        using (GameSession session = new GameSession(folder))
+        {
+            // The relaunch opens the lab on the store tutorial again.
+            MenuScene menu = OpenMenu(session);
+            Assert.Equal(eMenuStates.LAB, menu.Menu.CurrentMenuState);
+            AssertSaved(session, eFtuePhases.FTUE_ZOMBIE_STORE, ZombieStoreFtueState.ZOMBIE_STORE);
+            ZombieStoreFtue labTutorial = Scene.Get<ZombieStoreFtue>(menu.Tutorials, "m_zombieStoreFtue");
+            ZombieStoreFtueManager store = Scene.Get<ZombieStoreFtueManager>(labTutorial, "m_zombieStoreFtue");
+            Assert.True(RunUntil(session, () => Shown(store) is StoreFtuePhaseA));
+
+            // The classes, a tap each after the first message, then only the Stalker's card opens.
+            LabManagerController lab = menu.Menu.LabManagerController;
+            Ok(session, Shown(store), "m_npcMessageFirst", "STORE_INTRO1");
+            LabZombieItemStructure killian = null;
+            Assert.True(RunUntil(session, () =>
+            {
+                killian = lab.LabZombieScreenController.m_labSelectionScreenController.GetComponentsInChildren<LabZombieItemStructure>().FirstOrDefault(a_card => a_card.Key == "stalker_1");
+                if (killian != null && killian.GetComponent<BoxCollider>().enabled)
+                    return true;
+                Input.QueueMouseButtonDown(0, Vector3.zero);
+                return false;
+            }));
+            Assert.Equal(eZombieType.STALKER, Scene.Get<eZombieType>(Scene.Get<LabClassSelector>(lab, "m_zombieClassSelector"), "m_currentSelectedClass"));
+            Scene.Click(killian);
+            session.Frames(2);
+            Assert.IsType<StoreFtuePhase2>(Shown(store));
+
+            // Bought and equipped through its page: the store tutorial is over.
+            PlayerProfile profile = session.Game.PlayerProfile;
+            Scene.Click(Scene.Get<UIBuyBtnHandler>(Scene.Get<ZombieStatsScreenToggleController>(lab.ZombiePage(), "m_taggleScreenController"), "m_softNonPurchased"));
+            Zombie stalker = profile.ZombieConfigMgr.SelectedZombieConfig.MyZombie;
+            Assert.Equal("stalker_1", stalker.Key);
+            Assert.True(stalker.IsPurchased);
+            AssertSaved(session, eFtuePhases.FTUE_COMPLET, ZombieStoreFtueState.NONE);
+            Assert.False(session.Game.MyFtueManager.FtuePrefData.SetGetZombieStoreState);
+            Assert.True(Scene.Get<CallToAction>(labTutorial, "m_BackButtonCallToAction").StartCallToAction);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            session.Frames(2);
+            Assert.IsType<Phase3>(Shown(store));
+            Assert.True(Scene.Get<CallToAction>(labTutorial, "m_NextButtonCallToAction").StartCallToAction);
+
+            // Next, the fight, lost: its result's hint opens the zombie's page on the upgrade tutorial.
+            Scene.Click(lab.TabButton(eStoreTab.Next));
+            session.Frames(2);
+            Assert.Equal(eMenuStates.PRE_FIGHT, menu.Menu.CurrentMenuState);
+            Random.seed = 7;
+            Scene.Click(Scene.Get<UIButton>(menu.Screen<PreFightStateController>().ScreenController, "m_btnFight"));
+            FightScene fight = FightScene.Enter(session);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN, 4000));
+            Assert.False(session.Game.ScoreMgr.IsWin);
+            menu = OpenMenu(session);
+            int silver = profile.Currency.SilverCoins;
+            NewResultScreenController result = menu.Screen<NewResultScreenController>();
+            Assert.True(RunUntil(session, () => Scene.Press(Scene.Get<GameObject>(result, "m_OkButton"))));
+            session.Frames(2);
+            lab = menu.Menu.LabManagerController;
+            Assert.Equal(eMenuStates.LAB, menu.Menu.CurrentMenuState);
+            Assert.True(lab.ZombiePage().gameObject.activeInHierarchy);
+            AssertSaved(session, eFtuePhases.FTUE_ZOMBIE_UPGRADE, ZombieStoreFtueState.ZOMBIE_UPGRADE);
+            ZombieUpGradeFtueManager upgrade = Scene.Get<ZombieUpGradeFtueManager>(Scene.Get<ZombieStoreFtue>(menu.Tutorials, "m_zombieStoreFtue"), "m_zombieUpGradeFtue");
+            Assert.True(RunUntil(session, () => Shown(upgrade) is HealthUpgrade));
+            HealthUpgrade lesson = (HealthUpgrade)Shown(upgrade);
+
+            // The health upgrade through its tab, bought, its timer skipped with the gold given for it.
+            Ok(session, lesson, "m_firstNpcMessage", "UPGRADE_FTUE02");
+            session.Frames(2);
+            Assert.False(Scene.Get<GameObject>(lesson, "m_Health").GetComponent<BoxCollider>().enabled);
+            LabZombieHealthUpgradeController health = Scene.Get<LabZombieHealthUpgradeController>(lab.ZombiePage(), "m_healthController");
+            Scene.Click(Scene.Get<UpgradeBarStructure>(health, "m_healthBarStructure"));
+            int gold = profile.Currency.GoldCoins, before = stalker.Health;
+            Scene.Click(Scene.Get<UIBuyBtnHandler>(health, "m_buyBtnSoftHealthPowerUpgrade"));
+            Assert.True(RunUntil(session, () => Scene.Get<CallToAction>(lesson, "m_SkipTimer").StartCallToAction));
+            Assert.Equal(ZombieUpGradeStae.SP1, session.Game.MyFtueManager.FtuePrefData.CurrentZombieUpgradeState);
+            Assert.True(profile.Currency.GoldCoins > gold);
+            Scene.Click(Scene.Get<UIBuyBtnHandler>(health, "m_stopTimerBtn"));
+            Assert.True(stalker.Health > before);
+
+            // The rating, then the first special's upgrade, paid with the silver the tutorial gave.
+            Ok(session, lesson, "m_firstNpcMessage", "UPGRADE_FTUE06");
+            LabZombieSpecialHandler specials = Scene.Get<LabZombieSpecialHandler>(lab.ZombiePage(), "m_specialHandler");
+            Scene.Click(Scene.Get<LabSpecialStructure[]>(specials, "m_specials")[0]);
+            Scene.Click(Scene.Get<UIBuyBtnHandler>(specials, "m_spUpgradeBtn"));
+            Ok(session, lesson, "m_firstNpcMessage", "UPGRADE_FTUE09");
+            AssertSaved(session, eFtuePhases.FTUE_COMPLET, ZombieStoreFtueState.NONE);
+            Assert.Equal(ZombieUpGradeStae.COMPLETE, session.Game.MyFtueManager.FtuePrefData.CurrentZombieUpgradeState);
+            Assert.False(session.Game.MyFtueManager.FtuePrefData.SetGetZombieUpGradeState);
+            Assert.Equal(silver - 50, (int)profile.Currency.SilverCoins);
+
+            // The weapon and armour tutorials wait for the pre-fight tutorial to unlock their tabs.
+            Assert.True(session.Game.ISZombieWeaponFTUE && session.Game.ISZombieArmorFTUE);
+            Assert.False(lab.TabButton(eStoreTab.Weapons).GetComponent<BoxCollider>().enabled);
+            Assert.False(lab.TabButton(eStoreTab.Armors).GetComponent<BoxCollider>().enabled);
         }
     }
 }

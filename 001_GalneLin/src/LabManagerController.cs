@@ -948,8 +948,8 @@ public class LabManagerController : UIManagerControllerBase
     public bool MoveDirectToSubStates()
     {
         // A requested zombie stats screen wins; the equipment request is then not looked at. The
-        // state fields are set directly, without going through ChangeState. Returns true when a
-        // sub-screen was forced.
+        // zombie's stats screen is opened; the equipment's state field is set directly, without
+        // going through ChangeState. Returns true when a sub-screen was forced.
         LabZombieScreenController.eZombieLabStates zombieSubState = GameManager.Instance.MenuConfigObj.m_zombieLabState;
         switch(zombieSubState)
         {
@@ -957,7 +957,7 @@ public class LabManagerController : UIManagerControllerBase
             {
                 m_optionsController.gameObject.SetActive(false);
                 m_labManager.SelectedZombieConfigOnScreen = GameManager.Instance.MenuConfigObj.m_selectedZombieConfig;
-                m_zombieScreenController.ZombieState = LabZombieScreenController.eZombieLabStates.StatsScreen;
+                m_zombieScreenController.ChangeState(LabZombieScreenController.eZombieLabStates.StatsScreen);
                 return true;
             }
         }

@@ -149,6 +149,9 @@ public class MainMenuUIController : UIManagerControllerBase {
       GameManager.Instance.AchievementMgr.RegisterForAchievementCallbacks(new MyDelegates.DelegateVoid(OnAchievementUnlocked));
   
         InitialiseTopBar();
+        // The first screen is entered once the bars and the screen-change report are in place, so
+        // it is reported (from NONE) as every later change is.
+        m_menuUIManager.InitialiseStartingState();
 
         RemoveLoadingSceneContents();
         if(null != m_voiceOverHandler){

@@ -87,10 +87,9 @@ public class MainMenuUIManager : UIManagerbase {
     public void CreateStateManager(MainMenuUIController a_uiController) {
         m_uiController = a_uiController;
         m_menuStateMachine = new MenuStateMachine(a_uiController);
-        InitialiseStartingState();
     }
 
-    private void InitialiseStartingState() {
+    public void InitialiseStartingState() {
 
         if (GameMgr.MenuConfigObj.StartStateForMenu == eMenuStates.LEAGUE_SELECTION) {
             GameMgr.MenuConfigObj.ResetStoreEntryConditions();

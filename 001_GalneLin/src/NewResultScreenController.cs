@@ -731,7 +731,6 @@ public class NewResultScreenController : UIControllerBase
     {
         GameManager.Instance.ISResultFTUE = false;
         GameManager.Instance.MyFtueManager.FtuePrefData.SetGetResultFtue = false;
-        MoveToState(eMenuStates.LAB);
         ((MainMenuUIController)m_stateBase.MenuController).AudioPlayListController.StopCurrPlayList();
 		if(m_gameMgr.CurrentFightMode.FightType != eFightType.TUTORIAL_FIGHT )
 		{
@@ -772,6 +771,8 @@ public class NewResultScreenController : UIControllerBase
 
 			Debug.Log("---------------is tutorial mode--------------------");
 		}
+        // Last, so the lab opens on the tutorial's stage and store step set above.
+        MoveToState(eMenuStates.LAB);
     }
 
     public void OnRematchClicked()
@@ -1416,8 +1417,9 @@ public class NewResultScreenController : UIControllerBase
             UIEventListener.Get(m_OkButton).onClick -= OnOkBUttonClick;
 
             m_upGradeMessage.OnClose();
-            OnNextClicked();
+            // The upgrade tutorial's stage and lab page are set before Next opens the lab.
             OnCallUpgradeFtue();
+            OnNextClicked();
         }
         else if (_obj.name.Equals(m_laterButton.name))
         {

@@ -307,7 +307,7 @@ internal sealed class FightScene
     }
 
     /// <summary>The dialog: slots 0 and 1 bring it in with its text, 2 takes it away, 3 and 4 bring in the buttons.</summary>
-    private static FTUEMessage DialogBox(GameObject a_parent, GameObject a_ok, GameObject a_cancel)
+    internal static FTUEMessage DialogBox(GameObject a_parent, GameObject a_ok, GameObject a_cancel)
     {
         FTUEMessage box = Scene.Add<FTUEMessage>("Dialog", a_parent);
         Scene.Set(box, "m_message", Scene.Add<UILabel>("Message", box.gameObject));
@@ -394,7 +394,7 @@ internal sealed class FightScene
     /// An animation set of a_slots slots, each one tween on a_targets[i] (on an object of its own
     /// where there is none); the first a_withSet slots play when the set starts.
     /// </summary>
-    private static PlayAnimationSet Animation(string a_name, GameObject a_parent, int a_slots = 1, int a_withSet = 1, params GameObject[] a_targets)
+    internal static PlayAnimationSet Animation(string a_name, GameObject a_parent, int a_slots = 1, int a_withSet = 1, params GameObject[] a_targets)
     {
         PlayAnimationSet set = Scene.Add<PlayAnimationSet>(a_name, a_parent);
         PlayAnimationSet.AnimationSlot[] slots = new PlayAnimationSet.AnimationSlot[a_slots];

@@ -75,6 +75,8 @@ internal sealed class GameSession : IDisposable
         }
         FtueDataHandler tutorial = Game.MyFtueManager.FtuePrefData;
         tutorial.SetGetZombieUpGradeState = tutorial.SetGetZombieWeaponState = tutorial.SetGetZombieArmorState = false;
+        // The pre-fight tutorial's unlock of the weapons and armours.
+        tutorial.SetGetArmorWeaponPre = true;
         Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
     }
 

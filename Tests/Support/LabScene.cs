@@ -5,7 +5,8 @@ using UnityEngine;
 /// store's New, Zombies and Weapons/Armours screens under the LAB screen, with their pages in their
 /// states' order; the tab bar (one button a store tab, in tab order) with the class buttons (one a
 /// zombie class, in class order) as the part the lists show and the pages hide; the card prefabs
-/// the lists copy; and the pages' buy, upgrade and recharge buttons pointed at their handlers.
+/// the lists copy; the zombie pages' tab bars; and the pages' buy, upgrade and recharge buttons
+/// pointed at their handlers.
 /// Then helpers that find what a test presses.
 /// </summary>
 internal static class LabScene
@@ -30,6 +31,7 @@ internal static class LabScene
             Scene.Set(tabs[i], "m_labItemType", (eStoreTab)i);
         }
         Scene.Set(a_store.OptionsController, "m_labButtons", tabs);
+        Scene.Set(a_store.OptionsController, "m_nextBtn", tabs[(int)eStoreTab.Next].gameObject);
         LabClassSelector classes = Scene.Get<LabClassSelector>(a_store, "m_zombieClassSelector");
         LabClassButton[] classButtons = Scene.Get<LabClassButton[]>(classes, "m_classBtnGO");
         for (int i = 0; i < classButtons.Length; i++)
@@ -46,6 +48,11 @@ internal static class LabScene
             Scene.Set(part, "m_commonRoot", common);
 
         LabZombieItemStructure zombieCard = Card<LabZombieItemStructure>("ZombieCard");
+        // A zombie card's highlight, which the store tutorial plays on the cards of the class it
+        // shows.
+        PlayAnimationSet.AnimationSlot highlight = new PlayAnimationSet.AnimationSlot { m_IsPlayWithSet = false };
+        highlight.m_Animation.m_tweener.Add(zombieCard.gameObject.AddComponent<TweenScale>());
+        Scene.Set(zombieCard.gameObject.AddComponent<PlayAnimationSet>(), "m_animations", new[] { highlight });
         LabEquipmentItemStructure equipmentCard = Card<LabEquipmentItemStructure>("EquipmentCard");
         // An equipment card's bar names its stat.
         Scene.Set(equipmentCard, "m_upgradeBar", new UpgradeBarStructure[] { Scene.Fill(Scene.Add<LabEquipmentUpgradeStructure>("StatBar", equipmentCard.gameObject)) });
@@ -72,6 +79,7 @@ internal static class LabScene
             Target(health, "m_buyBtnHardHealthPowerUpgrade", health, nameof(health.OnUpgradeNowClicked));
             Target(health, "m_stopTimerBtn", health, nameof(health.OnStopTimerClicked));
             LABZombieBrainPowerUpgradeController brainPower = Scene.Get<LABZombieBrainPowerUpgradeController>(stats, "m_brainPowerController");
+            StatTabs(health, brainPower, Scene.Get<LabZombieSpecialHandler>(stats, "m_specialHandler"));
             ZombieBattleUSeUpgradeController panel = Scene.Get<ZombieBattleUSeUpgradeController>(brainPower, "m_upgradePanel");
             Target(panel, "m_buyBtnEnergyUnLocked", brainPower, nameof(brainPower.OnBuyClick));
             Target(panel, "m_rechargeBtn", brainPower, nameof(brainPower.OnRechargeClick));
@@ -87,6 +95,27 @@ internal static class LabScene
             LabEquipmentBattleUseUpgradeController battleUse = Scene.Get<LabEquipmentBattleUseUpgradeController>(stats, "m_battleUseController");
             Target(battleUse, "m_rechargeBtnEnergy", battleUse, nameof(battleUse.OnBattleUseRechargeClicked));
         }
+    }
+
+    /// <summary>
+    /// A zombie page's tab bar: its brain-power meter, health bar and specials are its tabs, in
+    /// ZombieLabel.ZombieTab order and then the specials', each pressed as a whole.
+    /// </summary>
+    private static void StatTabs(LabZombieHealthUpgradeController a_health, LABZombieBrainPowerUpgradeController a_brainPower, LabZombieSpecialHandler a_specials)
+    {
+        ZombieLabel energy = Scene.Get<StatsButtonUpdate>(Scene.Get<BattleUseStructure>(a_brainPower, "m_battleUseMeter"), "m_statsButtonUpData").gameObject.AddComponent<ZombieLabel>();
+        ZombieLabel health = Scene.Get<UpgradeBarStructure>(a_health, "m_healthBarStructure").gameObject.AddComponent<ZombieLabel>();
+        Scene.Set(health, "m_tab", ZombieLabel.ZombieTab.HEALTH);
+        System.Collections.Generic.List<TabButton> tabs = new System.Collections.Generic.List<TabButton> { energy, health };
+        foreach (LabSpecialStructure special in Scene.Get<LabSpecialStructure[]>(a_specials, "m_specials"))
+        {
+            SPTapButton tab = special.gameObject.AddComponent<SPTapButton>();
+            GameObject line = new GameObject("Line");
+            line.transform.parent = special.transform;
+            Scene.Set(tab, "m_LineObject", line);
+            tabs.Add(tab);
+        }
+        Scene.Set(a_health._controller, "m_tabs", tabs.ToArray());
     }
 
     /// <summary>The buy button in a_owner's field a_button runs a_target when pressed.</summary>

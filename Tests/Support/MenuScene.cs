@@ -3,10 +3,10 @@ using GalneLin;
 using UnityEngine;
 
 /// <summary>
-/// The menu scene as it loads: the main menu's controller with its bars, popup manager and lab
-/// store, and one screen object a menu state, each holding that state's controller, listed in
-/// m_menuStateBaseGO. Built inactive and then shown, as a loaded scene wakes; the menu's own Start
-/// then builds its state machine on the next frame.
+/// The menu scene as it loads: the main menu's controller with its bars, popup manager, lab store
+/// and tutorials, and one screen object a menu state, each holding that state's controller, listed
+/// in m_menuStateBaseGO. Built inactive and then shown, as a loaded scene wakes; the menu's own
+/// Start then builds its state machine on the next frame.
 /// </summary>
 internal sealed class MenuScene
 {
@@ -14,6 +14,7 @@ internal sealed class MenuScene
     public MenuTopBarController TopBar;
     public BottomButtonController BottomBar;
     public RG.POPUP.PopUpManager Popups;
+    public MenuFTUEManager Tutorials;
     public readonly Dictionary<eMenuStates, GalneLin.UIControllerBase> Screens = new Dictionary<eMenuStates, GalneLin.UIControllerBase>();
     private GameObject m_root;
 
@@ -24,16 +25,21 @@ internal sealed class MenuScene
         // The inventory screen comes before the menu's controller in the scene, so it has started
         // (and found the notification panel) before the menu's start hides it.
         GameObject inventory = new GameObject(eMenuStates.GACHA_INVENTORY.ToString());
+        // So do the lab's store, which the menu may open on, and the menu's tutorial router, so it
+        // listens before the menu reports its first screen.
+        GameObject lab = new GameObject("LabStore");
+        GameObject tutorials = new GameObject("MenuFTUEManager");
         GameObject root = scene.m_root = new GameObject("(Main Menu)");
         root.SetActive(false);
-        inventory.transform.parent = root.transform;
+        foreach (GameObject first in new[] { inventory, lab, tutorials })
+            first.transform.parent = root.transform;
         scene.Menu = root.AddComponent<MainMenuUIController>();
         scene.Menu.m_menuStateBaseGO = new List<MenuBaseObjects>();
         scene.Popups = Scene.Add<RG.POPUP.PopUpManager>("PopUpManager", root);
         scene.TopBar = Scene.Add<MenuTopBarController>("TopBar", root);
         scene.TopBar.m_xpimgtween = Scene.Add<TweenScale>("XPGain", scene.TopBar.gameObject);
         scene.BottomBar = Scene.Add<BottomButtonController>("BottomBar", root);
-        LabManagerController labStore = Scene.Add<LabManagerController>("LabStore", root);
+        LabManagerController labStore = lab.AddComponent<LabManagerController>();
         NotificationPanel notices = Scene.Add<NotificationPanel>("NotificationPanel", root);
         Scene.Set(notices, "m_Notification", Scene.Prefab<Notification>("Notification").gameObject);
         Scene.Fill(notices);
@@ -93,13 +99,14 @@ internal sealed class MenuScene
         scene.Screen<GachaController>(eMenuStates.GACHA_INVENTORY, null, inventory);
         scene.Screen<PreFightStateController>(eMenuStates.PRE_FIGHT, PreFight);
         LabScene.Build(scene.Screen<LabController>(eMenuStates.LAB), labStore);
-        scene.Screen<NewResultScreenController>(eMenuStates.RESULT);
+        scene.Screen<NewResultScreenController>(eMenuStates.RESULT, Result);
         scene.Screen<SunshineAnimation>(eMenuStates.SUNSHINE_ANIM);
         scene.Screen<AchievementPopupStateController>(eMenuStates.ACHIEVEMENT_POPUP_SCREEN);
 
         // The screens whose states never hide them are saved hidden in the scene.
         foreach (eMenuStates hidden in new[] { eMenuStates.ACHIEVEMENTS, eMenuStates.SUNSHINE_ANIM, eMenuStates.ACHIEVEMENT_POPUP_SCREEN })
             scene.Screens[hidden].gameObject.SetActive(false);
+        MenuTutorialScene.Build(scene, scene.Tutorials = tutorials.AddComponent<MenuFTUEManager>());
         root.SetActive(true);
         // A buy button is an NGUI button itself.
         foreach (UIBuyBtnHandler buy in root.GetComponentsInChildren<UIBuyBtnHandler>())
@@ -211,6 +218,49 @@ internal sealed class MenuScene
         Scene.OnClick(Scene.Get<UIButton>(screen, "m_btnStore"), screen, nameof(screen.OnStoreClicked));
         Scene.OnClick(Scene.Get<UIButton>(screen, "m_playerWeaponBtn"), screen, nameof(screen.OnWeaponClicked));
         Scene.OnClick(Scene.Get<UIButton>(screen, "m_playerArmorBtn"), screen, nameof(screen.OnArmorClicked));
+    }
+
+    /// <summary>
+    /// The result screen: its Next and rematch buttons, which come in last with the bottom
+    /// buttons' animation, pointed at the screen's handlers; and its tutorial messages (the upgrade
+    /// hint with its OK button, the weapon or armour hint with its store and later buttons), hidden
+    /// until the screen shows one, their buttons until it plays.
+    /// </summary>
+    private static void Result(NewResultScreenController a_screen)
+    {
+        GameObject bottom = new GameObject("BottomButtons");
+        bottom.transform.parent = a_screen.transform;
+        bottom.SetActive(false);
+        bottom.AddComponent<TweenScale>();
+        AnimationsCustom coming = Scene.Add<AnimationsCustom>("BottomButtonsComing", a_screen.gameObject);
+        coming.TweenAnimList.Add(new Anim { AnimGO = bottom, AnimType = eAnimationType.TweenScale, Parent = coming });
+        Scene.Set(a_screen, "m_bottonBtnsComingAnim", coming);
+        a_screen.m_nextBtn = Scene.Add<UIButton>("NextButton", bottom);
+        Scene.OnClick(a_screen.m_nextBtn, a_screen, nameof(a_screen.OnNextClicked));
+        UIButton rematch = Scene.Add<UIButton>("RematchButton", bottom);
+        a_screen.m_rematchBtn = rematch;
+        Scene.OnClick(rematch, a_screen, nameof(a_screen.OnRematchClicked));
+        Scene.Set(a_screen, "m_rematchBtnRoot", rematch.gameObject);
+
+        // A hint's buttons come in with its body, which its first animation brings in.
+        string[][] hints = { new[] { "m_upGradeMessage", "m_OkButton" }, new[] { "m_armorWeaponMessage", "m_storeButton", "m_laterButton" } };
+        foreach (string[] hint in hints)
+        {
+            FTUEMessage message = FightScene.DialogBox(a_screen.gameObject, null, null);
+            message.gameObject.SetActive(false);
+            Scene.Set(a_screen, hint[0], message);
+            GameObject body = new GameObject("Body");
+            body.transform.parent = message.transform;
+            body.SetActive(false);
+            Scene.Get<PlayAnimationSet.AnimationSlot[]>(message.GetAnimation, "m_animations")[0].m_Animation.m_tweener.Add(body.AddComponent<TweenScale>());
+            for (int i = 1; i < hint.Length; i++)
+            {
+                GameObject button = new GameObject(hint[i].Substring(2));
+                button.transform.parent = body.transform;
+                button.AddComponent<BoxCollider>();
+                Scene.Set(a_screen, hint[i], button);
+            }
+        }
     }
 
     /// <summary>A popup the popup manager makes by its id, from its prefab.</summary>

@@ -368,6 +368,9 @@ namespace GalneLin
 
             (m_currentGameModeManager as LeagueManager).SetCurrentLeague(0);
             m_currentGameMode.CurrentFight = m_currentGameModeManager.CurrentMode.AllFights[1];
+            // Its challenges, as choosing it on the map sets them: the lab's Next takes it to the
+            // pre-fight screen and the fight without the map.
+            InitializeSecondaryObjectivesForFight();
         }
 
         private void GeneralInitializations()
