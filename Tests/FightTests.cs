@@ -161,7 +161,7 @@ public class FightTests
             Assert.False(fight.PressBoost(0));
 
             // Pause holds the timer; resume from the pause screen starts it again.
-            Assert.True(fight.Press(fight.PauseButton));
+            Assert.True(Scene.Press(fight.PauseButton));
             float timer = fight.Mode.FightTimer;
             fight.Frames(30);
             Assert.Equal(eInGameStates.PAUSED, fight.State);

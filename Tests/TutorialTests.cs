@@ -30,7 +30,7 @@ public class TutorialTests
     private static void Answer(FightScene a_fight, FtuePhaseBase a_dialog, string a_button)
     {
         GameObject button = Scene.Get<GameObject>(a_dialog, a_button);
-        Assert.True(a_fight.RunUntil(() => a_fight.Press(button)));
+        Assert.True(a_fight.RunUntil(() => Scene.Press(button)));
     }
 
     /// <summary>Follows one lesson with its moves until the next lesson starts.</summary>

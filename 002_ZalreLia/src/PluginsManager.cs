@@ -214,10 +214,6 @@ namespace ZalreLia
             List<UFZStroeProduct> products = new List<UFZStroeProduct>();
             foreach (string[] f in ReadRows(STORE_PRODUCTS_FILE))
             {
-                if (f.Length < 6)
-                {
-                    continue;
-                }
                 UFZStroeProduct product = new UFZStroeProduct();
                 product.productID = f[0];
                 product.m_Category = (Category)Enum.Parse(typeof(Category), f[1]);

@@ -21,8 +21,6 @@ internal sealed class FightScene
     public GalneLin.InGameFightModeBase Mode;
     /// <summary>Every state the fight was seen in after a frame, in order.</summary>
     public readonly List<eInGameStates> States = new List<eInGameStates>();
-    public InGameFightUIManager UI;
-    public InGameFtueManager Tutorial;
 
     /// <summary>The tutorial's lesson on now, null when none is.</summary>
     public FtuePhaseBase Lesson
@@ -36,7 +34,6 @@ internal sealed class FightScene
         }
     }
     public IngameHUDController Hud;
-    public InGameTextHandler Texts;
     public QTEManager Qte;
     public QTESwipe RipQte;
     public GameObject PauseButton;
@@ -112,20 +109,20 @@ internal sealed class FightScene
         GameObject root = new GameObject("(InGame UI)");
         root.SetActive(false);
 
-        Texts = Scene.Add<InGameTextHandler>("Texts", root);
+        InGameTextHandler texts = Scene.Add<InGameTextHandler>("Texts", root);
         foreach (System.Reflection.FieldInfo field in typeof(InGameTextHandler).GetFields())
             if (field.FieldType == typeof(AnimatedText))
-                field.SetValue(Texts, Text(field.Name, Texts.gameObject));
-        Texts.m_damageLabel = new GameObject("DamageLabel");
-        Texts.m_damageLabel.AddComponent<UILabel>();
-        EventDelegate.Add(Texts.m_fightLabel.m_playTween.onFinished, Texts.StartFightNow);
+                field.SetValue(texts, Text(field.Name, texts.gameObject));
+        texts.m_damageLabel = new GameObject("DamageLabel");
+        texts.m_damageLabel.AddComponent<UILabel>();
+        EventDelegate.Add(texts.m_fightLabel.m_playTween.onFinished, texts.StartFightNow);
 
         Hud = Scene.Add<IngameHUDController>("HUD", root);
         Hud.enabled = false;
         PauseButton = new GameObject("PauseButton");
         PauseButton.transform.parent = Hud.transform;
         PauseButton.AddComponent<BoxCollider>();
-        Scene.Set(Hud, "m_inGameTextHandler", Texts);
+        Scene.Set(Hud, "m_inGameTextHandler", texts);
         Scene.Set(Hud, "m_pauseButton", PauseButton);
         PopUpManager popups = Popups(root);
         Scene.Set(Hud, "m_popupManager", popups);
@@ -176,14 +173,14 @@ internal sealed class FightScene
         foreach (ButtonPress button in new[] { ButtonPress.Button1_Tap, ButtonPress.Button2_LeftSwipe, ButtonPress.Button3_RightSwipe, ButtonPress.Button4_UpSwipe, ButtonPress.Button5_DownSwipe, ButtonPress.Button8_TwoFingerHold })
             gestures.m_gestureObjects.Add(Gesture(button, gestures.gameObject));
 
-        UI = Scene.Add<InGameFightUIManager>("(InGame UI Manager)", root);
-        Scene.Set(UI, "m_gestureDisplayHandler", gestures);
-        Scene.Set(popups, "m_MyUIMgr", UI);
-        Scene.Set(UI, "m_hudController", Hud);
-        Scene.Set(UI, "m_inGameTextHandler", Texts);
-        Scene.Set(UI, "m_inGameFtue", Tutorial = BuildTutorial(root));
-        Scene.Fill(UI, 2);
-        Scene.Get<RipPopFtueManager>(UI, "m_ripOfFtue").gameObject.SetActive(false);
+        InGameFightUIManager ui = Scene.Add<InGameFightUIManager>("(InGame UI Manager)", root);
+        Scene.Set(ui, "m_gestureDisplayHandler", gestures);
+        Scene.Set(popups, "m_MyUIMgr", ui);
+        Scene.Set(ui, "m_hudController", Hud);
+        Scene.Set(ui, "m_inGameTextHandler", texts);
+        Scene.Set(ui, "m_inGameFtue", BuildTutorial(root));
+        Scene.Fill(ui, 2);
+        Scene.Get<RipPopFtueManager>(ui, "m_ripOfFtue").gameObject.SetActive(false);
         root.SetActive(true);
     }
 
@@ -198,62 +195,56 @@ internal sealed class FightScene
         InGameFtueManager tutorial = Scene.Add<InGameFtueManager>("InGameFtueManager", a_root);
         tutorial.gameObject.SetActive(false);
         foreach (string field in new[] { "m_PlayerBoost", "m_EnemyBoost", "m_sunshineObj" })
-            Scene.Set(tutorial, field, Child(tutorial.gameObject, field));
+            Scene.Set(tutorial, field, Scene.Child(tutorial.gameObject, field));
         Scene.Set(tutorial, "m_Animation", Animation("Animation", tutorial.gameObject, 3, 1));
 
         InGameFtueSkip skip = Scene.Add<InGameFtueSkip>("InGameFtueSkip", a_root);
         skip.gameObject.SetActive(false);
         foreach (string field in new[] { "m_PlayerBoost", "m_EnemyBoost", "m_sunshineObj" })
-            Scene.Set(skip, field, Child(skip.gameObject, field));
-        FightCountDown skipCountDown = Phase<FightCountDown>("CountDown", skip.gameObject);
+            Scene.Set(skip, field, Scene.Child(skip.gameObject, field));
+        FightCountDown skipCountDown = Phase<FightCountDown>("CountDown", skip);
         Scene.Set(skipCountDown, "m_inGameSkipFtue", skip);
-        Scene.Get<List<FtuePhaseBase>>(skip, "m_phaseList").Add(skipCountDown);
         Scene.Set(tutorial, "m_SkipFtue", skip);
 
-        List<FtuePhaseBase> lessons = Scene.Get<List<FtuePhaseBase>>(tutorial, "m_phaseList");
-        LucreziPhase first = Phase<LucreziPhase>("Lucrezia", tutorial.gameObject);
+        LucreziPhase first = Phase<LucreziPhase>("Lucrezia", tutorial);
         Scene.Set(first, "m_inGameFtue", tutorial);
         Dialog(first, true);
         Scene.Set(first, "m_okLabel", Scene.Add<UILabel>("OkLabel", first.gameObject));
         Scene.Set(first, "m_cancelLable", Scene.Add<UILabel>("CancelLabel", first.gameObject));
-        Scene.Set(first, "m_colliderBox", Child(first.gameObject, "ColliderBox"));
-        lessons.Add(first);
+        Scene.Set(first, "m_colliderBox", Scene.Child(first.gameObject, "ColliderBox"));
 
-        FightCountDown countDown = Phase<FightCountDown>("CountDown", tutorial.gameObject);
+        FightCountDown countDown = Phase<FightCountDown>("CountDown", tutorial);
         Scene.Set(countDown, "m_inGameFtue", tutorial);
-        lessons.Add(countDown);
 
         foreach (SWIP_ARROW_DIRCTION lesson in new[] { SWIP_ARROW_DIRCTION.LEFT, SWIP_ARROW_DIRCTION.DOWN_DOWN, SWIP_ARROW_DIRCTION.RIGTH_LEFT, SWIP_ARROW_DIRCTION.TAP_2FINGER })
-            lessons.Add(BuildLesson(tutorial, lesson));
+            BuildLesson(tutorial, lesson);
 
-        ExcellentFtueMessage excellent = Phase<ExcellentFtueMessage>("Excellent", tutorial.gameObject);
+        ExcellentFtueMessage excellent = Phase<ExcellentFtueMessage>("Excellent", tutorial);
         Scene.Set(excellent, "m_inGameFtue", tutorial);
         Scene.Set(excellent, "m_hudController", Hud);
         Scene.Set(excellent, "m_ftueMessage", "KEY_FTUE_EXCELLENT");
         Scene.Set(excellent, "m_okLabel", Scene.Add<UILabel>("OkLabel", excellent.gameObject));
         Dialog(excellent, false);
-        lessons.Add(excellent);
 
-        SpecialAttackFtue special = Phase<SpecialAttackFtue>("Special", tutorial.gameObject);
+        SpecialAttackFtue special = Phase<SpecialAttackFtue>("Special", tutorial);
         Scene.Set(special, "m_inGameFtue", tutorial);
         Scene.Set(special, "m_ftueMessage", "KEY_FTUE_SPECIAL");
         Scene.Set(special, "m_displayMessage", DialogBox(special.gameObject, null, null));
         CallToAction pointer = Scene.Add<CallToAction>("CallToAction", special.gameObject);
         pointer.m_tweener.m_tweener.Add(Scene.Add<TweenScale>("PointerTween", pointer.gameObject));
         Scene.Set(special, "m_callToAction", pointer);
-        lessons.Add(special);
         return tutorial;
     }
 
     /// <summary>A lesson of one gesture: its two messages, its moves' board, its arrows and its tap hint.</summary>
     private static BasicAttack BuildLesson(InGameFtueManager a_tutorial, SWIP_ARROW_DIRCTION a_gesture)
     {
-        BasicAttack lesson = Phase<BasicAttack>(a_gesture.ToString(), a_tutorial.gameObject);
+        BasicAttack lesson = Phase<BasicAttack>(a_gesture.ToString(), a_tutorial);
         Scene.Set(lesson, "m_inGameFtue", a_tutorial);
         Scene.Set(lesson, "_dirction", a_gesture);
         Scene.Set(lesson, "m_attacklistDisableIndex", 7);
         Scene.Set(lesson, "m_messageEnableIndex", 8);
-        Scene.Set(lesson, "m_buttonClick", Child(lesson.gameObject, "Next"));
+        Scene.Set(lesson, "m_buttonClick", Scene.Child(lesson.gameObject, "Next"));
         MessageWith2Label[] messages = new MessageWith2Label[2];
         for (int i = 0; i < messages.Length; i++)
         {
@@ -271,8 +262,8 @@ internal sealed class FightScene
         if (a_gesture == SWIP_ARROW_DIRCTION.TAP_2FINGER)
         {
             FtueTap hint = Scene.Add<FtueTap>("Tap", lesson.gameObject);
-            Scene.Set(hint, "m_singleTapObj", Child(hint.gameObject, "SingleTap"));
-            Scene.Set(hint, "m_doubleTapObj", Child(hint.gameObject, "DoubleTap"));
+            Scene.Set(hint, "m_singleTapObj", Scene.Child(hint.gameObject, "SingleTap"));
+            Scene.Set(hint, "m_doubleTapObj", Scene.Child(hint.gameObject, "DoubleTap"));
             Scene.Set(hint, "m_Animation", Animation("Animation", hint.gameObject, 3, 0));
             Scene.Set(lesson, "m_ftueTap", hint);
         }
@@ -291,14 +282,14 @@ internal sealed class FightScene
     /// <summary>A phase's dialog box with its OK button (and its cancel button), shown by the dialog's slots 3 and 4.</summary>
     private static void Dialog(FtuePhaseBase a_phase, bool a_withCancel)
     {
-        GameObject ok = Child(a_phase.gameObject, "OkButton");
+        GameObject ok = Scene.Child(a_phase.gameObject, "OkButton");
         ok.AddComponent<BoxCollider>();
         ok.SetActive(false);
         Scene.Set(a_phase, "m_OkButton", ok);
         GameObject cancel = null;
         if (a_withCancel)
         {
-            cancel = Child(a_phase.gameObject, "CancelButton");
+            cancel = Scene.Child(a_phase.gameObject, "CancelButton");
             cancel.AddComponent<BoxCollider>();
             cancel.SetActive(false);
             Scene.Set(a_phase, "m_cancelButton", cancel);
@@ -317,19 +308,16 @@ internal sealed class FightScene
         return box;
     }
 
-    private static T Phase<T>(string a_name, GameObject a_manager) where T : FtuePhaseBase
+    /// <summary>A phase of a_manager, hidden, next in its list.</summary>
+    internal static T Phase<T>(string a_name, FtueManagerBase a_manager) where T : FtuePhaseBase
     {
-        GameObject phase = Child(a_manager, a_name);
+        GameObject phase = Scene.Child(a_manager.gameObject, a_name);
         phase.SetActive(false);
-        return phase.AddComponent<T>();
+        T component = phase.AddComponent<T>();
+        Scene.Get<List<FtuePhaseBase>>(a_manager, "m_phaseList").Add(component);
+        return component;
     }
 
-    private static GameObject Child(GameObject a_parent, string a_name)
-    {
-        GameObject child = new GameObject(a_name);
-        child.transform.parent = a_parent.transform;
-        return child;
-    }
 
     private void BuildArena()
     {
@@ -400,7 +388,7 @@ internal sealed class FightScene
         PlayAnimationSet.AnimationSlot[] slots = new PlayAnimationSet.AnimationSlot[a_slots];
         for (int i = 0; i < a_slots; i++)
         {
-            GameObject target = i < a_targets.Length && null != a_targets[i] ? a_targets[i] : Child(set.gameObject, "Tween" + i);
+            GameObject target = i < a_targets.Length && null != a_targets[i] ? a_targets[i] : Scene.Child(set.gameObject, "Tween" + i);
             slots[i] = new PlayAnimationSet.AnimationSlot();
             slots[i].m_IsPlayWithSet = i < a_withSet;
             slots[i].m_Animation.m_tweener.Add(target.AddComponent<TweenScale>());
@@ -458,24 +446,18 @@ internal sealed class FightScene
         Input.OnDrag(new DragGesture { Direction = a_direction });
     }
 
-    /// <summary>Touches a_button as NGUI's input would (Scene.Press).</summary>
-    public bool Press(GameObject a_button)
-    {
-        return Scene.Press(a_button);
-    }
-
     /// <summary>The HUD's special button a_index (0..2).</summary>
     public bool PressSpecial(int a_index)
     {
         SP_Button specials = Scene.Get<SP_Button>(Hud, "m_playerSP");
-        return Press(new[] { specials.sp_1, specials.sp_2, specials.sp_3 }[a_index]);
+        return Scene.Press(new[] { specials.sp_1, specials.sp_2, specials.sp_3 }[a_index]);
     }
 
     /// <summary>The HUD's boost button a_index (0 normal, 1 special).</summary>
     public bool PressBoost(int a_index)
     {
         Boost_Button boosts = Scene.Get<Boost_Button>(Hud, "m_playerBoost");
-        return Press((a_index == 0 ? boosts.Boost_1 : boosts.Boost_2).Boost_GameObj);
+        return Scene.Press((a_index == 0 ? boosts.Boost_1 : boosts.Boost_2).Boost_GameObj);
     }
 
     /// <summary>
@@ -498,9 +480,9 @@ internal sealed class FightScene
                     Swipe(FingerGestures.SwipeDirection.Up);
             }
             else if (Qte.ActiveQTE is QTEClosestTap slider && slider.m_buttonCollider.enabled && Mathf.Abs(slider.m_thumb.transform.localPosition.y) < 15f)
-                Press(slider.m_buttonCollider.gameObject);
+                Scene.Press(slider.m_buttonCollider.gameObject);
             else if (Qte.ActiveQTE is QTETap taps && taps.gameObject.activeSelf)
-                Press(taps.m_tapImage.gameObject);
+                Scene.Press(taps.m_tapImage.gameObject);
             frame++;
             return false;
         }, a_frames);

@@ -38,14 +38,14 @@ internal static class MenuTutorialScene
         result.gameObject.SetActive(false);
         Scene.Set(result, "m_HideObj", new GameObject[0]);
         Scene.Set(result, "m_uicontroller", a_menu);
-        foreach (FtuePhaseBase phase in new FtuePhaseBase[] { Phase<FtueResultPhase1>("LevelUp", result), Phase<FtueResultPhase2>("AfterLevelUp", result) })
+        foreach (FtuePhaseBase phase in new FtuePhaseBase[] { FightScene.Phase<FtueResultPhase1>("LevelUp", result), FightScene.Phase<FtueResultPhase2>("AfterLevelUp", result) })
         {
             Scene.Set(phase, "m_manager", result);
             Scene.Set(phase, "m_displayMessage", FightScene.DialogBox(phase.gameObject, null, null));
-            GameObject box = Child(phase.gameObject, "ColliderBox");
+            GameObject box = Scene.Child(phase.gameObject, "ColliderBox");
             box.AddComponent<BoxCollider>();
             Scene.Set(phase, "m_colliderBox", box);
-            Scene.Set(phase, "m_BG", Child(phase.gameObject, "BG"));
+            Scene.Set(phase, "m_BG", Scene.Child(phase.gameObject, "BG"));
         }
         return result;
     }
@@ -100,7 +100,7 @@ internal static class MenuTutorialScene
         Scene.Set(manager, "m_zombieStoreFtue", a_store);
         Scene.Set(manager, "m_ToggleControl", buttons);
 
-        StoreFtuePhaseA classes = Phase<StoreFtuePhaseA>("Classes", manager);
+        StoreFtuePhaseA classes = FightScene.Phase<StoreFtuePhaseA>("Classes", manager);
         Scene.Set(classes, "m_menuFtueMag", a_router);
         Scene.Set(classes, "m_storeMamager", manager);
         Scene.Set(classes, "m_handler", new ObjectActivationHandler());
@@ -116,8 +116,8 @@ internal static class MenuTutorialScene
         Scene.Set(classes, "m_StoreBtnCollider", a_menu.TopBar.Button("m_storeBtn").GetComponent<BoxCollider>());
         Scene.Set(classes, "m_cardCTA", Pointer("CardPointer", classes.gameObject, null, true));
 
-        StoreFtuePhase2 buy = Phase<StoreFtuePhase2>("Buy", manager);
-        Phase3 next = Phase<Phase3>("Next", manager);
+        StoreFtuePhase2 buy = FightScene.Phase<StoreFtuePhase2>("Buy", manager);
+        Phase3 next = FightScene.Phase<Phase3>("Next", manager);
         Scene.Set(buy, "m_storeMamager", manager);
         Scene.Set(buy, "m_ZombieScreen", lab.LabZombieScreenController);
         Scene.Set(buy, "m_menuFtueMag", a_router);
@@ -155,7 +155,7 @@ internal static class MenuTutorialScene
         coins.onFinished.Add(new EventDelegate(manager, nameof(manager.OnAnimOver)));
         Scene.Set(manager, "m_giveCoinEffect", coins);
 
-        HealthUpgrade lesson = Phase<HealthUpgrade>("Health", manager);
+        HealthUpgrade lesson = FightScene.Phase<HealthUpgrade>("Health", manager);
         Scene.Set(lesson, "m_menuFtueMag", a_router);
         Scene.Set(lesson, "m_UpGradeManager", manager);
         Scene.Set(lesson, "m_ZombieHealth", health);
@@ -191,7 +191,7 @@ internal static class MenuTutorialScene
     {
         foreach (string field in new[] { "m_Energy", "m_Health", "m_Special" })
         {
-            GameObject blocker = Child(a_phase.gameObject, field.Substring(2) + "Blocker");
+            GameObject blocker = Scene.Child(a_phase.gameObject, field.Substring(2) + "Blocker");
             blocker.AddComponent<UIWidget>();
             blocker.AddComponent<BoxCollider>();
             Scene.Set(a_phase, field, blocker);
@@ -209,19 +209,10 @@ internal static class MenuTutorialScene
     }
 
     /// <summary>A phase of a_manager, hidden until the manager shows it.</summary>
-    private static T Phase<T>(string a_name, FtueManagerBase a_manager) where T : FtuePhaseBase
-    {
-        GameObject phase = Child(a_manager.gameObject, a_name);
-        phase.SetActive(false);
-        T component = phase.AddComponent<T>();
-        Scene.Get<List<FtuePhaseBase>>(a_manager, "m_phaseList").Add(component);
-        return component;
-    }
-
     /// <summary>A dialog's button, hidden until the dialog's animation brings it in.</summary>
     private static GameObject Button(string a_name, GameObject a_parent)
     {
-        GameObject button = Child(a_parent, a_name);
+        GameObject button = Scene.Child(a_parent, a_name);
         button.AddComponent<BoxCollider>();
         button.SetActive(false);
         return button;
@@ -235,12 +226,5 @@ internal static class MenuTutorialScene
         if (a_button.GetComponent<BoxCollider>() == null)
             a_button.AddComponent<BoxCollider>();
         return a_button;
-    }
-
-    private static GameObject Child(GameObject a_parent, string a_name)
-    {
-        GameObject child = new GameObject(a_name);
-        child.transform.parent = a_parent.transform;
-        return child;
     }
 }
