@@ -180,4 +180,43 @@ public class FightTests
             Assert.Null(boosts.CurrentNormalBoost);
         }
     }
+
+    /// <summary>The fight won, the menu loaded on its result, and the result's Next pressed: the lab opens.</summary>
+    private static LabManagerController WinAndGoNext(GameSession a_session, FightScene a_fight, out MenuScene a_menu)
+    {
+        KnockOutAndRipOff(a_fight, true);
+        Assert.True(a_fight.RunUntil(() => a_fight.State == eInGameStates.RESULT_SCREEN));
+        MenuScene menu = a_menu = TutorialTests.OpenMenu(a_session);
+        // The achievements the win unlocked are claimed on their popup first.
+        Assert.True(TutorialTests.RunUntil(a_session, () =>
+        {
+            if (menu.Popups.CurrentPopup is AchievementUnlockPopupController popup)
+                Scene.Press(popup.transform.Find("ClaimButton").gameObject);
+            return menu.Menu.CurrentMenuState == eMenuStates.RESULT;
+        }), menu.Menu.CurrentMenuState.ToString());
+        Assert.True(TutorialTests.RunUntil(a_session, () => Scene.Press(menu.Screen<NewResultScreenController>().m_nextBtn.gameObject)));
+        a_session.Frames(2);
+        Assert.Equal(eMenuStates.LAB, menu.Menu.CurrentMenuState);
+        return menu.Menu.LabManagerController;
+    }
+
+    [Fact]
+    public void TheLabThatAResultsNextOpensLeadsOnToThePreFightScreenAndBackToTheLeagueMap()
+    {
+        using (GameSession session = GameSession.FirstLaunch())
+        {
+            MenuScene menu;
+            LabManagerController lab = WinAndGoNext(session, StartFight(session, "fight_1"), out menu);
+            Scene.Click(lab.TabButton(eStoreTab.Next));
+            session.Frames(2);
+            Assert.Equal(eMenuStates.PRE_FIGHT, menu.Menu.CurrentMenuState);
+
+            Random.seed = 7;
+            Scene.Click(Scene.Get<UIButton>(menu.Screen<PreFightStateController>().ScreenController, "m_btnFight"));
+            lab = WinAndGoNext(session, FightScene.Enter(session), out menu);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            session.Frames(2);
+            Assert.Equal(eMenuStates.LEAGUE_SELECTION, menu.Menu.CurrentMenuState);
+        }
+    }
 }

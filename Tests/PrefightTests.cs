@@ -22,7 +22,7 @@ public class PrefightTests
     }
 
     /// <summary>The fight's icon on the map, then Play on its popup.</summary>
-    private static PrefightScreenController PlayFight(GameSession a_session, MenuScene a_menu, string a_fight)
+    internal static PrefightScreenController PlayFight(GameSession a_session, MenuScene a_menu, string a_fight)
     {
         Scene.Click(a_menu.Screen<LeagueSelectionHandler>().LeageScreen.CurrentLeague.FightsInLeague.Single(f => f.Fight.Key == a_fight));
         a_session.Frames(1);

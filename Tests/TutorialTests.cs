@@ -116,7 +116,7 @@ public class TutorialTests
     }
 
     /// <summary>Runs frames until a_done holds; false if it never did.</summary>
-    private static bool RunUntil(GameSession a_session, System.Func<bool> a_done, int a_frames = 300)
+    internal static bool RunUntil(GameSession a_session, System.Func<bool> a_done, int a_frames = 300)
     {
         for (int i = 0; i < a_frames; i++)
         {
@@ -128,7 +128,7 @@ public class TutorialTests
     }
 
     /// <summary>The menu scene, built once the game has loaded it, and its first frames.</summary>
-    private static MenuScene OpenMenu(GameSession a_session)
+    internal static MenuScene OpenMenu(GameSession a_session)
     {
         Assert.True(RunUntil(a_session, () => Application.loadedLevelName == "MENU_SCENE"));
         MenuScene menu = MenuScene.Build();
@@ -161,7 +161,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void TheResultsNextOpensTheStoreTutorialARelaunchResumesItsZombieIsBoughtAndALostFightsHintLeadsThroughTheUpgradeTutorial()
+    public void TheResultsNextOpensTheStoreTutorialARelaunchResumesItsZombieIsBoughtFight1IsOpenOnTheMapAndALostFightsHintLeadsThroughTheUpgradeTutorial()
     {
         string folder = GameSession.NewDataFolder();
         using (GameSession first = new GameSession(folder))
@@ -223,12 +223,19 @@ public class TutorialTests
             Assert.IsType<Phase3>(Shown(store));
             Assert.True(Scene.Get<CallToAction>(labTutorial, "m_NextButtonCallToAction").StartCallToAction);
 
-            // Next, the fight, lost: its result's hint opens the zombie's page on the upgrade tutorial.
-            Scene.Click(lab.TabButton(eStoreTab.Next));
-            session.Frames(2);
-            Assert.Equal(eMenuStates.PRE_FIGHT, menu.Menu.CurrentMenuState);
+            // Back once more, to the league map: fight_1, opened by the tutorial fight's win
+            // before the game was closed, is open.
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            session.Frames(30);
+            Assert.Equal(eMenuStates.LEAGUE_SELECTION, menu.Menu.CurrentMenuState);
+            Assert.False(session.Game.CurrentGameMode.AllFights[1].IsLocked);
+            LeagueSelectionScreen map = menu.Screen<LeagueSelectionHandler>().LeageScreen;
+            Assert.False(Scene.Get<GameObject>(map.CurrentLeague.FightsInLeague[1], "m_lockIcon").activeSelf);
+
+            // The fight, lost: its result's hint opens the zombie's page on the upgrade tutorial.
+            PrefightScreenController prefight = PrefightTests.PlayFight(session, menu, "fight_1");
             Random.seed = 7;
-            Scene.Click(Scene.Get<UIButton>(menu.Screen<PreFightStateController>().ScreenController, "m_btnFight"));
+            Scene.Click(Scene.Get<UIButton>(prefight, "m_btnFight"));
             FightScene fight = FightScene.Enter(session);
             Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN, 4000));
             Assert.False(session.Game.ScoreMgr.IsWin);

@@ -88,8 +88,8 @@ public class LabState : UIStateBase
                 }
             case eMenuStates.RESULT:
                 {
-                    // Coming from results, NONE is stored as the back target.
-                    m_backStateForLab = eMenuStates.NONE;
+                    // Coming from results, back (and Next) lead on as from the league map.
+                    m_backStateForLab = eMenuStates.LEAGUE_SELECTION;
                     break;
                 }
         }

@@ -242,6 +242,23 @@ internal sealed class MenuScene
         Scene.OnClick(rematch, a_screen, nameof(a_screen.OnRematchClicked));
         Scene.Set(a_screen, "m_rematchBtnRoot", rematch.gameObject);
 
+        // The stars' flight to the top, for its three challenge bars: two tweens for the win's
+        // bar, one for each other bar, and a star slot with its particles for each.
+        AnimationsCustom stars = Scene.Add<AnimationsCustom>("StarsMovingToTop", a_screen.gameObject);
+        UISprite[] slots = new UISprite[4];
+        ParticlePlayController[] particles = new ParticlePlayController[slots.Length];
+        for (int i = 0; i < slots.Length; i++)
+        {
+            GameObject star = Scene.Child(stars.gameObject, "Star" + i);
+            star.AddComponent<TweenTransform>();
+            stars.TweenAnimList.Add(new Anim { AnimGO = star, AnimType = eAnimationType.TweenTransform, Parent = stars });
+            slots[i] = Scene.Add<UISprite>("TotalStar" + i, a_screen.gameObject);
+            particles[i] = Scene.Fill(Scene.Add<ParticlePlayController>("StarParticles" + i, slots[i].gameObject));
+        }
+        Scene.Set(a_screen, "m_starMovingToTopAnim", stars);
+        Scene.Set(a_screen, "m_sprTotalStars", slots);
+        a_screen.m_particleStars = particles;
+
         // A hint's buttons come in with its body, which its first animation brings in.
         string[][] hints = { new[] { "m_upGradeMessage", "m_OkButton" }, new[] { "m_armorWeaponMessage", "m_storeButton", "m_laterButton" } };
         foreach (string[] hint in hints)

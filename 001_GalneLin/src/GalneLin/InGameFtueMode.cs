@@ -218,9 +218,9 @@ namespace GalneLin
                 LvlController.P1Controller.MyControlScript.InGameEvtMgr.FightWin();
 
                 GameMgr.CurrentFightMode.ManageFightWinStats();
-                // Only the flag is set. Unlike the league mode, the next fight's stats are not
-                // saved here.
+                // As in the league mode, the next fight's unlock is saved.
                 GameMgr.CurrentGameMode.GetNextFight().CanBeUnLocked = true;
+                GameMgr.CurrentGameMode.GetNextFight().SaveFightStats();
                 GameMgr.CurrentFightMode.SaveFightStats();
                 ManageLeagueUnlock();
             }
