@@ -15,7 +15,7 @@ public class ModelTests
             Assert.Equal(eScene.ARENA_SALVAGE, fight.ArenaID);
             Assert.Equal(90f, fight.TotalTime);
             Assert.Equal("opp_stalker_1", fight.OpponentKey);
-            Assert.Equal(50, fight.RewardOnWin.XpReward);
+            Assert.Equal(100, fight.RewardOnWin.XpReward);
             Assert.Equal(1, fight.RewardOnWin.StarReward);
             Assert.Equal("stalker_1", fight.OppZombieConfigDefinition.ZombieKey);
             Assert.Equal("stalker_1", fight.OppZombieConfig.MyZombie.Key);

@@ -92,6 +92,19 @@ public class TutorialTests
             Assert.Equal(eFtuePhases.FTUE_RESULT, session.Game.MyFtueManager.CurrentStage);
             Assert.True(session.Game.PlayerProfile.Currency.SilverCoins > silver);
             Assert.Equal(1, session.Count("level 'MENU_SCENE' loaded additively"));
+
+            // Its XP levels the wrangler up on the result: the level-up popup with the result
+            // tutorial's message over it, whose tap closes both; then its message after it.
+            MenuScene menu = OpenMenu(session);
+            FtueResult lessons = Scene.Get<FtueResult>(menu.Tutorials, "m_resultFtue");
+            Assert.True(RunUntil(session, () => Shown(lessons) is FtueResultPhase1 && menu.Popups.CurrentPopup is WranglerLvlUpPopupController, 900));
+            Assert.Equal(2, (int)session.Game.PlayerProfile.WranglerInfo.WranglerLevel);
+            FtuePhaseBase levelUp = Shown(lessons);
+            Assert.True(RunUntil(session, () => Scene.Press(Scene.Get<GameObject>(levelUp, "m_colliderBox")) && menu.Popups.CurrentPopup == null));
+            Assert.True(RunUntil(session, () => Shown(lessons) is FtueResultPhase2));
+            FtuePhaseBase afterLevelUp = Shown(lessons);
+            Assert.True(RunUntil(session, () => Scene.Press(Scene.Get<GameObject>(afterLevelUp, "m_colliderBox"))));
+            Assert.True(RunUntil(session, () => Shown(lessons) == null));
         }
     }
 

@@ -79,6 +79,8 @@ public class FtuePrefightPhaseA : FtuePhaseBase {
 		// The store cannot be tapped while the fight CTA is shown.
 		DisableBtn (m_storBtn);
 		m_ctaFight.gameObject.SetActive(true);
+		// Entering the fight ends the phase.
+		m_uiController.MenuManager.MovingToIngame = EndThisPhase;
 	}
 
 	void DisableBtn(UIButton a_button)

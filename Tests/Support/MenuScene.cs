@@ -259,6 +259,17 @@ internal sealed class MenuScene
         Scene.Set(a_screen, "m_sprTotalStars", slots);
         a_screen.m_particleStars = particles;
 
+        // The coins' and XP's flight to the top bar, in the order the screen aims them (silver,
+        // gold, XP), each reporting its arrival.
+        AnimationsCustom toTopBar = Scene.Add<AnimationsCustom>("CurrencyMovingToTopBar", a_screen.gameObject);
+        foreach (string arrival in new[] { nameof(a_screen.OnSilverCurrencyMovedToTopBar), nameof(a_screen.OnGoldCurrencyMovedToTopBar), nameof(a_screen.OnXPMovedToTopBar) })
+        {
+            TweenTransform flight = Scene.Child(toTopBar.gameObject, arrival).AddComponent<TweenTransform>();
+            flight.onFinished.Add(new EventDelegate(a_screen, arrival));
+            toTopBar.TweenAnimList.Add(new Anim { AnimGO = flight.gameObject, AnimType = eAnimationType.TweenTransform, Parent = toTopBar });
+        }
+        Scene.Set(a_screen, "m_currencyMovingToTopBar", toTopBar);
+
         // A hint's buttons come in with its body, which its first animation brings in.
         string[][] hints = { new[] { "m_upGradeMessage", "m_OkButton" }, new[] { "m_armorWeaponMessage", "m_storeButton", "m_laterButton" } };
         foreach (string[] hint in hints)
