@@ -29,12 +29,13 @@ public class FightTests
         return fight;
     }
 
-    /// <summary>A player past the tutorials, on the menu, with a zombie bought in the lab.</summary>
-    internal static MenuScene ReturningPlayer(GameSession a_session)
+    /// <summary>A player past the tutorials (but the fights' own, unless a_fightTutorialsDone), on
+    /// the menu, with a zombie bought in the lab.</summary>
+    internal static MenuScene ReturningPlayer(GameSession a_session, bool a_fightTutorialsDone = true)
     {
         FtueDataHandler ftue = a_session.Game.MyFtueManager.FtuePrefData;
         a_session.Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
-        ftue.SetGetRipOffFtue = ftue.SetGetSunshineFtue = false;
+        ftue.SetGetRipOffFtue = ftue.SetGetSunshineFtue = !a_fightTutorialsDone;
         ftue.Initialize();
         MenuScene menu = MenuScene.Build();
         a_session.Frames(2);
@@ -186,6 +187,12 @@ public class FightTests
     {
         KnockOutAndRipOff(a_fight, true);
         Assert.True(a_fight.RunUntil(() => a_fight.State == eInGameStates.RESULT_SCREEN));
+        return ResultToLab(a_session, out a_menu);
+    }
+
+    /// <summary>After a won fight, the menu loaded on its result, and the result's Next pressed: the lab opens.</summary>
+    internal static LabManagerController ResultToLab(GameSession a_session, out MenuScene a_menu)
+    {
         MenuScene menu = a_menu = TutorialTests.OpenMenu(a_session);
         // The achievements the win unlocked are claimed on their popup first.
         Assert.True(TutorialTests.RunUntil(a_session, () =>

@@ -296,4 +296,136 @@ public class TutorialTests
             Assert.False(lab.TabButton(eStoreTab.Armors).GetComponent<BoxCollider>().enabled);
         }
     }
+
+    /// <summary>
+    /// Where a player stands after the tutorial fight and the store and upgrade tutorials: the
+    /// tutorial fight won (recorded as its end records it) and the Stalker bought, on the league map.
+    /// </summary>
+    private static MenuScene PastTheFirstTutorials(GameSession a_session)
+    {
+        List<FightModeBase> fights = a_session.Game.CurrentGameModeManager.ModeList[0].AllFights;
+        fights[0].MamageFightEndStats();
+        fights[0].ManageFightWinStats();
+        fights[1].CanBeUnLocked = true;
+        fights[0].SaveFightStats();
+        fights[1].SaveFightStats();
+        FtueDataHandler tutorial = a_session.Game.MyFtueManager.FtuePrefData;
+        tutorial.SetGetResultFtue = tutorial.SetGetZombieStoreState = tutorial.SetGetZombieUpGradeState = false;
+        MenuScene menu = FightTests.ReturningPlayer(a_session, false);
+        a_session.Frames(60);
+        Assert.Equal(eMenuStates.LEAGUE_SELECTION, menu.Menu.CurrentMenuState);
+        return menu;
+    }
+
+    [Fact]
+    public void ThePreFightRipOffWeaponArmourAndBoostTutorialsFollowInTheirFights()
+    {
+        using (GameSession session = GameSession.FirstLaunch())
+        {
+            MenuScene menu = PastTheFirstTutorials(session);
+            PrefightFtueManager preFight = Scene.Get<PrefightFtueManager>(menu.Tutorials, "m_prefightFtueManager");
+
+            // fight_1's pre-fight: once the screen is in, a pointer at Fight and the store locked;
+            // entering the fight ends the phase.
+            PrefightScreenController screen = PrefightTests.PlayFight(session, menu, "fight_1");
+            FtuePhaseBase first = Shown(preFight);
+            Assert.IsType<FtuePrefightPhaseA>(first);
+            CallToAction fightPointer = Scene.Get<CallToAction>(first, "m_ctaFight");
+            Assert.True(RunUntil(session, () => fightPointer.StartCallToAction));
+            Assert.False(Scene.Get<UIButton>(screen, "m_btnStore").GetComponent<BoxCollider>().enabled);
+            Random.seed = 7;
+            Scene.Click(Scene.Get<UIButton>(screen, "m_btnFight"));
+            FightScene fight = FightScene.Enter(session);
+            Assert.False(fightPointer.gameObject.activeSelf);
+            Assert.Equal(1, DataSaveUtility.Instance.GetInt("FTUE_PREFIGHT_PHASE_OVER"));
+
+            // fight_1: the first rip-off is taught, its two messages and then its QTE.
+            Assert.True(fight.PlayUntil(() => fight.Lesson is RipPopPhase1));
+            Assert.True(fight.RunUntil(() => fight.Lesson is RipPopPhase2));
+            FightTests.KnockOutAndRipOff(fight, true);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
+            Assert.Contains(eInGameStates.PLAYER1_WIN_FIGHT, fight.States);
+            Assert.Equal(1, session.Game.CurrentFightMode.RipOffCount);
+            Assert.False(session.Game.ISRipOffFTUE);
+            Assert.False(session.Game.MyFtueManager.FtuePrefData.SetGetRipOffFtue);
+
+            // fight_2's pre-fight unlocks the weapon and armour buttons, with a message.
+            FightTests.ResultToLab(session, out menu);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            session.Frames(30);
+            screen = PrefightTests.PlayFight(session, menu, "fight_2");
+            preFight = Scene.Get<PrefightFtueManager>(menu.Tutorials, "m_prefightFtueManager");
+            FtuePhaseBase unlock = Scene.Get<List<FtuePhaseBase>>(preFight, "m_phaseList")[1];
+            Assert.True(RunUntil(session, () => Shown(preFight) is FtuePrefightPhaseC));
+            Assert.True(session.Game.MyFtueManager.FtuePrefData.SetGetArmorWeaponPre);
+            Assert.Equal(I2.Loc.ScriptLocalization.Get("W&A_UNLOCKED"), Scene.Get<UILabel>(Scene.Get<LeagueUnlockMsgController>(unlock, "m_msgController"), "m_label").text);
+            Assert.True(Scene.Get<UIButton>(screen, "m_playerWeaponBtn").gameObject.activeSelf);
+            Assert.False(Scene.Get<UIButton>(screen.PrefightBoostHandler, "m_normalBoostPl").gameObject.activeSelf);
+            Assert.Equal(2, DataSaveUtility.Instance.GetInt("FTUE_PREFIGHT_PHASE_OVER"));
+
+            // The armour button opens the lab, its weapon and armour tabs pointed at. The weapons'
+            // tab starts the weapon tutorial: the cheapest weapon's card, the coins for it, its
+            // purchase, then OK.
+            PlayerProfile profile = session.Game.PlayerProfile;
+            LabManagerController lab = menu.Menu.LabManagerController;
+            ZombieStoreFtue labTutorial = Scene.Get<ZombieStoreFtue>(menu.Tutorials, "m_zombieStoreFtue");
+            FtueManagerBase weapons = Scene.Get<ZombieWeaponFtueManager>(labTutorial, "m_zombieWeaponFtue");
+            Scene.Click(Scene.Get<UIButton>(screen, "m_playerArmorBtn"));
+            session.Frames(2);
+            Assert.True(Scene.Get<CallToAction>(labTutorial, "m_weaponCall").StartCallToAction);
+            Assert.True(Scene.Get<CallToAction>(labTutorial, "m_armorCall").StartCallToAction);
+            Scene.Click(lab.TabButton(eStoreTab.Weapons));
+            Assert.True(RunUntil(session, () => Shown(weapons) is WeaponFtuePhase1));
+            string weaponKey = ((ZombieWeaponFtueManager)weapons).WeaponKey;
+            Assert.True(RunUntil(session, () => Scene.Press(lab.Card<LabEquipmentItemStructure>(weaponKey).gameObject)));
+            Assert.True(RunUntil(session, () => Shown(weapons) is WeaponFtuePhase2 && session.Game.MyFtueManager.FtuePrefData.SetGetZombieWeaponCurrency));
+            Scene.Click(lab.EquipmentBuyButton("m_unlockBuyBtnSoft"));
+            Assert.True(RunUntil(session, () => Shown(weapons) is WeaponFtuePhase3));
+            FtuePhaseBase weaponDone = Shown(weapons);
+            Assert.True(RunUntil(session, () => Scene.Press(Scene.Get<GameObject>(weaponDone, "m_okButton"))));
+            Assert.True(profile.Inventory.WeaponMgr.GetWeaponFromKey(weaponKey).IsPurchased);
+            Assert.False(session.Game.ISZombieWeaponFTUE);
+
+            // Back to the list, the armours' tab starts the armour tutorial: its card, the gold
+            // for it, its purchase, then OK.
+            FtueManagerBase armours = Scene.Get<ZombieArmorFtueManager>(labTutorial, "m_zombieArmorFtue");
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            session.Frames(2);
+            Scene.Click(lab.TabButton(eStoreTab.Armors));
+            Assert.True(RunUntil(session, () => Shown(armours) is ArmorFtuePhase1));
+            Assert.True(RunUntil(session, () => Scene.Press(lab.Card<LabEquipmentItemStructure>("stalker_1_armor_1").gameObject)));
+            Assert.True(RunUntil(session, () => Shown(armours) is ArmorFtuePhase2 && session.Game.MyFtueManager.FtuePrefData.SetGetZombieArmorCurrency));
+            Scene.Click(lab.EquipmentBuyButton("m_unlockBuyBtnHard"));
+            FtuePhaseBase armourDone = Shown(armours);
+            Assert.True(RunUntil(session, () => Scene.Press(Scene.Get<GameObject>(armourDone, "m_okButton"))));
+            Assert.True(RunUntil(session, () => Shown(armours) == null));
+            Equipment armour = profile.Inventory.ArmorMgr.GetArmorFromKey("stalker_1_armor_1");
+            Assert.True(armour.IsPurchased);
+            Assert.False(session.Game.ISZombieArmorFTUE);
+            Assert.False(session.Game.MyFtueManager.FtuePrefData.SetGetZombieArmorState || session.Game.MyFtueManager.FtuePrefData.SetGetZombieWeaponState);
+
+            // Back on fight_2's pre-fight, the fight is won, which opens the second league:
+            // fight_3's pre-fight unlocks the boosts, with a message.
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            session.Frames(2);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            session.Frames(30);
+            Assert.Equal(eMenuStates.PRE_FIGHT, menu.Menu.CurrentMenuState);
+            Random.seed = 7;
+            Scene.Click(Scene.Get<UIButton>(screen, "m_btnFight"));
+            fight = FightScene.Enter(session);
+            FightTests.KnockOutAndRipOff(fight, false);
+            Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
+            FightTests.ResultToLab(session, out menu);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            FightInfo fight3 = menu.Screen<LeagueSelectionHandler>().LeageScreen.CurrentLeague.FightsInLeague[0];
+            Assert.True(RunUntil(session, () => !Scene.Get<GameObject>(fight3, "m_lockIcon").activeSelf));
+            screen = PrefightTests.PlayFight(session, menu, "fight_3");
+            preFight = Scene.Get<PrefightFtueManager>(menu.Tutorials, "m_prefightFtueManager");
+            Assert.True(RunUntil(session, () => DataSaveUtility.Instance.GetBool("FTUE_BOOST_UNLOCKED")));
+            Assert.IsType<FtuePrefightPhaseC>(Shown(preFight));
+            Assert.True(Scene.Get<UIButton>(screen.PrefightBoostHandler, "m_normalBoostPl").gameObject.activeSelf);
+            Assert.Equal(I2.Loc.ScriptLocalization.Get("BOOST_FTUE01"), Scene.Get<UILabel>(Scene.Get<LeagueUnlockMsgController>(Shown(preFight), "m_msgController"), "m_label").text);
+        }
+    }
 }

@@ -179,8 +179,8 @@ internal sealed class FightScene
         Scene.Set(ui, "m_hudController", Hud);
         Scene.Set(ui, "m_inGameTextHandler", texts);
         Scene.Set(ui, "m_inGameFtue", BuildTutorial(root));
+        Scene.Set(ui, "m_ripOfFtue", BuildRipOffTutorial(root));
         Scene.Fill(ui, 2);
-        Scene.Get<RipPopFtueManager>(ui, "m_ripOfFtue").gameObject.SetActive(false);
         root.SetActive(true);
     }
 
@@ -245,15 +245,7 @@ internal sealed class FightScene
         Scene.Set(lesson, "m_attacklistDisableIndex", 7);
         Scene.Set(lesson, "m_messageEnableIndex", 8);
         Scene.Set(lesson, "m_buttonClick", Scene.Child(lesson.gameObject, "Next"));
-        MessageWith2Label[] messages = new MessageWith2Label[2];
-        for (int i = 0; i < messages.Length; i++)
-        {
-            messages[i] = Scene.Add<MessageWith2Label>("Message" + i, lesson.gameObject);
-            foreach (string label in new[] { "m_label1", "m_label2", "m_GestureCountLabel" })
-                Scene.Set(messages[i], label, Scene.Add<UILabel>(label, messages[i].gameObject));
-            Scene.Set(messages[i], "m_Animation", Animation("Animation", messages[i].gameObject, 5, 2));
-        }
-        Scene.Set(lesson, "m_messageWithLabel", messages);
+        Scene.Set(lesson, "m_messageWithLabel", new[] { Message("Message0", lesson.gameObject), Message("Message1", lesson.gameObject) });
         MessageTexture board = Scene.Add<MessageTexture>("Moves", lesson.gameObject);
         Scene.Set(board, "m_label1", Scene.Add<UILabel>("Label1", board.gameObject));
         Scene.Set(board, "m_label2", Scene.Add<UILabel>("Label2", board.gameObject));
@@ -277,6 +269,32 @@ internal sealed class FightScene
             Scene.Set(lesson, "m_swipArrow", arrows);
         }
         return lesson;
+    }
+
+    /// <summary>A message of two labels (and a gesture count), brought in by its animation's first two slots.</summary>
+    private static MessageWith2Label Message(string a_name, GameObject a_parent)
+    {
+        MessageWith2Label message = Scene.Add<MessageWith2Label>(a_name, a_parent);
+        foreach (string label in new[] { "m_label1", "m_label2", "m_GestureCountLabel" })
+            Scene.Set(message, label, Scene.Add<UILabel>(label, message.gameObject));
+        Scene.Set(message, "m_Animation", Animation("Animation", message.gameObject, 5, 2));
+        return message;
+    }
+
+    /// <summary>
+    /// The rip-off's tutorial, off until the fight asks for it: its first message, then the
+    /// second, after which the rip-off's QTE starts.
+    /// </summary>
+    private static RipPopFtueManager BuildRipOffTutorial(GameObject a_root)
+    {
+        RipPopFtueManager tutorial = Scene.Add<RipPopFtueManager>("RipPopFtueManager", a_root);
+        tutorial.gameObject.SetActive(false);
+        foreach (FtuePhaseBase phase in new FtuePhaseBase[] { Phase<RipPopPhase1>("RipOffMessage", tutorial), Phase<RipPopPhase2>("RipOffQte", tutorial) })
+        {
+            Scene.Set(phase, "m_RipPopMgr", tutorial);
+            Scene.Set(phase, "m_message", Message("Message", phase.gameObject));
+        }
+        return tutorial;
     }
 
     /// <summary>A phase's dialog box with its OK button (and its cancel button), shown by the dialog's slots 3 and 4.</summary>

@@ -167,6 +167,12 @@ internal static class LabScene
         return a_lab.LabZombieScreenController.m_labStatsScreenController;
     }
 
+    /// <summary>A buy button of the Weapons/Armours tab's item page.</summary>
+    public static UIBuyBtnHandler EquipmentBuyButton(this LabManagerController a_lab, string a_button)
+    {
+        return Scene.Get<UIBuyBtnHandler>(Scene.Get<EquipmentScreenToggleController>(a_lab.EquipmentPage(), "m_taggleScreenController"), a_button);
+    }
+
     /// <summary>The Weapons/Armours tab's item page.</summary>
     public static LabEquipmentStatsScreenController EquipmentPage(this LabManagerController a_lab)
     {

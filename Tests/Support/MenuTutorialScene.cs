@@ -4,10 +4,10 @@ using UnityEngine;
 
 /// <summary>
 /// The menu's tutorials as the menu scene holds them. MenuFTUEManager, which the menu tells of each
-/// screen change, holds the pre-fight, league, result, lab and sunshine tutorials; the pre-fight,
-/// league and sunshine ones belong to other jobs and hold no phases here. The result tutorial holds
-/// its two level-up phases; the lab's (ZombieStoreFtue) its store and upgrade managers, each with
-/// its phases in the order the code runs them. A phase holds its own messages, pointers and the
+/// screen change, holds the pre-fight, league, result, lab and sunshine tutorials; the league and
+/// sunshine ones belong to other jobs and hold no phases here. The pre-fight tutorial holds its four
+/// phases; the result tutorial its two level-up phases; the lab's (ZombieStoreFtue) its store,
+/// upgrade, weapon and armour managers, each with its phases in the order the code runs them. A phase holds its own messages, pointers and the
 /// blockers over the stats page's tabs, so they go when it goes. Managers, phases, pointers and
 /// dialog buttons are hidden until the code shows them.
 /// </summary>
@@ -19,7 +19,7 @@ internal static class MenuTutorialScene
         Scene.Set(a_router, "m_uiController", a_menu.Menu);
         Scene.Set(a_router, "m_prefightController", a_menu.Screen<PreFightStateController>());
         Scene.Set(a_router, "m_labManagerController", a_menu.Menu.LabManagerController);
-        Scene.Set(a_router, "m_prefightFtueManager", Scene.Add<PrefightFtueManager>("PrefightFtue", root));
+        Scene.Set(a_router, "m_prefightFtueManager", PreFight(a_menu, root));
         Scene.Set(a_router, "m_leagueSelectionFtue", Scene.Add<LeagueSelectionFtueManager>("LeagueSelectionFtue", root));
         FtueSunshineManager sunshine = Scene.Add<FtueSunshineManager>("SunshineFtue", root);
         sunshine.gameObject.SetActive(false);
@@ -29,6 +29,59 @@ internal static class MenuTutorialScene
         Scene.Set(a_router, "m_ftueSunshine", sunshine);
         Scene.Set(a_router, "m_resultFtue", Result(a_menu.Menu, root));
         Scene.Set(a_router, "m_zombieStoreFtue", Lab(a_menu, a_router));
+    }
+
+    /// <summary>
+    /// The pre-fight tutorial, its phases in order: the Fight button's pointer (fight_1), the
+    /// weapon and armour buttons' unlock (fight_2), the boosts' unlock (fight_3), then the weapon
+    /// and armour pointers. They point at the pre-fight screen's own buttons, wait on its entry
+    /// transition, and hide the buttons not unlocked yet.
+    /// </summary>
+    private static PrefightFtueManager PreFight(MenuScene a_menu, GameObject a_root)
+    {
+        PreFightStateController state = a_menu.Screen<PreFightStateController>();
+        PrefightScreenController screen = state.ScreenController;
+        UIButton fight = Scene.Get<UIButton>(screen, "m_btnFight"), store = Scene.Get<UIButton>(screen, "m_btnStore");
+        GameObject weapon = Scene.Get<UIButton>(screen, "m_playerWeaponBtn").gameObject, armour = Scene.Get<UIButton>(screen, "m_playerArmorBtn").gameObject;
+        GameObject normalBoost = Scene.Get<UIButton>(screen.PrefightBoostHandler, "m_normalBoostPl").gameObject, specialBoost = Scene.Get<UIButton>(screen.PrefightBoostHandler, "m_specialBoostPl").gameObject;
+        PrefightFtueManager manager = Scene.Add<PrefightFtueManager>("PrefightFtue", a_root);
+
+        FtuePrefightPhaseA first = FightScene.Phase<FtuePrefightPhaseA>("FightPointer", manager);
+        Scene.Set(first, "m_handler", Hidden(weapon, armour, normalBoost, specialBoost));
+        Scene.Set(first, "m_ctaFight", Pointer("FightPointer", first.gameObject, fight.gameObject));
+        first.m_storBtn = store;
+        FtuePrefightPhaseB icons = FightScene.Phase<FtuePrefightPhaseB>("EquipmentUnlock", manager);
+        Scene.Set(icons, "m_boostHandler", Hidden(normalBoost, specialBoost));
+        Scene.Set(icons, "m_equipmentIconHandler", Hidden(weapon, armour));
+        FtuePrefightPhaseC boosts = FightScene.Phase<FtuePrefightPhaseC>("BoostUnlock", manager);
+        Scene.Set(boosts, "m_boostHandler", Hidden(normalBoost, specialBoost));
+        Scene.Set(boosts, "m_ctaNormalBoost", Pointer("NormalBoostPointer", boosts.gameObject, normalBoost));
+        Scene.Set(boosts, "m_ctaSpecialBoost", Pointer("SpecialBoostPointer", boosts.gameObject, specialBoost));
+        FtuePrefightPhaseD last = FightScene.Phase<FtuePrefightPhaseD>("EquipmentPointers", manager);
+        foreach (FtuePhaseBase phase in new FtuePhaseBase[] { icons, boosts, last })
+        {
+            Scene.Set(phase, "m_ctaWeaponIcon", Pointer("WeaponPointer", phase.gameObject, weapon));
+            Scene.Set(phase, "m_ctaArmorIcon", Pointer("ArmorPointer", phase.gameObject, armour));
+        }
+        foreach (FtuePhaseBase phase in new FtuePhaseBase[] { icons, boosts })
+        {
+            Scene.Set(phase, "m_fightCTA", Pointer("FightPointer", phase.gameObject, fight.gameObject));
+            Scene.Set(phase, "m_fightBtn", fight);
+            Scene.Set(phase, "m_storeBtn", store);
+            Scene.Set(phase, "m_prefightScreenController", screen);
+        }
+        foreach (FtuePhaseBase phase in new FtuePhaseBase[] { first, icons, boosts })
+        {
+            Scene.Set(phase, "m_transitionController", Scene.Get<PreFightScreenTransitionController>(state, "m_screenTransition"));
+            Scene.Fill(phase);
+        }
+        return manager;
+    }
+
+    /// <summary>What a phase hides until it shows it.</summary>
+    private static ObjectActivationHandler Hidden(params GameObject[] a_objects)
+    {
+        return new ObjectActivationHandler { m_myObjects = a_objects.Select(a_object => new ObjectActivationGrp { m_object = a_object, m_enable = false }).ToArray() };
     }
 
     /// <summary>The result's tutorial: a message when the level-up popup opens, one when it closes.</summary>
@@ -82,6 +135,8 @@ internal static class MenuTutorialScene
             .Select(a_class => a_class.GetComponent<BoxCollider>()).ToArray());
         Scene.Set(store, "m_zombieStoreFtue", StoreTutorial(a_menu, a_router, store));
         Scene.Set(store, "m_zombieUpGradeFtue", UpgradeTutorial(a_menu, a_router, store));
+        Scene.Set(store, "m_zombieWeaponFtue", WeaponTutorial(a_menu, a_router, store));
+        Scene.Set(store, "m_zombieArmorFtue", ArmorTutorial(a_menu, a_router, store));
         return store;
     }
 
@@ -184,6 +239,96 @@ internal static class MenuTutorialScene
         Scene.Set(lesson, "m_zombieLabel", Scene.Get<UILabel>(page, "m_levelLabel"));
         Blockers(lesson);
         return manager;
+    }
+
+    /// <summary>
+    /// The weapon tutorial: the cheapest weapon's card to choose, the coins for it and its purchase
+    /// on its page, then the closing message with its OK button.
+    /// </summary>
+    private static ZombieWeaponFtueManager WeaponTutorial(MenuScene a_menu, MenuFTUEManager a_router, ZombieStoreFtue a_store)
+    {
+        ZombieWeaponFtueManager manager = Equipment<ZombieWeaponFtueManager>("WeaponFtue", a_menu, a_store);
+        WeaponFtuePhase1 card = Card<WeaponFtuePhase1>(manager, a_menu, a_router);
+        Scene.Set(card, "m_WeaponButton", a_menu.Menu.LabManagerController.TabButton(eStoreTab.Weapons).gameObject);
+        Scene.Set(manager, "m_phase1", card);
+        WeaponFtuePhase2 buy = FightScene.Phase<WeaponFtuePhase2>("Buy", manager);
+        Scene.Set(buy, "m_StateControl", a_menu.Menu.LabManagerController.EquipmentPage());
+        Scene.Set(buy, "m_callToAction", Pointer("BuyPointer", buy.gameObject, a_menu.Menu.LabManagerController.EquipmentBuyButton("m_unlockBuyBtnSoft").gameObject));
+        WeaponFtuePhase3 done = FightScene.Phase<WeaponFtuePhase3>("Done", manager);
+        Scene.Set(done, "m_DamageControl", Scene.Get<LabEquipmentDamageUpgradeController>(a_menu.Menu.LabManagerController.EquipmentPage(), "m_damageController"));
+        Scene.Set(done, "m_DurabiltyControl", Scene.Get<LabEquipmentBattleUseUpgradeController>(a_menu.Menu.LabManagerController.EquipmentPage(), "m_battleUseController"));
+        Scene.Set(done, "m_indecator", new CallToAction[0]);
+        Closing(done);
+        foreach (FtuePhaseBase phase in new FtuePhaseBase[] { buy, done })
+        {
+            Scene.Set(phase, "m_Manager", manager);
+            Scene.Set(phase, "m_menuFtueMag", a_router);
+            if (phase == buy)
+                Scene.Set(phase, "m_npcMessage", FightScene.DialogBox(phase.gameObject, null, null));
+        }
+        return manager;
+    }
+
+    /// <summary>
+    /// The armour tutorial: the tutorial armour's card to choose, then on its page the gold for
+    /// it, its purchase, and the closing message with its OK button.
+    /// </summary>
+    private static ZombieArmorFtueManager ArmorTutorial(MenuScene a_menu, MenuFTUEManager a_router, ZombieStoreFtue a_store)
+    {
+        ZombieArmorFtueManager manager = Equipment<ZombieArmorFtueManager>("ArmorFtue", a_menu, a_store);
+        Scene.Set(manager, "m_menuFtueMag", a_router);
+        Card<ArmorFtuePhase1>(manager, a_menu, a_router);
+        ArmorFtuePhase2 buy = FightScene.Phase<ArmorFtuePhase2>("Buy", manager);
+        Scene.Set(buy, "m_Manager", manager);
+        Scene.Set(buy, "m_menuFtueMag", a_router);
+        Scene.Set(buy, "m_callToAction", Pointer("BuyPointer", buy.gameObject, a_menu.Menu.LabManagerController.EquipmentBuyButton("m_unlockBuyBtnHard").gameObject));
+        Closing(buy);
+        return manager;
+    }
+
+    /// <summary>
+    /// An equipment tutorial's manager, hidden: its message, the item page's buttons whose state
+    /// it follows, the equipment screens' back, and the coins' flight its grants play.
+    /// </summary>
+    private static T Equipment<T>(string a_name, MenuScene a_menu, ZombieStoreFtue a_store) where T : FtueManagerBase
+    {
+        T manager = Scene.Add<T>(a_name, a_store.gameObject);
+        manager.gameObject.SetActive(false);
+        Scene.Set(manager, "m_zombieStoreFtue", a_store);
+        Scene.Set(manager, "m_npcMessage", FightScene.DialogBox(manager.gameObject, null, null));
+        Scene.Set(manager, "m_toggleControl", Scene.Get<EquipmentScreenToggleController>(a_menu.Menu.LabManagerController.EquipmentPage(), "m_taggleScreenController"));
+        Scene.Set(manager, "m_TopBarControl", a_menu.Menu.LabManagerController.LabEquipmentScreenController);
+        Scene.Set(manager, "m_Event", new GameObject[0]);
+        TweenTransform coins = Scene.Add<TweenTransform>("Coins", manager.gameObject);
+        coins.gameObject.SetActive(false);
+        coins.onFinished.Add(new EventDelegate(manager, "OnAnimOver"));
+        Scene.Set(manager, "m_giveCoinEffect", coins);
+        return manager;
+    }
+
+    /// <summary>An equipment tutorial's first phase: the card to choose in the equipment list.</summary>
+    private static T Card<T>(FtueManagerBase a_manager, MenuScene a_menu, MenuFTUEManager a_router) where T : FtuePhaseBase
+    {
+        LabManagerController lab = a_menu.Menu.LabManagerController;
+        LabEquipmentselectionScreen list = Scene.Get<LabEquipmentselectionScreen>(lab.LabEquipmentScreenController, "m_labEquipmentSelectionScreenController");
+        T card = FightScene.Phase<T>("Card", a_manager);
+        Scene.Set(card, "m_manager", a_manager);
+        Scene.Set(card, "m_menuFtueMag", a_router);
+        Scene.Set(card, "m_equipmentSelectionScreen", list);
+        Scene.Set(card, "m_centerOnChild", Scene.Get<UICenterOnChild>(Scene.Get<LabScrollController>(list, "m_labScrollController"), "m_centerOnChild"));
+        Scene.Set(card, "m_ScrollView", Scene.Get<UIScrollView>(list, "m_scrollView"));
+        Scene.Set(card, "m_npcMessage", FightScene.DialogBox(card.gameObject, null, null));
+        Scene.Set(card, "m_cardCTA", Pointer("CardPointer", card.gameObject, null, true));
+        Scene.Set(card, "m_zombieButton", lab.TabButton(eStoreTab.Zombies).gameObject);
+        return card;
+    }
+
+    /// <summary>A phase's closing message, its OK button brought in by the message's animation.</summary>
+    private static void Closing(FtuePhaseBase a_phase)
+    {
+        GameObject ok = Button("OkButton", a_phase.gameObject);
+        Scene.Set(a_phase, "m_okButton", ok);
+        Scene.Set(a_phase, "m_npcMessage", FightScene.DialogBox(a_phase.gameObject, ok, null));
     }
 
     /// <summary>A phase's blockers over the stats page's brain-power, health and special tabs.</summary>
