@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GalneLin;
 using UnityEngine;
 using Xunit;
@@ -114,6 +115,52 @@ public class LeagueTests
             FightTests.KnockOutAndRipOff(fight, true);
             Assert.True(fight.RunUntil(() => fight.State == eInGameStates.RESULT_SCREEN));
             Assert.True(wrangler.IsFinished);
+        }
+    }
+
+    [Fact]
+    public void AFinishedLeaguesCrownIconOpensItsCrownsWhoseOpenedOnePaysOnceAndItsPointerStaysOffAfterARelaunch()
+    {
+        string folder = GameSession.NewDataFolder();
+        using (GameSession first = new GameSession(folder))
+        {
+            // The first league finished, and its boss beaten with stalker_1, as the boss fight and
+            // its result record them.
+            first.FinishTutorial();
+            LeagueMode league = (LeagueMode)first.Game.CurrentGameModeManager.ModeList[0];
+            ((LeagueManager)first.Game.CurrentGameModeManager).CrownInfoManager.SetUnLockStatus(league.Key, "stalker_1");
+            league.IsFinished = true;
+            league.SaveStatus();
+            MenuScene menu = MenuScene.Build();
+            first.Frames(30);
+            LeagueUnlockAnimController map = Scene.Get<LeagueUnlockAnimController>(menu.Screen<LeagueSelectionHandler>().LeageScreen, "m_leagueUnlockAnimController");
+            CallToAction pointer = Scene.Get<CallToAction>(map, "m_crownCTA");
+            Assert.True(pointer.StartCallToAction);
+
+            Assert.True(Scene.Press(map.Button("m_corwnIconBtnGo")));
+            LeagueChampionPopupController popup = Assert.IsType<LeagueChampionPopupController>(menu.Popups.CurrentPopup);
+            Assert.False(pointer.StartCallToAction);
+            LeagueChampionPopupItemController[] cards = Scene.Get<GameObject[]>(popup, "m_items").Select(c => c.GetComponent<LeagueChampionPopupItemController>()).ToArray();
+            Assert.Equal(new[] { "brute_1", "mauler_2", "stalker_1" }, cards.Select(c => Scene.Get<CrownData>(c, "m_crownData").m_zombieKey));
+
+            // Only the opened crown's reward can be claimed, and it pays once.
+            Assert.False(Scene.Press(cards[0].Button("m_btnRewardGo")));
+            CurrencyHolder coins = first.Game.PlayerProfile.Currency;
+            int silver = coins.SilverCoins;
+            Assert.True(Scene.Press(cards[2].Button("m_btnRewardGo")));
+            Assert.True(Scene.Press(cards[2].Button("m_btnRewardGo")));
+            first.Frames(60);
+            Assert.Equal(silver + Scene.Get<CrownData>(cards[2], "m_crownData").m_reward.SilverCoins, (int)coins.SilverCoins);
+            Assert.False(cards[2].Button("m_btnRewardGo").activeSelf);
+            EngineLoop.ApplicationPause(true);
+        }
+        using (GameSession second = new GameSession(folder))
+        {
+            MenuScene menu = MenuScene.Build();
+            second.Frames(30);
+            LeagueUnlockAnimController map = Scene.Get<LeagueUnlockAnimController>(menu.Screen<LeagueSelectionHandler>().LeageScreen, "m_leagueUnlockAnimController");
+            Assert.True(map.Button("m_corwnIconBtnGo").activeInHierarchy);
+            Assert.False(Scene.Get<CallToAction>(map, "m_crownCTA").StartCallToAction);
         }
     }
 }

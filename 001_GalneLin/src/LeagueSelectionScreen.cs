@@ -7,7 +7,8 @@ using GalneLin;
 /// The league map of the league selection screen. It builds each league's fight icons from the
 /// league's fight containers, keeps the league being looked at, plays the fight and league unlocks
 /// when the screen is entered, pans the map camera, and opens the fight popup (a wrangler fight's
-/// invitation) when a fight is tapped; Play on that popup goes on to the pre-fight screen.
+/// invitation) when a fight is tapped; Play on that popup goes on to the pre-fight screen. Its
+/// crown icon opens the league champion popup.
 /// </summary>
 public class LeagueSelectionScreen : MonoBehaviour
 {
@@ -139,7 +140,8 @@ public class LeagueSelectionScreen : MonoBehaviour
     /// <summary>
     /// Run on entering the screen. A league waiting to be unlocked plays its unlock first; its
     /// fights follow when that is over. Otherwise the current league's fights that can be
-    /// unlocked are unlocked and shown one after another.
+    /// unlocked are unlocked and shown one after another. The crown icon shows for the league
+    /// shown once it is finished.
     /// </summary>
     public void StartFightsUnlocking()
     {
@@ -152,6 +154,7 @@ public class LeagueSelectionScreen : MonoBehaviour
         {
             StartCoroutine(UnlockFights(m_currentLeague));
         }
+        m_leagueUnlockAnimController.HandleLeagueLockedUnlockedAndFinishCondition(m_currentLeague);
     }
 
     /// <summary>
@@ -169,6 +172,18 @@ public class LeagueSelectionScreen : MonoBehaviour
     public void OnUnlockLeagueOver()
     {
         StartCoroutine(UnlockFights(m_currentLeague));
+    }
+
+    /// <summary>
+    /// The crown icon's tap: opens the league champion popup on the league shown; the popup is
+    /// saved as seen and the icon's pointer stops.
+    /// </summary>
+    public void OnCrownIconClicked()
+    {
+        LeagueChampionPopupController popup = (LeagueChampionPopupController)m_uiManager.MenuUIController.PopupManager.CreatePop(typeof(LeagueChampionPopupController).Name, ePopupType.BYUSER, true);
+        popup.SetPopup(m_currentLeague, m_uiManager.MenuUIController);
+        DataSaveUtility.Instance.SetBool(m_leagueUnlockAnimController.CrownKey, true);
+        m_leagueUnlockAnimController.SetCrownCTA();
     }
     #endregion
 

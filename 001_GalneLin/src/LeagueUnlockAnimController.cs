@@ -120,6 +120,7 @@ public class LeagueUnlockAnimController : MonoBehaviour {
 	/// if the popup was never seen and its tween isn't already running.
 	/// </summary>
 	public void HandleLeagueLockedUnlockedAndFinishCondition(UILeagueHandler a_currentLeagues) {
+		m_isCrownPopupSeen = DataSaveUtility.Instance.GetBool(m_isCrownIconClicked);
 		if(a_currentLeagues != null) {
 			if(a_currentLeagues.IsLocked) {
 				m_corwnIconBtnGo.SetActive(false);

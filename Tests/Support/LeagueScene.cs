@@ -29,6 +29,8 @@ internal static class LeagueScene
         Scene.Set(screen, "m_leagues", handlers);
         Scene.Set(screen, "m_panCamera", new GameObject("MapCamera").transform);
         Scene.Fill(screen);
+        // The crown icon's button points at the map's handler.
+        Scene.OnClick(Scene.Get<LeagueUnlockAnimController>(screen, "m_leagueUnlockAnimController").Button("m_corwnIconBtnGo").transform, screen, nameof(screen.OnCrownIconClicked));
     }
 
     private static FightInfo Icon(eIconType a_type)

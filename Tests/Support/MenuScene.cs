@@ -80,6 +80,23 @@ internal sealed class MenuScene
             play.gameObject.AddComponent<BoxCollider>();
             play.onClick.Add(new EventDelegate(p, "OnPlayCLicked"));
         });
+        scene.Popup<LeagueChampionPopupController>("LeagueChampionPopupController", p =>
+        {
+            // The first crown's card sits in the grid; the others are made from the card prefab.
+            // A card's claim button and the end of its coins' flight (off until a claim plays it)
+            // point at the card.
+            LeagueChampionPopupItemController[] cards = { Scene.Prefab<LeagueChampionPopupItemController>("CrownCard"),
+                Scene.Fill(Scene.Add<LeagueChampionPopupItemController>("CrownCard", Scene.Get<UIGrid>(p, "m_grid").gameObject)) };
+            foreach (LeagueChampionPopupItemController card in cards)
+            {
+                Scene.OnClick(card.Button("m_btnRewardGo").transform, card, nameof(card.OnRewardClaimed));
+                TweenTransform flight = Scene.Get<TweenTransform>(card, "m_tweenTransform");
+                flight.enabled = false;
+                flight.onFinished.Add(new EventDelegate(card, nameof(card.OnTweenAnimEnd)));
+            }
+            Scene.Set(p, "m_crownPopupItemPrefab", cards[0].gameObject);
+            Scene.Set(p, "m_initialItem", cards[1].gameObject);
+        });
         scene.Popup<InsufficientCurrencyPopup>("InsufficientCurrencyPopup");
         scene.Popup<FreeRechargePopup>("FreeRechargePopup");
         scene.Popup<PopUpMessageOneBtn>("PopUpMessageOneBtn");
