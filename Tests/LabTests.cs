@@ -22,9 +22,11 @@ public class LabTests
     }
 
     [Fact]
-    public void AZombieIsBoughtItsHealthUpgradeArrivesWithItsTimerItsBrainPowerIsBoughtAndRechargedAndAnUnaffordableUpgradeIsRefused()
+    public void AZombieIsBoughtItsHealthUpgradeArrivesWithItsTimerAndTheDamageItShowedItsBrainPowerIsBoughtAndRechargedAndAnUnaffordableUpgradeIsRefused()
     {
-        using (GameSession session = GameSession.FirstLaunch())
+        string folder = GameSession.NewDataFolder();
+        int damage;
+        using (GameSession session = new GameSession(folder))
         {
             session.FinishTutorial();
             MenuScene menu;
@@ -44,6 +46,10 @@ public class LabTests
             LabZombieHealthUpgradeController health = Scene.Get<LabZombieHealthUpgradeController>(page, "m_healthController");
             UpgradeBase upgrade = stalker.NextHealthUpgrade;
             int before = stalker.Health;
+            // The health panel's damage bar previews the damage the upgrade brings with it.
+            UpgradeBarStructure damageBar = Scene.Get<UpgradeBarStructure>(health, "m_damageBarStructure");
+            damage = Mathf.RoundToInt(Scene.Get<UISprite>(damageBar, "m_nextBar").fillAmount * session.Game.MenuConfigObj.MaxDamageProgressBarValue);
+            Assert.True(damage > stalker.Damage);
             Scene.Click(BuyButton(health, "m_buyBtnSoftHealthPowerUpgrade"));
             Assert.Equal(350, (int)purse.SilverCoins);
             Assert.True(upgrade.IsPurchased);
@@ -52,6 +58,8 @@ public class LabTests
             session.Frames(2, 1f);
             Assert.True(upgrade.IsDelivered);
             Assert.True(stalker.Health > before);
+            Assert.Equal(damage, stalker.Damage);
+            Assert.Equal(damage.ToString(), Scene.Get<UILabel>(damageBar, "m_labValue").text);
 
             // Two slots spent, as two fights spend them; the meter opens the brain-power panel.
             stalker.BrainPowerFilledSlots = 1;
@@ -78,6 +86,10 @@ public class LabTests
             Assert.Equal(level, special.CurrentUpgrade.Key);
             Assert.Equal(60, (int)purse.SilverCoins);
             Assert.IsType<InsufficientCurrencyPopup>(menu.Popups.CurrentPopup);
+        }
+        using (GameSession second = new GameSession(folder))
+        {
+            Assert.Equal(damage, second.Game.PlayerProfile.ZombieConfigMgr.GetZombieConfigByKey("stalker_1").MyZombie.Damage);
         }
     }
 

@@ -145,11 +145,13 @@ public class MenuTests
             session.Frames(1);
             Assert.False(GameServices.Instance.IsUserAuthenticated);
             Assert.Equal(I2.Loc.ScriptLocalization.Get("KEY_LOG_IN"), Scene.Get<UILabel>(controls, "m_googleLabel").text);
-            controls.OnLanguageSelected(eLanguages.French);
+            Scene.Click(menu.Screen<SettingsController>().m_tabController.Tabs[(int)eSettingStates.LANGUAGE]);
+            Scene.Click(menu.Screens[eMenuStates.SETTINGS].GetComponentInChildren<LanguageTabController>().Tabs[(int)eLanguages.French]);
 
             Assert.Equal(0.25f, MasterAudio.MasterVolumeLevel);
             Assert.Equal(0.5f, MasterAudio.PlaylistMasterVolume);
             Assert.True(MasterAudio.GrabGroup("voiceovers").isMuted);
+            Assert.Equal(eLanguages.French, session.Game.CurrentGameConfig.Language);
             Assert.Equal("French", I2.Loc.LocalizationManager.CurrentLanguage);
         }
         I2.Loc.LocalizationManager.CurrentLanguage = "English";

@@ -106,6 +106,7 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 		{
 			// Clear the flag first so the completion branch runs once, not on every later frame.
 			m_isTimerOn = false;
+			UpgradeOnTimeOver();
 			STartZombieRatingAnim();
 			// Only rebuild the upgrade panel if the health tab is still the selected one;
 			// otherwise just redraw the bars in their unselected form.
@@ -325,6 +326,7 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 		// Hard currency path plays the rating animation straight away, as no timer has to run out.
 		if (m_labManager.UpdateZombieHealth(GalneLin.eCurrencyType.CURRENCY_GOLD_COINS))
 		{
+			UpgradeOnTimeOver();
 			ResetScreenOnUpgrade();
 			STartZombieRatingAnim();
 			if (HealthUpGrade != null && GalneLin.GameManager.Instance.ISZombieUpGradeFTUE)
@@ -341,7 +343,10 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 	public void OnStopTimerClicked()
 	{
 		m_isTimerOn = false;
-		m_labManager.DeliverZombieUpgrade(m_zombieSelectedOnScreen.NextHealthUpgrade);
+		if (m_labManager.DeliverZombieUpgrade(m_zombieSelectedOnScreen.NextHealthUpgrade))
+		{
+			UpgradeOnTimeOver();
+		}
 		STartZombieRatingAnim();
 		ResetScreenOnUpgrade();
 		if (HealthUpGrade != null && GalneLin.GameManager.Instance.ISZombieUpGradeFTUE)

@@ -24,6 +24,9 @@ public class SettingsEventReceiver : MonoBehaviour
     private SettingsOnOffBtnController m_kamcordButton;
 
     [SerializeField]
+    private LanguageTabController m_languageTabController;
+
+    [SerializeField]
     private GameObject m_gameServices;
     [SerializeField]
     private UISprite m_socialIconSpr;
@@ -57,6 +60,8 @@ public class SettingsEventReceiver : MonoBehaviour
         m_fbController.DelBtnToggled = OnFbToggled;
 
          m_kamcordButton.DelBtnToggled = OnKamcordToggle;
+
+        m_languageTabController.OnTabToggled = a_tab => OnLanguageSelected(((LanguageTabButton)a_tab).TabButton);
 
         UIEventListener.Get(m_gameServices).onClick += OnGoogleServices;
         m_socialIconSpr.spriteName = "Google_Play_3";

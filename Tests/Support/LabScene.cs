@@ -99,7 +99,8 @@ internal static class LabScene
 
     /// <summary>
     /// A zombie page's tab bar: its brain-power meter, health bar and specials are its tabs, in
-    /// ZombieLabel.ZombieTab order and then the specials', each pressed as a whole.
+    /// ZombieLabel.ZombieTab order and then the specials' (each circle with its own special's id),
+    /// each pressed as a whole.
     /// </summary>
     private static void StatTabs(LabZombieHealthUpgradeController a_health, LABZombieBrainPowerUpgradeController a_brainPower, LabZombieSpecialHandler a_specials)
     {
@@ -107,8 +108,11 @@ internal static class LabScene
         ZombieLabel health = Scene.Get<UpgradeBarStructure>(a_health, "m_healthBarStructure").gameObject.AddComponent<ZombieLabel>();
         Scene.Set(health, "m_tab", ZombieLabel.ZombieTab.HEALTH);
         System.Collections.Generic.List<TabButton> tabs = new System.Collections.Generic.List<TabButton> { energy, health };
-        foreach (LabSpecialStructure special in Scene.Get<LabSpecialStructure[]>(a_specials, "m_specials"))
+        LabSpecialStructure[] specials = Scene.Get<LabSpecialStructure[]>(a_specials, "m_specials");
+        for (int i = 0; i < specials.Length; i++)
         {
+            LabSpecialStructure special = specials[i];
+            Scene.Set(special, "m_spId", (LabZombieSpecialHandler.eSpecialsID)i);
             SPTapButton tab = special.gameObject.AddComponent<SPTapButton>();
             GameObject line = new GameObject("Line");
             line.transform.parent = special.transform;

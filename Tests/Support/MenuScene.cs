@@ -80,6 +80,22 @@ internal sealed class MenuScene
             play.gameObject.AddComponent<BoxCollider>();
             play.onClick.Add(new EventDelegate(p, "OnPlayCLicked"));
         });
+        // The boost popup: its tab bar on the popup's own object, where the pre-fight screen looks
+        // for it, with one tab a normal boost of the data (five), its buy button, and the pointer's
+        // turn, whose end shows the pressed tab's boost.
+        BoostTabController boostBar = Scene.Prefab<BoostTabController>("BoostIAPPopup");
+        BoostTabbutton[] boostTabs = new BoostTabbutton[5];
+        for (int i = 0; i < boostTabs.Length; i++)
+        {
+            boostTabs[i] = Scene.Fill(Scene.Add<BoostTabbutton>("BoostTab" + i, boostBar.gameObject));
+            boostTabs[i].gameObject.AddComponent<BoxCollider>();
+        }
+        Scene.Set(boostBar, "m_tabs", boostTabs);
+        // No tab is the current one until the popup picks one.
+        boostBar.m_currentTab = null;
+        Scene.OnClick(Scene.Get<UIBuyBtnHandler>(boostBar, "m_normalBuyBtn"), boostBar, nameof(boostBar.OnPurchaseNormalClicked));
+        Scene.Get<TweenRotation>(boostBar, "m_tweenRotation").onFinished.Add(new EventDelegate(boostBar, nameof(boostBar.OnTweenRotationOver)));
+        scene.Popup("BoostIAPPopup", null, Scene.Fill(boostBar.gameObject.AddComponent<BoostIAPPopup>()));
         scene.Popup<InsufficientCurrencyPopup>("InsufficientCurrencyPopup");
         scene.Popup<FreeRechargePopup>("FreeRechargePopup");
         scene.Popup<PopUpMessageOneBtn>("PopUpMessageOneBtn");
@@ -168,9 +184,10 @@ internal sealed class MenuScene
     }
 
     /// <summary>
-    /// The settings screen: one tab and one page a settings page; the first page holds the sound,
-    /// voice-over, notification and sign-in controls, each switch's on and off buttons pointed at
-    /// the switch.
+    /// The settings screen: one tab and one page a settings page, the pages after the first saved
+    /// hidden; the first page holds the sound, voice-over, notification and sign-in controls, each
+    /// switch's on and off buttons pointed at the switch; the language page its tab bar, one tab a
+    /// language in eLanguages order, which the controls hold.
     /// </summary>
     private static void Settings(SettingsController a_settings)
     {
@@ -184,11 +201,23 @@ internal sealed class MenuScene
             Scene.Set(tabs[i], "m_tabButton", (eSettingStates)i);
             pages[i] = Scene.Add<SettingsScreenBase>(((eSettingStates)i).ToString(), a_settings.gameObject);
             Scene.Set(pages[i], "m_screen", (eSettingStates)i);
+            pages[i].gameObject.SetActive(i == 0);
         }
         Scene.Set(tabBar, "m_tabs", tabs);
         Scene.Set(a_settings, "m_tabController", tabBar);
         Scene.Set(a_settings, "m_tabScreens", pages);
-        SettingsEventReceiver controls = Scene.Fill(Scene.Add<SettingsEventReceiver>("Controls", pages[0].gameObject));
+        LanguageTabController languageBar = Scene.Add<LanguageTabController>("LanguageTabs", pages[(int)eSettingStates.LANGUAGE].gameObject);
+        LanguageTabButton[] languages = new LanguageTabButton[(int)eLanguages.MAX];
+        for (int i = 0; i < languages.Length; i++)
+        {
+            languages[i] = Scene.Fill(Scene.Add<LanguageTabButton>("Tab" + (eLanguages)i, languageBar.gameObject));
+            languages[i].gameObject.AddComponent<BoxCollider>();
+            Scene.Set(languages[i], "m_tabButton", (eLanguages)i);
+        }
+        Scene.Set(languageBar, "m_tabs", languages);
+        SettingsEventReceiver controls = Scene.Add<SettingsEventReceiver>("Controls", pages[0].gameObject);
+        Scene.Set(controls, "m_languageTabController", languageBar);
+        Scene.Fill(controls);
         foreach (string field in new[] { "m_voiceOverToggleController", "m_autoPostToggleController", "m_upgradesToggleController", "m_energyToggleController", "m_fbController", "m_kamcordButton" })
         {
             SettingsOnOffBtnController toggle = Scene.Get<SettingsOnOffBtnController>(controls, field);
@@ -200,8 +229,8 @@ internal sealed class MenuScene
 
     /// <summary>
     /// The pre-fight screen: its energy meter (the pre-fight kind, with its low-energy tweens), the
-    /// brain-power drain's tween ends, and its Fight, Store, weapon and armour buttons pointed at
-    /// the screen's handlers.
+    /// brain-power drain's tween ends, its Fight, Store, weapon and armour buttons pointed at the
+    /// screen's handlers, and its boost button at the boost handler's.
     /// </summary>
     private static void PreFight(PreFightStateController a_state)
     {
@@ -218,6 +247,8 @@ internal sealed class MenuScene
         Scene.OnClick(Scene.Get<UIButton>(screen, "m_btnStore"), screen, nameof(screen.OnStoreClicked));
         Scene.OnClick(Scene.Get<UIButton>(screen, "m_playerWeaponBtn"), screen, nameof(screen.OnWeaponClicked));
         Scene.OnClick(Scene.Get<UIButton>(screen, "m_playerArmorBtn"), screen, nameof(screen.OnArmorClicked));
+        PreFightBoostHandler boosts = screen.PrefightBoostHandler;
+        Scene.OnClick(Scene.Get<UIButton>(boosts, "m_normalBoostPl"), boosts, nameof(boosts.NormalBoostClicked));
     }
 
     /// <summary>
@@ -291,11 +322,12 @@ internal sealed class MenuScene
         }
     }
 
-    /// <summary>A popup the popup manager makes by its id, from its prefab.</summary>
-    private void Popup<T>(string a_id, System.Action<T> a_buttons = null) where T : RG.POPUP.PopUp
+    /// <summary>A popup the popup manager makes by its id, from its prefab (a_popup's, when the
+    /// popup shares its object with other parts).</summary>
+    private void Popup<T>(string a_id, System.Action<T> a_buttons = null, T a_popup = null) where T : RG.POPUP.PopUp
     {
         RG.POPUP.PopUpManager.PopUpType type = new RG.POPUP.PopUpManager.PopUpType();
-        T popup = Scene.Prefab<T>(a_id);
+        T popup = a_popup ?? Scene.Prefab<T>(a_id);
         if (a_buttons != null)
             a_buttons(popup);
         Scene.Set(type, "m_popupID", a_id);
@@ -320,20 +352,5 @@ internal sealed class MenuScene
         MenuScene scene = Build();
         a_session.Frames(2);
         return scene;
-    }
-
-    /// <summary>The pre-fight screen's boost popup, with one tab per boost, as the screen opens it.</summary>
-    public BoostTabController OpenBoostPopup(int a_tabs)
-    {
-        PreFightUIManager preFight = new PreFightUIManager();
-        preFight.UIController = Menu;
-        BoostTabController popup = Scene.Fill(Scene.Add<BoostTabController>("BoostPopup"));
-        BoostTabbutton[] tabs = new BoostTabbutton[a_tabs];
-        for (int i = 0; i < a_tabs; i++)
-            tabs[i] = Scene.Fill(Scene.Add<BoostTabbutton>("BoostTab" + i, popup.gameObject));
-        Scene.Set(popup, "m_tabs", tabs);
-        popup.m_currentTab = null;
-        popup.SetBoostPopup(preFight, null);
-        return popup;
     }
 }
