@@ -75,8 +75,11 @@ internal sealed class GameSession : IDisposable
         }
         FtueDataHandler tutorial = Game.MyFtueManager.FtuePrefData;
         tutorial.SetGetZombieUpGradeState = tutorial.SetGetZombieWeaponState = tutorial.SetGetZombieArmorState = false;
-        // The pre-fight tutorial's unlock of the weapons and armours.
+        // The pre-fight tutorial's unlock of the weapons and armours, and its last phase, past the
+        // boosts' unlock, as its phases save them.
         tutorial.SetGetArmorWeaponPre = true;
+        DataSaveUtility.Instance.SetBool("FTUE_BOOST_UNLOCKED", true);
+        DataSaveUtility.Instance.SetInt("FTUE_PREFIGHT_PHASE_OVER", 3);
         Game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
     }
 
