@@ -303,12 +303,7 @@ public class TutorialTests
     /// </summary>
     private static MenuScene PastTheFirstTutorials(GameSession a_session)
     {
-        List<FightModeBase> fights = a_session.Game.CurrentGameModeManager.ModeList[0].AllFights;
-        fights[0].MamageFightEndStats();
-        fights[0].ManageFightWinStats();
-        fights[1].CanBeUnLocked = true;
-        fights[0].SaveFightStats();
-        fights[1].SaveFightStats();
+        a_session.WinFirstFights(1);
         FtueDataHandler tutorial = a_session.Game.MyFtueManager.FtuePrefData;
         tutorial.SetGetResultFtue = tutorial.SetGetZombieStoreState = tutorial.SetGetZombieUpGradeState = false;
         MenuScene menu = FightTests.ReturningPlayer(a_session, false);

@@ -59,20 +59,28 @@ internal sealed class GameSession : IDisposable
     }
 
     /// <summary>
-    /// Where a player stands once the tutorial is over: its two fights won, recorded as a fight's
-    /// end records a win (the next fight made unlockable), and the tutorial's phases ended as each
-    /// phase ends itself.
+    /// The first league's first a_count fights won, recorded as a fight's end records a win (the
+    /// next fight made unlockable).
     /// </summary>
-    public void FinishTutorial()
+    public void WinFirstFights(int a_count)
     {
         System.Collections.Generic.List<FightModeBase> fights = Game.CurrentGameModeManager.ModeList[0].AllFights;
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < a_count; i++)
         {
             fights[i].MamageFightEndStats();
             fights[i].ManageFightWinStats();
             fights[i + 1].CanBeUnLocked = true;
             fights[i].SaveFightStats();
         }
+    }
+
+    /// <summary>
+    /// Where a player stands once the tutorial is over: its two fights won, and the tutorial's
+    /// phases ended as each phase ends itself.
+    /// </summary>
+    public void FinishTutorial()
+    {
+        WinFirstFights(2);
         FtueDataHandler tutorial = Game.MyFtueManager.FtuePrefData;
         tutorial.SetGetZombieUpGradeState = tutorial.SetGetZombieWeaponState = tutorial.SetGetZombieArmorState = false;
         // The pre-fight tutorial's unlock of the weapons and armours, and its last phase, past the
