@@ -29,8 +29,13 @@ public class AIHudManager : GalneLin.IngameHUD {
     {
         m_levelController = null;
         m_oppHealthManager = null;
-        UIEventListener.Get(m_sp.sp_1).onPress = null;
-        m_oppGaugeManager.SendSP -= GetSP;
+        if (m_oppGaugeManager != null)
+            m_oppGaugeManager.SendSP -= GetSP;
+        try
+        {
+            UIEventListener.Get(m_sp.sp_1).onPress = null;
+        }
+        catch (Exception) { }
     }
 
     private float m_currentHealth = 1f;
