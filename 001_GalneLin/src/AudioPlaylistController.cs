@@ -98,7 +98,7 @@ public class AudioPlaylistController : MonoBehaviour {
 	/// </summary>
 	public  void PlayClip(string _clip, string _playList = null){
 		//if we want to change play list
-		if (_playList != m_currPlaylist) {
+		if (_playList != null && _playList != m_currPlaylist) {
 			// A null playlist means the current playlist name is kept.
 			if(_playList == null) _playList = m_currPlaylist;
 			m_currPlaylist = _playList;
@@ -215,10 +215,10 @@ public class AudioPlaylistController : MonoBehaviour {
 			// The instance is only a template for the new group, and it is destroyed even if it
 			// has no DynamicSoundGroup.
 			Destroy(go);
-		}else if(null != m_playerSndGrp){//if we load an existing
-			m_oppSndGrp = m_playerSndGrp;
-		}else if(null != m_oppSndGrp){
-			m_playerSndGrp = m_oppSndGrp;
+		}else if(Player.Player1 == _type){//if we load an existing
+			m_playerSndGrp = _zombieKey;
+		}else{
+			m_oppSndGrp = _zombieKey;
 		}
 	}
 
