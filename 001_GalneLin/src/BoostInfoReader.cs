@@ -72,41 +72,41 @@ public class BoostInfoReader : TextReaderBase
                     {
                         nBoostType = 0;
                         newBoost = new SpecialBoost("SPECIAL_BOOST");
-                        ((SpecialBoost)newBoost).BoostPercent = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim());
-                        ((SpecialBoost)newBoost).GuageRefillTimer = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim());
+                        ((SpecialBoost)newBoost).BoostPercent = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                        ((SpecialBoost)newBoost).GuageRefillTimer = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 case "INVINCIBILITY":
                     {
                         newBoost = new InvincibilityBoost("INVINCIBILITY");
-                        ((InvincibilityBoost)newBoost).InvincibilityTimerSecs = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim());
-                        ((InvincibilityBoost)newBoost).InvincibilityMultiplier = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim());
+                        ((InvincibilityBoost)newBoost).InvincibilityTimerSecs = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                        ((InvincibilityBoost)newBoost).InvincibilityMultiplier = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 case "HEALTH_REFILL":
                     {
                         newBoost = new HealthRefillBoost("HEALTH_REFILL");
-                        ((HealthRefillBoost)newBoost).HealthRefillPercent = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim());
-                        ((HealthRefillBoost)newBoost).HealthRefillTimer = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim());
+                        ((HealthRefillBoost)newBoost).HealthRefillPercent = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                        ((HealthRefillBoost)newBoost).HealthRefillTimer = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 case "DOUBLE_DAMAGE":
                     {
                         newBoost = new DoubleDamageBoost("DOUBLE_DAMAGE");
-                        ((DoubleDamageBoost)newBoost).DamageTimerSecs = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim());
-                        ((DoubleDamageBoost)newBoost).DamageMultiplier = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim());
+                        ((DoubleDamageBoost)newBoost).DamageTimerSecs = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                        ((DoubleDamageBoost)newBoost).DamageMultiplier = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM2_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 case "REFLEXES":
                     {
                         newBoost = new ReflexesBoost("REFLEXES");
-                        ((ReflexesBoost)newBoost).QTEAdditionalTime = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim());
+                        ((ReflexesBoost)newBoost).QTEAdditionalTime = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 case "ORGAN_DONAR":
                     {
                         newBoost = new OrganDonarBoost("ORGAN_DONAR");
-                        ((OrganDonarBoost)newBoost).OrganDonarDurationSecs = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim());
+                        ((OrganDonarBoost)newBoost).OrganDonarDurationSecs = System.Convert.ToSingle(boostDataRow[(int)BoostFileColumnID.PARAM1_VALUE_COL].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
             }
