@@ -114,6 +114,9 @@ public class FightMode : FightModeBase
             if (m_objCollection == null)
                 m_objCollection = new Dictionary<string, int>();
 
+            if ((l_keys[i]).Trim().Length == 0)
+                continue;
+
             m_objCollection.Add((l_keys[i]).Trim(), 0);
         }
     }
