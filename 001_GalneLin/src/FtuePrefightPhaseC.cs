@@ -278,6 +278,8 @@ public class FtuePrefightPhaseC : FtuePhaseBase
 				m_prefightScreenController.PrefightBoostHandler.CallBackOnSpecialBoostClicked = null;
 				m_boostPopup.OnNormalBuyClicked = null;
 				m_boostPopup.OnNormalEquipClicked = null;
+				m_boostPopup.OnSpecialBoostClicked = null;
+				m_boostPopup.OnSpecialBuyClicked = null;
 				break;
 		}
 	}
