@@ -60,7 +60,7 @@ namespace GalneLin
                            eParserType a_resourceType,
                            bool a_shouldCheckLocal,
                            bool a_isFileEncrypted = false)
-            : base(a_path, a_resourceType, a_shouldCheckLocal, false)
+            : base(a_path, a_resourceType, a_shouldCheckLocal, a_isFileEncrypted)
         { }
 
         #endregion
