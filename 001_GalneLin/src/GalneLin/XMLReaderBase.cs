@@ -91,11 +91,10 @@ namespace GalneLin
             if (a_resourceType == eParserType.GAME_VAR_DATA)
             {
                 Debug.Log("Loading via Game Variables");
-              string fileData = ZalreLia.PluginsManager.GetFileData("Zombie/brute_1.xml");
-              Debug.Log(fileData);
-              m_Xml[m_currentIndex] = new XmlDocument();
-              m_Xml[m_currentIndex].XmlResolver = null;
-              m_Xml[m_currentIndex].LoadXml(fileData);
+              m_currentIndex = -1;
+              m_arrayLength = 1;
+              m_Xml = new XmlDocument[1];
+              LoadXmlDocument(a_directoryPath, a_resourceType, a_shouldCheckResources, a_isFileEncrypted);
             }
 
         }
