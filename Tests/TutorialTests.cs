@@ -289,6 +289,9 @@ public class TutorialTests
             Assert.Equal(ZombieUpGradeStae.COMPLETE, session.Game.MyFtueManager.FtuePrefData.CurrentZombieUpgradeState);
             Assert.False(session.Game.MyFtueManager.FtuePrefData.SetGetZombieUpGradeState);
             Assert.Equal(silver - 50, (int)profile.Currency.SilverCoins);
+            // The second and third specials, shut while the first was taught, are open again.
+            LabSpecialStructure[] circles = Scene.Get<LabSpecialStructure[]>(specials, "m_specials");
+            Assert.True(circles[1].GetComponent<BoxCollider>().enabled && circles[2].GetComponent<BoxCollider>().enabled);
 
             // The weapon and armour tutorials wait for the pre-fight tutorial to unlock their tabs.
             Assert.True(session.Game.ISZombieWeaponFTUE && session.Game.ISZombieArmorFTUE);

@@ -221,6 +221,9 @@ public class HealthUpgrade : FtuePhaseBase
 
 		m_menuFtueMag.GetZombieStoreFtue.OnHudButton(true, false);
 
+		EnableDisableSpButton(m_sp2Button, true);
+		EnableDisableSpButton(m_sp3Button, true);
+
 		GalneLin.GameManager.Instance.MyFtueManager.FtuePrefData.CurrentZombieUpgradeState = ZombieUpGradeStae.COMPLETE;
 		GalneLin.GameManager.Instance.ISZombieUpGradeFTUE = false;
 		GalneLin.GameManager.Instance.MyFtueManager.FtuePrefData.SetGetZombieUpGradeState = GalneLin.GameManager.Instance.ISZombieUpGradeFTUE;
