@@ -769,12 +769,11 @@ public class InGameEventManager
 				break;
 				
 
-			// The cinematic bite states raise the short cinematic completion event.
-			// m_CinematicBiteComboCompleted is never raised from this switch.
+			// The cinematic bite states raise the cinematic bite completion event.
 			case Custom.UFE.eAnimationMovesState.comboAttack_7_CinematicBite:
 			case Custom.UFE.eAnimationMovesState.comboAttack_7_CinematicBite_weapon:
-				if(m_ShortCinematicComboCompleted != null)
-					m_ShortCinematicComboCompleted();
+				if(m_CinematicBiteComboCompleted != null)
+					m_CinematicBiteComboCompleted();
 
 				if(m_HeavyComboCompleted != null)
 					m_HeavyComboCompleted();
