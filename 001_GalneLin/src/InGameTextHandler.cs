@@ -231,9 +231,8 @@ public class InGameTextHandler : MonoBehaviour
 
         m_activeCamera = Camera.main;
         Vector3 goOutPos;
-        goOutPos = new Vector3();
-        // When a main camera exists, goOutPos keeps its zero default, so the heal number is
-        // projected from the world origin.
+        goOutPos = (Player.Player2 == _pType ? m_levelController.P2Controller.MyControlScript.MyPelvisTransform.position : m_levelController.P1Controller.MyControlScript.MyPelvisTransform.position);
+        // goOutPos is the healed player's pelvis position, whichever camera projects it.
         if (null == m_activeCamera)
         {
             //we dont want screen position, we wanna tell exactly where model exist
