@@ -163,6 +163,30 @@ public class LabTests
             Assert.Equal("mauler_2_weapon_1", mauler.MyWeapon.Key);
             Assert.True(mauler.MyWeapon.IsPurchased);
             Assert.Equal(silver - 700, (int)profile.Currency.SilverCoins);
+
+            // The Mauler's armour, bought on its page, is put on it; with the Stalker chosen
+            // again, a look at that armour's page leaves it on the Mauler.
+            profile.Currency.AddCurrency(eCurrencyType.CURRENCY_SILVER_COINS, 500);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            Scene.Click(lab.TabButton(eStoreTab.Armors));
+            session.Frames(1);
+            Scene.Click(lab.Card<LabEquipmentItemStructure>("mauler_2_armor_1"));
+            Scene.Click(lab.EquipmentBuyButton("m_unlockBuyBtnSoft"));
+            Equipment maulerArmour = mauler.MyArmor;
+            Assert.Equal("mauler_2_armor_1", maulerArmour.Key);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            Scene.Click(lab.TabButton(eStoreTab.Zombies));
+            Scene.Click(lab.ClassButton(eZombieType.STALKER));
+            Scene.Click(lab.Card<LabZombieItemStructure>("stalker_1"));
+            Scene.Click(Scene.Get<ZombieStatsScreenToggleController>(lab.ZombiePage(), "m_taggleScreenController").Button("m_equipPurchased"));
+            Assert.Same(stalker, profile.ZombieConfigMgr.SelectedZombieConfig);
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            Scene.Click(lab.TabButton(eStoreTab.Armors));
+            Scene.Click(lab.ClassButton(eZombieType.MAULER));
+            session.Frames(1);
+            Scene.Click(lab.Card<LabEquipmentItemStructure>("mauler_2_armor_1"));
+            Scene.Click(menu.TopBar.Button("m_backBtn"));
+            Assert.Same(maulerArmour, mauler.MyArmor);
             Assert.Equal(exceptions, session.Count("Exception"));
         }
     }

@@ -66,13 +66,13 @@ public class LabEquipmentStatsScreenController : MonoBehaviour {
 		m_3dRoot.SetActive						(false);
 		
 		// Reverts the preview armor that Set3DWeapon put on the zombie config. If the armor was
-		// not equipped, the slot is cleared. Otherwise the armor noted at entry or on equip is put
-		// back.
+		// not equipped, the armor noted at entry is put back. Otherwise the armor noted at entry
+		// or on equip is put back.
 		if (m_equipmentType == eStoreTab.Armors) {
 			AbstractZombieConfig zConfig	= m_labMgrController.LabManager.GetZombieConfig(m_labMgrController.LabManager.SelectedEquipment.ZombieKey);
 
 			if (!m_isEquipped) {
-				zConfig.MyArmor	= null;
+				zConfig.MyArmor	= m_prevEquipment;
 			} else {
 				zConfig.MyArmor	= m_prevEquipment;
 			}
@@ -229,6 +229,7 @@ public class LabEquipmentStatsScreenController : MonoBehaviour {
             // zombie.
             if(m_labMgrController.LabManager.IsSelectedEquipmentCompatibilityWithEquippedZombie(m_labMgrController.LabManager.SelectedEquipment.Key, m_equipmentType))
             {
+                m_prevEquipment = m_labMgrController.LabManager.SelectedEquipment;
                 m_labMgrController.LabManager.EquipEquipment(m_equipmentType);
             }
 			RefreshCompleteScreen			();
@@ -239,6 +240,7 @@ public class LabEquipmentStatsScreenController : MonoBehaviour {
 		if (m_labMgrController.LabManager.BuyEquipment(GalneLin.eCurrencyType.CURRENCY_GOLD_COINS)) {
             if (m_labMgrController.LabManager.IsSelectedEquipmentCompatibilityWithEquippedZombie(m_labMgrController.LabManager.SelectedEquipment.Key, m_equipmentType))
             {
+                m_prevEquipment = m_labMgrController.LabManager.SelectedEquipment;
                 m_labMgrController.LabManager.EquipEquipment(m_equipmentType);
             }
 			RefreshCompleteScreen			();
@@ -268,6 +270,7 @@ public class LabEquipmentStatsScreenController : MonoBehaviour {
 	private void OnUnEquipClicked(GameObject a_clickedObject=null) {
 		Debug.Log("Un..Equip.....");
 		m_isEquipped										= false;
+		m_prevEquipment										= null;
 		m_labMgrController.LabManager.UnEquipEquipment			(m_labMgrController.LabManager.SelectedTab);
 		RefreshEquipmnet									();
         // Events are registered again using m_currentState, which RefreshEquipmnet has just
@@ -292,6 +295,9 @@ public class LabEquipmentStatsScreenController : MonoBehaviour {
 
 	private void RefreshCompleteScreen() {
 		SetEquipmentState		();
+		if (m_equipmentType == eStoreTab.Armors) {
+			m_labMgrController.LabManager.GetZombieConfig(m_labMgrController.LabManager.SelectedEquipment.ZombieKey).MyArmor = m_prevEquipment;
+		}
 		// SetScreen rebuilds the whole screen, including the 3D preview and both upgrade panels.
 		SetScreen				(m_equipmentType);
 		SetNameInfoLabel		();

@@ -74,6 +74,8 @@ internal static class LabScene
 
         foreach (LabZombieStatsController stats in new[] { zombies.m_labStatsScreenController, Scene.Get<LabZombieStatsController>(news, "m_labStatsScreenController") })
         {
+            // An owned zombie's equip button.
+            Scene.Get<ZombieStatsScreenToggleController>(stats, "m_taggleScreenController").Button("m_equipPurchased").AddComponent<BoxCollider>();
             LabZombieHealthUpgradeController health = Scene.Get<LabZombieHealthUpgradeController>(stats, "m_healthController");
             Target(health, "m_buyBtnSoftHealthPowerUpgrade", health, nameof(health.OnUpgradeClicked));
             Target(health, "m_buyBtnHardHealthPowerUpgrade", health, nameof(health.OnUpgradeNowClicked));
