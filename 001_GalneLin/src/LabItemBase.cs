@@ -40,14 +40,14 @@ public abstract class LabItemBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Deactivates the button
+	/// Activates or deactivates the button
 	/// </summary>
 	/// <param name="a_btnGO">A button.</param>
 	/// <param name="a_flag">If set to <c>true</c> a flag.</param>
 	protected void SetActiveBtn(GameObject a_btnGO, bool a_flag)
 	{
-		// a_flag is ignored, so this always deactivates the button.
-		a_btnGO.SetActive(false);
+		// a_flag decides whether the button is shown or hidden.
+		a_btnGO.SetActive(a_flag);
 	}
 
 	/// <summary>
