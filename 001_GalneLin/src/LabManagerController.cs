@@ -615,7 +615,7 @@ public class LabManagerController : UIManagerControllerBase
     /// </summary>
     public void UnRegisterTopBarCallbacks()
     {
-        m_topBarController.UnRegisterCallBacks(m_labStateMachine.ChangeStateToPreviousState);
+        m_topBarController.UnRegisterCallBacks(OnBackPressed);
     }
     #region UI CallBackMethods
     
