@@ -101,6 +101,8 @@ public class LabZombieDamageUpgradeController : MonoBehaviour
 		m_zombieStoreState = a_state;
 
 		m_manager = a_manager;
+		m_isTimerOn = false;
+		m_currentUpgrade = null;
 		m_maxUpgradeValue = m_manager.SelectedZombieConfigOnScreen.MyZombie.MaxDamageUpgradeValue;
         m_onUpgradeSelected = a_onUpgradeSelected;
 		SetUpgradeScreenPurchasedNonPurchased();
@@ -183,7 +185,7 @@ public class LabZombieDamageUpgradeController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This only arms the timer. Update and OnStopTimerClicked are the only places that clear it.
+	/// This only arms the timer. Update, OnStopTimerClicked and SetPanel are the only places that clear it.
 	/// </summary>
 	public void SetTimer(GalneLin.UpgradeBase a_upgrade)
 	{
