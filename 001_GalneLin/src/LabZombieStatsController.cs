@@ -132,7 +132,8 @@ public class LabZombieStatsController : MonoBehaviour
        Set3DZombie();
         SetZombieState();
         SetNameInfoLabel();
-        // Subscribes each time; this stays balanced only if LeaveScreen runs between calls.
+        // Removes any earlier subscription first, so repeated calls keep a single handler.
+        RemoveWranglerLevelCallback();
         SetWranglerLevelCallback();
 
         m_specialHandler.SetSPPanel(this, m_currentState, OnSPClicked);
