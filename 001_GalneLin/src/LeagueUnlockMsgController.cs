@@ -86,6 +86,7 @@ public class LeagueUnlockMsgController : MonoBehaviour {
 			m_okBtn.gameObject.SetActive(m_useOkBtn);
 		}
 		if (m_useTapOnScreen) {
+			UIEventListener.Get(gameObject).onClick -= OnClicked;
 			UIEventListener.Get(gameObject).onClick += OnClicked;
 		}
 		m_labelANim.gameObject.SetActive(true);
