@@ -63,9 +63,9 @@ public class MoveUnlockPopupController : PopUp
 
     private void SetAllInput()
     {
-        // Every move writes to the same two sprites, so only the last move's inputs remain
-        // visible; the name always comes from the first move. An empty list throws in SetMoveName.
-        for (int i = 0; i < m_unlockMoveList.Count; i++)
+        // Only the first move's inputs are shown, since the two sprites hold a single move
+        // and the name always comes from the first move. An empty list throws in SetMoveName.
+        for (int i = 0; i < Mathf.Min(1, m_unlockMoveList.Count); i++)
         {
             if (m_unlockMoveList[i].InputSequence[0] != eBasicInput.MAX)
             {
