@@ -1430,6 +1430,7 @@ public class NewResultScreenController : UIControllerBase
         else if (_obj.name.Equals(m_storeButton.name))
         {
             UIEventListener.Get(m_laterButton).onClick -= OnOkBUttonClick;
+            UIEventListener.Get(m_storeButton).onClick -= OnOkBUttonClick;
             UIEventListener.Get(m_OkButton).onClick -= OnOkBUttonClick;
            
             m_upGradeMessage.OnClose();
