@@ -110,7 +110,14 @@ public class PausePopup : PopUp
     {
         if (!_pause)
         {
-            MasterAudio.PauseEverything();
+            if (GalneLin.GameManager.Instance.CurrentFightMode.FightType == eFightType.TUTORIAL_FIGHT)
+            {
+                MasterAudio.PauseMixer();
+            }
+            else
+            {
+                MasterAudio.PauseEverything();
+            }
         }
     }
     void PauseAll()
