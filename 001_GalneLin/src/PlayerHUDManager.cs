@@ -37,8 +37,7 @@ public class PlayerHUDManager : IngameHUD
 	/////////////Constructor///////////	
 	public PlayerHUDManager(LevelController _control )
 	{
-		// With a null controller no managers are bound, so the destructor's unsubscribe would hit
-		// a null gauge manager.
+		// With a null controller no managers are bound.
 		if ( _control != null )
 		{
 		 	m_levelController = _control;
@@ -58,8 +57,18 @@ public class PlayerHUDManager : IngameHUD
 		m_playerHealthManager = null;
 		// Only the first special button's press handler is cleared here; the other two stay
 		// attached.
-		UIEventListener.Get( m_sp.sp_1 ).onPress = null;
-		m_playerGaugeManager.SendSP -= new MyDelegates.DelegateVoidPentaParam<float,float,float,bool,bool>(GetSP);
+		try
+		{
+			UIEventListener.Get( m_sp.sp_1 ).onPress = null;
+		}
+		catch ( Exception )
+		{
+			// Engine objects may not be reachable from the finalizer thread.
+		}
+		if ( m_playerGaugeManager != null )
+		{
+			m_playerGaugeManager.SendSP -= new MyDelegates.DelegateVoidPentaParam<float,float,float,bool,bool>(GetSP);
+		}
 	}
 
 	/////////////Public Functions ///////////
