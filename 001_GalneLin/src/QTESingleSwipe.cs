@@ -162,8 +162,8 @@ public class QTESingleSwipe : QTEbase
 
 	private void CalculateResult()
 	{
-		// Example: fill 0.5 with max 100 and min 20 gives 50 plus 80, 130.
-		m_qteResult = (int)(m_fillSprite.fillAmount * 100 + (m_maxValueOfQTE - m_minValueOfQTE));
+		// Example: fill 0.5 with max 100 and min 20 gives 20 plus 40, 60.
+		m_qteResult = (int)(m_minValueOfQTE + m_fillSprite.fillAmount * (m_maxValueOfQTE - m_minValueOfQTE));
 	}
 	private void TranslateSwipeEffect()
 	{
