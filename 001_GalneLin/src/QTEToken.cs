@@ -221,16 +221,16 @@ public class QTEToken : QTEbase {
         }
         m_tokenList[m_index].TakeToken();
         m_index++;
-        // Checked before the wrap so a forced stop lands on m_maxIndex, where the marker is then
+        if (m_index > m_tokenList.Count - 1)
+        {
+            m_index = 0;
+        }
+        // Checked after the wrap so a forced stop lands on m_maxIndex, where the marker is then
         // given.
         if (m_index == m_maxIndex && m_isForceStopEnabled)
         {
             m_isForceStopEnabled = false;
             StopQTE();
-        }
-        if (m_index > m_maxIndex)
-        {
-            m_index = 0;
         }
         
         m_tokenList[m_index].GiveToken();
