@@ -64,8 +64,8 @@ public class QteXmlParser : XMLReaderBase {
         _qte.m_minValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_minVal));
         _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive));
         _qte.m_tokenSpeed = float.Parse(this.GetDataForNode(m_root + _qteKey + m_tokenTimerSpeed));
-        // FreezeTime is read from the TimePerToken node, so both fields get the same value.
-        _qte.m_freezeTime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_tokenTimerSpeed));
+        // FreezeTime is read from its own node.
+        _qte.m_freezeTime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_freezeTime));
         // Values are written into the existing array, so the list may not be longer than it; any
         // shorter list keeps the old values in the remaining slots.
         string[] _results=GetDataForNode(m_root + _qteKey + m_possibleResults).Split(',');
