@@ -41,7 +41,7 @@ public class WeaponFtuePhase3 : FtuePhaseBase
         m_npcMessage.OnReset();
         // ShowMessage runs by string name after 0.1 s, so renaming it breaks this call.
         Invoke("ShowMessage", 0.1f);
-        base.Update();
+        base.Start();
     }
 
     protected override void Update()
