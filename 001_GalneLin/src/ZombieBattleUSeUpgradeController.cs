@@ -138,6 +138,7 @@ public class ZombieBattleUSeUpgradeController : MonoBehaviour
 		switch(a_currentState)
 		{
 		case UpdateStates.Lock_Msg:
+			m_buyBtnEnergyLocked.transform.parent.gameObject.SetActive(true);
 			m_buyBtnEnergyLocked.IsVisible=true;
 			m_buyBtnEnergyUnLocked.IsVisible=false;
 			SetWranglerLevelOnBtn ();
@@ -145,6 +146,7 @@ public class ZombieBattleUSeUpgradeController : MonoBehaviour
 			break;
 
 		case UpdateStates.UpdatePossible:
+			m_buyBtnEnergyLocked.transform.parent.gameObject.SetActive(true);
 			m_buyBtnEnergyLocked.IsVisible=false;
 			m_buyBtnEnergyUnLocked.IsVisible=true;
 			SetBtnRefillPossible();
