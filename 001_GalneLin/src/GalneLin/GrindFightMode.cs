@@ -82,6 +82,9 @@ namespace GalneLin
                 if (m_objCollection == null)
                     m_objCollection = new Dictionary<string, int>();
 
+                if ((l_keys[i]).Trim().Length == 0)
+                    continue;
+
                 m_objCollection.Add((l_keys[i]).Trim(), 0);
             }
         }
