@@ -59,7 +59,7 @@ namespace GalneLin
                            eParserType a_resourceType,
                            bool a_shouldCheckResources,
                            bool a_isFileEncrypted = false)
-            : base(a_path, a_resourceType, a_shouldCheckResources, false)
+            : base(a_path, a_resourceType, a_shouldCheckResources, a_isFileEncrypted)
         { }
 
         #endregion
