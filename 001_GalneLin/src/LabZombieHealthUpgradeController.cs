@@ -145,6 +145,9 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 		m_statsController = a_statsController;
 		m_labManager = m_statsController.LabController.LabManager;
 		m_zombieSelectedOnScreen = m_labManager.SelectedZombieConfigOnScreen.MyZombie;
+		// A delivery tracked for the zombie shown before is dropped; SetPurchasedProgressBar arms
+		// the timer again for this zombie's own pending delivery.
+		m_isTimerOn = false;
 		// Maximums are cached once per SetPanel call, so a different zombie needs SetPanel called
 		// again.
 		m_maxHealthUpgradeValue = m_zombieSelectedOnScreen.MaxHealthUpgradeValue;
