@@ -37,9 +37,8 @@ public class AchievementBosses : AchievementBase
         {
             for ( int i = 0; i < m_usedClasses.Length; ++i )
             {
-                // A missing entry loads as 9999, which is not compared with NONE here and so
-                // counts as filled below.
-                m_usedClasses[i] = (GalneLin.eZombieType)DataSaveUtility.Instance.GetInt( m_key + "ClassesUsed" + i.ToString(), 9999 );
+                // A missing entry loads as NONE, so the slot stays free.
+                m_usedClasses[i] = (GalneLin.eZombieType)DataSaveUtility.Instance.GetInt( m_key + "ClassesUsed" + i.ToString(), (int)GalneLin.eZombieType.NONE );
             }
 
 			// Progress is shown as filled slots out of the slot count, for example 2 of 3.
