@@ -353,7 +353,6 @@ internal static class MenuTutorialScene
         return pointer;
     }
 
-    /// <summary>A phase of a_manager, hidden until the manager shows it.</summary>
     /// <summary>A dialog's button, hidden until the dialog's animation brings it in.</summary>
     private static GameObject Button(string a_name, GameObject a_parent)
     {
