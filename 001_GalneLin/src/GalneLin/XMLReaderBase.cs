@@ -19,7 +19,7 @@ namespace GalneLin
         [SerializeField]    public TextAsset[] m_textAsset;
         protected int m_currentIndex;
         protected int m_arrayLength;
-        private NodeClass m_nodeClassObject;
+        private NodeClass m_nodeClassObject = new NodeClass();
 
         public XMLReaderBase(string a_filePath, eParserType a_resourceType, bool a_shouldCheckResources, bool a_isFileEncrypted = false)
         {
