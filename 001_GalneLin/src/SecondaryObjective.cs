@@ -451,13 +451,14 @@ public class SecondaryObjective
 
     /// <summary>
     /// This accepts only the listed combinations of class, id, weapon and upgrade filters. Any
-    /// other combination returns false. ZombieClass is compared by its enum name as text.
+    /// other combination returns false. ZombieClass MAX means no class filter; a class filter is
+    /// compared by its enum name as text.
     /// </summary>
     public virtual bool CheckOld()
     {
         bool l_bAllConditionsMet = false;
 
-        if (ZombieClass.ToString() == "NULL" && ZombieStrID == "NULL" && WeaponStrID == "NULL" && WpUpgradeID == "NULL")
+        if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == "NULL" && WeaponStrID == "NULL" && WpUpgradeID == "NULL")
         {
             l_bAllConditionsMet = true;
         }
@@ -465,11 +466,11 @@ public class SecondaryObjective
         {
             l_bAllConditionsMet = true;
         }         
-        else if (ZombieClass.ToString() == "NULL" && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == "NULL" && WpUpgradeID == "NULL")
+        else if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == "NULL" && WpUpgradeID == "NULL")
         {
             l_bAllConditionsMet = true;
         }         
-        else if (ZombieClass.ToString() == "NULL" && ZombieStrID == "NULL" && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && WpUpgradeID == "NULL")
+        else if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == "NULL" && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && WpUpgradeID == "NULL")
         {
             l_bAllConditionsMet = true;
         }         
@@ -477,11 +478,11 @@ public class SecondaryObjective
         {
             l_bAllConditionsMet = true;
         }         
-        else if (ZombieClass.ToString() == "NULL" && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && WpUpgradeID == "NULL")
+        else if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && WpUpgradeID == "NULL")
         {
             l_bAllConditionsMet = true;
         }         
-        else if (ZombieClass.ToString() == "NULL" && ZombieStrID == "NULL" && WeaponStrID == "NULL" && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
+        else if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == "NULL" && WeaponStrID == "NULL" && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
         {
             l_bAllConditionsMet = true;
         }
@@ -489,11 +490,11 @@ public class SecondaryObjective
         {
             l_bAllConditionsMet = true;
         }             
-        else if (ZombieClass.ToString() == "NULL" && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == "NULL" && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
+        else if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == "NULL" && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
         {
             l_bAllConditionsMet = true;
         }         
-        else if (ZombieClass.ToString() == "NULL" && ZombieStrID == "NULL" && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
+        else if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == "NULL" && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
         {
             l_bAllConditionsMet = true;
         }         
@@ -501,7 +502,7 @@ public class SecondaryObjective
         {
             l_bAllConditionsMet = true;
         }         
-        else if (ZombieClass.ToString() == "NULL" && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
+        else if (ZombieClass == GalneLin.eZombieType.MAX && ZombieStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyZombie.Key && WeaponStrID == SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.Key && SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.CurrentUpgrade.LevelIndex - SecObjMgr.Player1InGameEvtMgr.MyController.MyZombieConfig.MyWeapon.BaseUpgradeIndex >= Utility.ParseStrToInt(WpUpgradeID.Replace("level_", string.Empty), 0))
         {
             l_bAllConditionsMet = true;
         }
