@@ -1,9 +1,11 @@
 using GalneLin;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Reads each QTE's tuning from nodes named root/&lt;key&gt;/&lt;field&gt;. int.Parse and
-/// float.Parse throw on missing or malformed text and use the current culture.
+/// float.Parse throw on missing or malformed text; decimals are read with a point, whatever the
+/// device's culture.
 /// </summary>
 public class QteXmlParser : XMLReaderBase {
 
@@ -37,7 +39,7 @@ public class QteXmlParser : XMLReaderBase {
         _qte.Key = _qteKey;
         _qte.m_maxValueOfQTE =int.Parse( this.GetDataForNode(m_root + _qteKey + m_maxVal));
         _qte.m_minValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_minVal));
-        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive));
+        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive), CultureInfo.InvariantCulture);
 
     }
 
@@ -46,7 +48,7 @@ public class QteXmlParser : XMLReaderBase {
         _qte.Key = _qteKey;
         _qte.m_maxValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_maxVal));
         _qte.m_minValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_minVal));
-        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive));
+        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive), CultureInfo.InvariantCulture);
     }
 
     public void ReadForQTERIP(string _qteKey, QTESwipe _qte)
@@ -54,7 +56,7 @@ public class QteXmlParser : XMLReaderBase {
         _qte.Key = _qteKey;
         _qte.m_maxValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_maxVal));
         _qte.m_minValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_minVal));
-        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive));
+        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive), CultureInfo.InvariantCulture);
     }
     //SP2
     public void ReadForSP2(string _qteKey,QTEToken _qte)
@@ -62,10 +64,10 @@ public class QteXmlParser : XMLReaderBase {
         _qte.Key = _qteKey;
         _qte.m_maxValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_maxVal));
         _qte.m_minValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_minVal));
-        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive));
-        _qte.m_tokenSpeed = float.Parse(this.GetDataForNode(m_root + _qteKey + m_tokenTimerSpeed));
+        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive), CultureInfo.InvariantCulture);
+        _qte.m_tokenSpeed = float.Parse(this.GetDataForNode(m_root + _qteKey + m_tokenTimerSpeed), CultureInfo.InvariantCulture);
         // FreezeTime is read from its own node.
-        _qte.m_freezeTime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_freezeTime));
+        _qte.m_freezeTime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_freezeTime), CultureInfo.InvariantCulture);
         // Values are written into the existing array, so the list may not be longer than it; any
         // shorter list keeps the old values in the remaining slots.
         string[] _results=GetDataForNode(m_root + _qteKey + m_possibleResults).Split(',');
@@ -83,15 +85,15 @@ public class QteXmlParser : XMLReaderBase {
         _qte.Key = _qteKey;
         _qte.m_maxValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_maxVal));
         _qte.m_minValueOfQTE = int.Parse(this.GetDataForNode(m_root + _qteKey + m_minVal));
-        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive));
-        _qte.m_minTimeInTaps = float.Parse(this.GetDataForNode(m_root + _qteKey + m_minTapLineancy));
-        _qte.m_speedMultiplier = float.Parse(this.GetDataForNode(m_root + _qteKey + m_incSpeed));
-        _qte.m_decSpeed = float.Parse(this.GetDataForNode(m_root + _qteKey + m_decSpeed));
+        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive), CultureInfo.InvariantCulture);
+        _qte.m_minTimeInTaps = float.Parse(this.GetDataForNode(m_root + _qteKey + m_minTapLineancy), CultureInfo.InvariantCulture);
+        _qte.m_speedMultiplier = float.Parse(this.GetDataForNode(m_root + _qteKey + m_incSpeed), CultureInfo.InvariantCulture);
+        _qte.m_decSpeed = float.Parse(this.GetDataForNode(m_root + _qteKey + m_decSpeed), CultureInfo.InvariantCulture);
     }
 
     public void ReadForDoubleTapQTE(string _qteKey,QTEDoubleTap _qte)
     {
         _qte.Key = _qteKey;
-        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive));
+        _qte.m_maxQTETime = float.Parse(this.GetDataForNode(m_root + _qteKey + m_timeToLive), CultureInfo.InvariantCulture);
     }
 }
