@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Double-tap challenge: a double tap before time runs out gives a full score, a timeout gives
-/// m_minDamage.
+/// Double-tap block challenge: the result is the share of the opponent's special that lands,
+/// m_minDamage for a double tap before time runs out and the full 100 for a timeout.
 /// </summary>
 public class QTEDoubleTap : QTEbase 
 {
@@ -71,8 +71,8 @@ public class QTEDoubleTap : QTEbase
 			((RalletecInputControllerPlayer1)m_qteManager.LevelMgr.m_levelController.P1Controller.MyInputController).CallBackDoupletap -= OnDoupleTap;
 		}
 		
-		// Still started means the tap handler ran before the timeout; the result is only set when
-		// someone listens.
+		// Still started means the time ran out before a tap; the result is only set when someone
+		// listens.
 		if(m_isQTEStarted)
 		{
 			if(m_callBackOnDone != null)
@@ -114,7 +114,7 @@ public class QTEDoubleTap : QTEbase
 	public void OnDoupleTap(LongPressGesture _gesture)
 	{
 		m_qteManager.LevelMgr.m_levelController.P1Controller.MyControlScript.InGameEvtMgr.MonitorMySpecialBlocked();
-		// Clearing the flag before OnQTEDone selects the full-score branch.
+		// Clearing the flag before OnQTEDone selects the m_minDamage branch.
 		m_isQTEStarted = false;
 		OnQTEDone();
 	}
